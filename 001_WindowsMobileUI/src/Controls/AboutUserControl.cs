@@ -1,0 +1,130 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing;
+using Com.Talvivia.Localization;
+using Com.Talvivia.BusinessLogic;
+using Com.Talvivia.SQLiteORM;
+using WindowsMobileUI.Style;
+using SolvaNor;
+using WindowsMobileUI.GUIUtils;
+
+namespace WindowsMobileUI.Controls
+{
+    /// <summary>
+    /// Builds the about page once, in the constructor, as one scrolling block of localized text.
+    /// </summary>
+    public class AboutUserControl : System.Windows.Forms.UserControl
+    {
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.TextBox aboutText;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Designer generated code
+        private void InitializeComponent()
+        {
+            this.aboutText = new System.Windows.Forms.TextBox();
+            this.SuspendLayout();
+            // 
+            // aboutText
+            // 
+            this.aboutText.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.aboutText.Dock = (System.Windows.Forms.DockStyle.Fill);
+            this.aboutText.Location = new System.Drawing.Point(0, 0);
+            this.aboutText.Multiline = true;
+            this.aboutText.Name = "aboutText";
+            this.aboutText.ReadOnly = true;
+            this.aboutText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.aboutText.Size = new System.Drawing.Size(405, 374);
+            this.aboutText.TabIndex = 19;
+            // 
+            // AboutUserControl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Controls.Add(this.aboutText);
+            this.Name = "AboutUserControl";
+            this.Size = new System.Drawing.Size(405, 374);
+            this.ResumeLayout(false);
+        }
+        #endregion
+
+        public AboutUserControl() : base()
+        {
+            InitializeComponent();
+            // The designer code has already resumed layout. Suspending again batches the font,
+            // text and colour changes below until ResumeLayout(true) at the end, which also
+            // performs the pending layout.
+            this.SuspendLayout();
+
+            this.aboutText.Font = AppStyle.GetArial8();
+            System.Text.StringBuilder cardsLongTapMenuText = new System.Text.StringBuilder();
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.CopyRight.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.RightsReserved.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Version.STRING"));
+            // Each digit of the number becomes one version part, so 110 prints as "1.1.0". A part
+            // of two or more digits cannot be written this way.
+            bool firstIteration = true; foreach (char c in 110.ToString()) { if (firstIteration) { firstIteration = false; } else { cardsLongTapMenuText.Append("."); } cardsLongTapMenuText.Append(c); }
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            // No separator goes between these two strings, so any space or colon between them has
+            // to come from the contact text.
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Contact.STRING"));
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Email.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+
+            // Each section is its title, a line break, its content and then a blank line.
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstTitle.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstContent.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondTitle.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondContent.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdTitle.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdContent.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstTitle.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstContent.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageSecondTitle.STRING"));
+            cardsLongTapMenuText.Append(System.Environment.NewLine);
+
+            // "\\n" is a backslash followed by n, not a line break. This string marks its lines
+            // with that two-character sequence, and each piece goes on its own line. Other
+            // contents are appended unchanged, so the same sequence in them would show literally.
+            string cardsLongTapMenuAndLocalizeString = Localize.LocalizeString("com.talvivia.About.ThirdPageSecondContent.STRING");
+            string[] splittedStrings = StringUtils.SplitByString(cardsLongTapMenuAndLocalizeString, "\\n");
+            foreach (string splittedString in splittedStrings) {
+                cardsLongTapMenuText.Append(splittedString);
+                cardsLongTapMenuText.Append(System.Environment.NewLine);
+            }
+         
+            this.BackColor = AppStyle.GetDimGreen();
+            this.aboutText.Text = cardsLongTapMenuText.ToString();
+            this.aboutText.ForeColor = AppStyle.GetWhite();
+            this.aboutText.BackColor = AppStyle.GetDimGreen();
+            WindowsMobileUI.GUIUtils.SIPPref.Enable(this.Handle);
+
+            this.ResumeLayout(true);
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Data.Common;
+using System.IO;
+
+namespace FenreLix {
+    /// <summary>
+    /// Thin wrapper over a DbDataReader. It adds chunked blob reading.
+    /// </summary>
+    public class SQLiteDataReader {
+
+        private DbDataReader reader;
+
+        public SQLiteDataReader(DbDataReader reader) {
+            this.reader = reader;
+        }
+
+        public bool Read() { 
+            return reader.Read();
+        }
+
+        public string GetName(int i) {
+            return reader.GetName(i);
+        }
+
+        public string GetString(int i) {
+            return reader.GetString(i);
+        }
+
+        public int GetInt32(int i) {
+            return reader.GetInt32(i);
+        }
+
+        public long GetInt64(int i) {
+            return reader.GetInt64(i);
+        }
+
+        public bool GetBoolean(int i) {
+            return reader.GetBoolean(i);
+        }
+
+        public DateTime GetDateTime(int i) {
+            return reader.GetDateTime(i);
+        }
+
+        /// <summary>
+        /// Reads the blob in 2048-byte chunks until GetBytes returns 0. For example, a 5000-byte
+        /// blob takes reads of 2048, 2048 and 904 bytes.
+        /// </summary>
+        public byte[] GetBytes(int i) {
+            byte[] buff = new byte[2048];
+            long readed;
+            long byteIndex = 0;
+            using (MemoryStream st = new MemoryStream()) {
+                while ((readed = reader.GetBytes(i, byteIndex, buff, 0, buff.Length)) > 0) {
+                    byte[] b = new byte[readed];
+                    Buffer.BlockCopy(buff, 0, b, 0, (int)readed);
+                    st.Write(b, 0, b.Length);
+                    byteIndex += readed;
+                }
+                // An empty blob returns a zero-length array, not null.
+                return st.ToArray();
+            }
+        }
+
+        public bool IsDBNull(int i) {
+            return reader.IsDBNull(i);
+        }
+
+        public int GetOrdinal(string name) {
+            return reader.GetOrdinal(name);
+        }
+
+        public int FieldCount {
+            get {
+                return reader.FieldCount;
+            }
+        }
+
+        public void Dispose() {
+            reader.Dispose();
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Data.SQLite;
+using FenreLix;
+
+namespace FenreLix {
+    /// <summary>
+    /// Factory and contract for backend connections. All connections are built with the same
+    /// password.
+    /// </summary>
+    public abstract class TalviviaDbConnection {
+
+        private const string en = "YOUR_DATABASE_PASSWORD";
+        
+        public static TalviviaDbConnection CreateConnection(String dbFullPath) {
+            // Produces "Data Source=<path>;Password=<password>". A ';' inside the path would break
+            // the string apart.
+            return new TalviviaWMConnection("Data Source=" + dbFullPath + ";Password=" + en);
+        }
+
+        public abstract void Open();
+        public abstract void Close();
+        public abstract void Dispose();
+        public abstract TalviviaDbCommand CreateCommand();
+        public abstract TalviviaDbTransaction BeginTransaction();
+        
+    }
+
+    public class TalviviaWMConnection: TalviviaDbConnection {
+        
+        private System.Data.SQLite.SQLiteConnection connection;
+        
+        /// <summary>
+        /// The argument is a full connection string, not a path, despite its name.
+        /// </summary>
+        public TalviviaWMConnection(string dbFullPath) {
+            connection = new System.Data.SQLite.SQLiteConnection(dbFullPath);
+        }
+
+        public override void Open() {
+            if (connection != null) {
+                connection.Open();
+            }
+        }
+
+        public override void Close() {
+            if (connection != null) {
+                connection.Close();
+            }
+        }
+
+        public override void Dispose() {
+            if (connection != null) {
+                connection.Dispose();
+                connection = null;
+            }
+        }
+
+        /// <summary>
+        /// Returns null after Dispose, so callers must check the result.
+        /// </summary>
+        public override TalviviaDbCommand CreateCommand() {
+            if (connection != null) {
+                return new TalviviaWMCommand(connection);
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// This method does not check for null, so after Dispose it fails inside the transaction
+        /// constructor.
+        /// </summary>
+        public override TalviviaDbTransaction BeginTransaction() {
+            return new TalviviaWMTransaction(connection, this);
+        }
+    }
+
+}

@@ -1,0 +1,40 @@
+using System.Data.Common;
+
+
+using System.Data.SQLite;
+
+namespace FenreLix {
+    /// <summary>
+    /// Only commit is exposed. There is no rollback here.
+    /// </summary>
+    public abstract class TalviviaDbTransaction {
+
+        public abstract TalviviaDbConnection Connection { 
+            get;
+        }
+        public abstract void Commit();
+    }
+
+    public class TalviviaWMTransaction : TalviviaDbTransaction {
+
+        private System.Data.SQLite.SQLiteTransaction transaction;
+        private TalviviaDbConnection connectionParent;
+
+        internal TalviviaWMTransaction(System.Data.SQLite.SQLiteConnection connection, TalviviaDbConnection parent) {
+            // The transaction starts as soon as this object is built, so the connection must
+            // already be open.
+            transaction = connection.BeginTransaction();
+            connectionParent = parent;
+        }
+
+        public override void Commit() {
+            transaction.Commit();
+        }
+
+        public override TalviviaDbConnection Connection {
+            get {
+                return connectionParent;
+            }
+        }
+    }
+}

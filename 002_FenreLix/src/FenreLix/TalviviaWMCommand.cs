@@ -1,0 +1,159 @@
+using System.Data.SQLite;
+using System.Collections.Generic;
+using SolvaNor;
+
+namespace FenreLix {
+    /// <summary>
+    /// Wraps one SQLiteCommand created from an open SQLiteConnection. Once Dispose runs, every
+    /// member that checks for a null command turns into a no-op or returns null.
+    /// </summary>
+    public class TalviviaWMCommand:TalviviaDbCommand {
+
+        private System.Data.SQLite.SQLiteCommand command;
+        private TalviviaCommandType commandType;
+        private List<TalviviaDbParameter> parameters;
+
+        internal TalviviaWMCommand(System.Data.SQLite.SQLiteConnection connection) {
+            command = connection.CreateCommand();
+            parameters = new List<TalviviaDbParameter>();
+        }
+
+        public override string CommandText {
+            get {
+                if (command != null) {
+                    return command.CommandText;
+                }
+                return null;
+            }
+            set { 
+                if(command !=null){
+                    command.CommandText = value;
+                }
+            }
+        }
+
+        public override TalviviaCommandType CommandType {
+            get {
+                return commandType;
+            }
+            // An enum value outside the three named members is rejected here, before the inner
+            // command is touched.
+            set {
+                commandType = value;
+                switch (value) {
+                    case TalviviaCommandType.Text:
+                        command.CommandType = System.Data.CommandType.Text;
+                        break;
+                    case TalviviaCommandType.TableDirect:
+                        command.CommandType = System.Data.CommandType.TableDirect;
+                        break;
+                    case TalviviaCommandType.StorageProcedure:
+                        command.CommandType = System.Data.CommandType.StoredProcedure;
+                        break;
+                    default:
+                        throw new SQLiteDBConnectionException("Invalid Command type");
+                }
+            }
+        }
+
+        public override List<TalviviaDbParameter> Parameters {
+            get {
+                return parameters;
+            }
+        }
+
+        public override void ExecuteNonQuery() {
+            // Parameters are copied onto the inner command only here. ExecuteScalar and
+            // ExecuteQuery send none of the collected parameters.
+            if (command != null && parameters != null) {
+                foreach (TalviviaDbParameter param in parameters) {
+                    // Only the name and value are passed on. DbType and Size set on the parameter
+                    // do not reach SQLite.
+                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
+                }
+                command.ExecuteNonQuery();
+            }
+        }
+
+        public override long? ExecuteScalar() {
+            if (command != null) {
+                // The cast yields null for any result that is not a boxed long, such as a string,
+                // a double or DBNull.
+                return command.ExecuteScalar() as long?;
+            }
+            return null;
+        }
+
+        public override List<T> ExecuteQuery<T>() {
+
+            SQLiteDataReader reader = new SQLiteDataReader(command.ExecuteReader());
+
+            List<T> entityList = new List<T>();
+
+            while (reader.Read()) {
+
+
+                // For a reference type, default(T) is null, so a fresh instance is built for every
+                // row.
+                T instance = default(T) != null ? default(T) : new T();
+
+
+                OrmEntityInfo info = new OrmEntityInfo(instance);
+
+                foreach (OrmFieldInfo field in info.Fields) {
+                    // Each mapped field must have a column of the same name in the result set, or
+                    // GetOrdinal throws.
+                    int ordinal = reader.GetOrdinal(field.Name);
+                    if (reader.IsDBNull(ordinal)) {
+                        field.FieldValue = null;
+                        continue;
+                    }
+                    else {
+                        string typeName = field.TypeName;
+                        switch (typeName) {
+                            case TalviviaDbCommand.intTypeName:
+                                field.FieldValue = reader.GetInt32(ordinal);
+                                break;
+                            case TalviviaDbCommand.longTypeName:
+                                field.FieldValue = reader.GetInt64(ordinal);
+                                break;
+                            case TalviviaDbCommand.stringTypeName:
+                                field.FieldValue = reader.GetString(ordinal);
+                                break;
+                            case TalviviaDbCommand.boolTypeName:
+                                field.FieldValue = reader.GetBoolean(ordinal);
+                                break;
+                            case TalviviaDbCommand.dateTypeName:
+                                field.FieldValue = reader.GetDateTime(ordinal);
+                                break;
+                            case TalviviaDbCommand.blobTypeName:
+                                field.FieldValue = reader.GetBytes(ordinal);
+                                break;
+                            default:
+                                // Field types not listed above are read as strings, so the field
+                                // type must accept a string.
+                                field.FieldValue = reader.GetString(ordinal);
+                                break;
+                        }
+                    }
+                }
+
+                entityList.Add(instance);
+            }
+
+            // The reader is closed only on success. If an exception is thrown inside the loop, it
+            // stays open.
+            reader.Dispose();
+            reader = null;
+
+            return entityList;
+        }
+
+        public override void Dispose() {
+            if (command != null) {
+                command.Dispose();
+                command = null;
+            }
+        }
+    }
+}

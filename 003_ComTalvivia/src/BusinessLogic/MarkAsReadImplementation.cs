@@ -1,0 +1,73 @@
+using System;
+using Com.Talvivia.WebService;
+
+namespace Com.Talvivia.BusinessLogic
+{
+    /// <summary>
+    /// Marks a server message as read and reports the result through SendServerResponse.
+    /// </summary>
+    public class MarkAsReadImplementation : GenericImplementation
+    {
+		/// <summary>
+		/// Calls the MarkAsRead on the server with the specificed messageId.
+		/// </summary>
+		/// <param name="messageId"></param>
+		public void MarkAsReadService(long messageId)
+		{
+			// Call the web service to mark as read.
+			MarkAsReadService_v2 ws = new MarkAsReadService_v2();
+			ws.EnableDecompression = true;
+            ws.Timeout = 160000;
+
+			// Create markAsRead object.
+			markAsRead markReadVar = new markAsRead();
+			markReadVar.header = WebService.Util.GetSingletonHeader();
+			markReadVar.messageId = messageId;
+
+			// The proxy is passed as async state so the callback can finish the call; it is also
+			// disposed here right after the call starts.
+			ws.BeginmarkAsRead(markReadVar, MarkAsReadServiceCallBack, ws);
+			markReadVar = null;
+			ws.Dispose();
+            ws = null;
+		}
+
+		
+		private void MarkAsReadServiceCallBack(IAsyncResult iar)
+		{
+			MarkAsReadService_v2 WebServiceSync = null;
+			markAsReadResponse o = null;
+			try
+			{
+				WebServiceSync = (MarkAsReadService_v2)iar.AsyncState;
+                o = WebServiceSync.EndmarkAsRead(iar);
+                
+				// A null response or Result throws here and is reported through the general catch
+				// as a failure.
+				SendServerResponse(null, null, true, o.Result.readMarkSucess);
+			}
+            catch (System.Web.Services.Protocols.SoapException ex)
+            {
+                SendServerResponse(null, null, false, null);
+            }
+            catch (System.Net.WebException webEx)
+            {
+                SendServerResponse(null, null, false, null);
+            }
+			catch (Exception e)
+			{
+                SendServerResponse(null, null, false, null);
+			}
+			finally
+			{
+				if (WebServiceSync != null)
+				{
+					WebServiceSync.Dispose();
+					WebServiceSync = null;
+				}
+				o = null;
+			}
+		}
+		
+	}
+}

@@ -1,0 +1,178 @@
+using System;
+using SolvaNor;
+using Com.Talvivia.Util;
+using Com.Talvivia.Localization;
+
+namespace Com.Talvivia.WebService
+{
+    public class Util
+    {
+
+        /// <summary>
+        /// HeaderV2 vinstance is stored in a singleton
+        /// </summary>
+        private static headerV2 headerVar;
+
+        /// <summary>
+        /// Object to lock threads when gettin and reseting HeaderV2 variable
+        /// </summary>
+        private static object lockHeaderVar = new object();
+
+        /// <summary>
+        /// Getter for the singleton (HeaderV2) - if singleton is null, createnew instance
+        /// </summary>
+        /// <returns></returns>
+        public static headerV2 GetSingletonHeader()
+        {
+            lock (lockHeaderVar)
+            {
+                if (headerVar == null)
+                {
+                    headerVar = new headerV2();
+                    // Fixed values are sent with every call. The language is read once, when the
+                    // header is first created, so ResetHeader is needed to pick up a language
+                    // change.
+                    headerVar.applicationVersion = 110;
+                    headerVar.deviceIdentifier = 2;
+                    headerVar.language = GetAppLanguage();
+                }
+
+                return headerVar;
+            }
+        }
+
+        /// <summary>
+        /// Reset singleton (HeaderV2)
+        /// </summary>
+        public static void ResetHeader()
+        {
+            lock (lockHeaderVar)
+            {
+                // The next GetSingletonHeader call builds a fresh header, so the session token,
+                // internal password and user id are all dropped.
+                headerVar = null;
+            }
+        }
+
+        /// <summary>
+        /// Updates sessionToken singleton information
+        /// </summary>
+        /// <param name="mobileSession">mobileSession</param>
+        public static void SetMobileSession(string mobileSession)
+        {
+            // Makes sure the header exists. Taking the lock again afterwards is allowed because C#
+            // locks can be re-entered by the same thread.
+            GetSingletonHeader();
+
+            lock (lockHeaderVar)
+            {
+                headerVar.sessionToken = mobileSession;
+            }
+        }
+
+        /// <summary>
+        /// Updates sessionInternalPassword singleton information
+        /// </summary>
+        /// <param name="internalSessionPassword">internalSessionPassword</param>
+        public static void SetInternalSessionPassword(string internalSessionPassword)
+        {
+            GetSingletonHeader();
+
+            lock (lockHeaderVar)
+            {
+                headerVar.sessionInternalPassword = internalSessionPassword;
+            }
+        }
+
+        /// <summary>
+        /// Sets userId in singleton<br/>
+        /// Must be called after login action, in order to the webservice call validates the user
+        /// </summary>
+        /// <param name="userId">userId</param>
+        public static void SetUser(long userId)
+        {
+            GetSingletonHeader();
+
+            lock (lockHeaderVar)
+            {
+                headerVar.userId = userId;
+            }
+        }
+
+        /// <summary>
+        /// Returns true if the singleton header holds a session token
+        /// </summary>
+        /// <returns></returns>
+        public static bool IsUserLoggedIn()
+        {
+            lock (lockHeaderVar)
+            {
+                // GetSingletonHeader takes the same lock again, which is allowed because the lock
+                // is re-entrant. A null or empty token counts as logged out.
+                headerV2 headerTemp = GetSingletonHeader();
+                return !string.IsNullOrEmpty(headerTemp.sessionToken);
+            }
+        }
+
+        /// <summary>
+        /// Gets current language using the Localize class
+        /// </summary>
+        /// <returns>string with current language</returns>
+        public static string GetAppLanguage()
+        {
+            return Localize.GetCurrentLanguage();
+        }
+
+
+        /// <summary>
+        /// Checks if the application language has changed since the last time this method was called<br/>
+        /// If so, force a full sinc by setting LastSyncDate to null
+        /// </summary>
+        public static bool CheckIfAppLanguageChangedSinceLastTimeToForceFullSinc()
+        {
+            UserDefaults defaults = new UserDefaults();
+            string oldLang = defaults.GetStringForKey("SelectedIphoneLanguage");
+            string currenLang = GetAppLanguage();
+            if (!string.IsNullOrEmpty(oldLang))
+            {
+                if (oldLang.CompareTo(currenLang) != 0)
+                {
+                    User.SetUserLastSyncDateUTC(null);
+                    defaults.SetString(currenLang, "SelectedIphoneLanguage");
+                    defaults.Synchronize();
+
+                    return true;
+                }
+            }
+            else
+            {
+                defaults.SetString(currenLang, "SelectedIphoneLanguage");
+                defaults.Synchronize();
+            }
+            return false;
+        }
+
+        private static bool updateRequired = false;
+        private static object lockUpdateRequiredVar = new object();
+
+
+        public static bool UpdateRequired
+        {
+            get
+            {
+                lock (lockUpdateRequiredVar)
+                {
+                    return updateRequired;
+                }
+            }
+            set
+            {
+                lock (lockUpdateRequiredVar)
+                {
+                    updateRequired = value;
+                }
+            }
+        }
+
+    }
+}
