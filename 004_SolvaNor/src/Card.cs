@@ -16,6 +16,12 @@ namespace SolvaNor
     /// </summary>
     public class Card : IOrmEntity
     {
+        /// <summary>
+        /// Detach codes stored in cardDetachType (0, 1, 2), sent to the server as NONE,
+        /// OTHER_NAME and SOMEONE_ELSE.
+        /// </summary>
+        public enum DetachType { User, Card, UserAndCard }
+
         [TableColumn(IsPrimaryKey = true)]
         public long cardId;
         [TableColumn]

@@ -106,7 +106,7 @@ namespace SolvaNor
             // The lookup uses this object's id, so an unsaved definition with id 0 is queried with
             // 0.
             List<FieldDefinition> allFieldDefinitions
-                = FieldDefinition.GetFieldDefinitionsBasedOnCardID(this.Id);
+                = FieldDefinition.GetFieldDefinitionsFromCardDefinition(this.Id);
             return allFieldDefinitions;
         }
 

@@ -57,7 +57,7 @@ namespace SolvaNor
             int definitionType = definition.fielddefinitionType;
             switch (definitionType)
             {
-                case (int)FieldDefinition.FieldDefinitionTypes.OPTION:
+                case (int)FieldDefinition.FieldTypes.ENUM_SINGLE:
                     if (string.IsNullOrEmpty(this.fieldcontentContentString))
                     {
                         return "";
@@ -66,7 +66,7 @@ namespace SolvaNor
                     // not a number, int.Parse throws.
                     int optionIndex = int.Parse(this.fieldcontentContentString);
                     return definition.GetOption(optionIndex);
-                case (int)FieldDefinition.FieldDefinitionTypes.MULTIPLE_OPTION:
+                case (int)FieldDefinition.FieldTypes.ENUM_MULTIPLE:
                     if(string.IsNullOrEmpty(this.fieldcontentContentString)){
                         return "";
                     }
@@ -101,7 +101,7 @@ namespace SolvaNor
             int definitionType = definition.fielddefinitionType;
             switch (definitionType)
             {
-                case (int)FieldDefinition.FieldDefinitionTypes.OPTION:
+                case (int)FieldDefinition.FieldTypes.ENUM_SINGLE:
                     if (string.IsNullOrEmpty(this.fieldcontentContentString))
                     {
                         // Empty OPTION content maps to index 0, the first option. It is not
@@ -109,7 +109,7 @@ namespace SolvaNor
                         return 0;
                     }
                     return int.Parse(this.fieldcontentContentString);
-                case (int)FieldDefinition.FieldDefinitionTypes.MULTIPLE_OPTION:
+                case (int)FieldDefinition.FieldTypes.ENUM_MULTIPLE:
                     // Only OPTION fields have a single index. Every other type returns -1.
                     return -1;
                 default:
@@ -121,7 +121,7 @@ namespace SolvaNor
         {
             // This also queries the database, once per call.
             FieldDefinition definition = FieldDefinition.GetFieldDefinitionFromFieldContent(this);
-            return definition.fielddefinitionType == (int) FieldDefinition.FieldDefinitionTypes.DATE;
+            return definition.fielddefinitionType == (int) FieldDefinition.FieldTypes.DATE;
         }
         
         /// <summary>

@@ -52,7 +52,7 @@ namespace SolvaNor
             User activeUser = User.GetActiveUser();
             // The user filter is always appended, so results never include cards belonging to
             // other users. QueryForUser must end where a user id can follow directly.
-            queryBuilder.Append(this.SqlAndString);
+            queryBuilder.Append(SqlAndString);
             queryBuilder.Append(QueryForUser);
             if(activeUser != null){
                 queryBuilder.Append(activeUser.userId);
@@ -65,18 +65,18 @@ namespace SolvaNor
 
             if (!string.IsNullOrEmpty(searchStringQuery))
             {
-                queryBuilder.Append(this.SqlAndString);
+                queryBuilder.Append(SqlAndString);
                 // searchStringQuery is raw SQL built by the caller and is added here unchanged.
                 queryBuilder.Append(searchStringQuery);
             }
             if (!isPrivateCard)
             {
                 // The ORDER BY must come last, after every condition.
-                queryBuilder.Append(this.OrderCardDefinitionString);
+                queryBuilder.Append(OrderCardDefinitionString);
             }
             else
             {
-                queryBuilder.Append(this.OrderPrivateCardString);
+                queryBuilder.Append(OrderPrivateCardString);
             }
             
             return QueryEntity<CardViewDTO>(queryBuilder.ToString(), new CardViewDTO());

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using Com.Talvivia.WebService;
 using DataAccess = SolvaNor.DataAccess.Util;
 using SolvaNor;
-using WMSQLiteDriver;
-using WMSQLiteORM;
 using Com.Talvivia.Util;
 using Com.Talvivia.Localization;
 
@@ -56,7 +54,7 @@ namespace BrineLio
                 foreach (String scriptResourceName in updateScripts)
                 {
                     String path = DataAccess.GetScriptPath(scriptResourceName);
-                    WMSQLiteDataBase sqleConnection = DataAccess.GetSingletonDataBase();
+                    OrmController sqleConnection = DataAccess.GetSingletonDataBase();
                     sqleConnection.RunSQLScript(path);
                 }
             }

@@ -3,7 +3,6 @@ using Com.Talvivia.Localization;
 using Com.Talvivia.WebService;
 using System.Net;
 using Com.Talvivia.Util;
-using Com.Talvivia.Threading;
 
 namespace Com.Talvivia.BusinessLogic
 {

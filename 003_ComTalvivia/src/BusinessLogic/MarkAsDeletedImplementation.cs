@@ -16,7 +16,7 @@ namespace Com.Talvivia.BusinessLogic
             ws.EnableDecompression = true;
             ws.Timeout = 160000;
             markAsDeleted ma = new markAsDeleted();
-            ma.header = Util.GetSingletonHeader();
+            ma.header = WebService.Util.GetSingletonHeader();
             ma.messageId = messageId;
             // The proxy is passed as the async state so the callback can end the same call.
             ws.BeginmarkAsDeleted(ma, new AsyncCallback(MarkAsDeletedServiceCallBack), ws);

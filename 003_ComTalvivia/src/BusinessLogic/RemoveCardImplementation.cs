@@ -1,5 +1,4 @@
 using System;
-using Com.Talvivia.Threading;
 using SolvaNor;
 using Com.Talvivia.Localization;
 using Com.Talvivia.WebService;

@@ -1,6 +1,5 @@
 using System;
 using Com.Talvivia.Util;
-using Com.Talvivia.Log;
 using System.Globalization;
 
 namespace SolvaNor

@@ -78,4 +78,10 @@ namespace Com.Talvivia.Util {
             }
         }
     }
+
+    /// <summary>
+    /// The name the callers use for the user defaults of this platform.
+    /// </summary>
+    public class UserDefaults : WMUserDefaults {
+    }
 }

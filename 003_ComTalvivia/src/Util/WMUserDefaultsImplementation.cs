@@ -22,7 +22,7 @@ namespace Com.Talvivia.Util {
             if ((this.filePath == null)) {
                 // The path is built once from the assembly CodeBase directory and then cached for
                 // every later load and save.
-                this.filePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase) + @"/userprefs.card";
+                this.filePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"/userprefs.card";
             }
             return this.filePath;
         }

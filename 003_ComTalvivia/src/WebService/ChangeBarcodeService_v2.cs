@@ -130,6 +130,8 @@ namespace Com.Talvivia.WebService {
         
         private syncableBarcodeType[] validBarcodeTypesField;
         
+        private resultCommon commonField;
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public syncableBarcodeType[] validBarcodeTypes {
@@ -138,6 +140,17 @@ namespace Com.Talvivia.WebService {
             }
             set {
                 this.validBarcodeTypesField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public resultCommon common {
+            get {
+                return this.commonField;
+            }
+            set {
+                this.commonField = value;
             }
         }
     }
@@ -322,6 +335,8 @@ namespace Com.Talvivia.WebService {
         
         private string urlField;
         
+        private resultCommon commonField;
+        
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string url {
@@ -330,6 +345,17 @@ namespace Com.Talvivia.WebService {
             }
             set {
                 this.urlField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public resultCommon common {
+            get {
+                return this.commonField;
+            }
+            set {
+                this.commonField = value;
             }
         }
     }

@@ -4,6 +4,12 @@ namespace SolvaNor.DataAccess
 {
     public class TalviviaFileServiceWM : TalviviaFileServiceAbstract
     {
+        /// <summary>
+        /// File-system service backed by System.IO.File.
+        /// </summary>
+        public TalviviaFileServiceWM()
+        {
+        }
 
         /// <summary>
         /// Checks if a file exists.

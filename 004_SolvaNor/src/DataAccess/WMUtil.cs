@@ -12,7 +12,7 @@ namespace SolvaNor.DataAccess
         public override string GetScriptPath(string scriptName)
         {
             // Scripts are looked up next to the executing assembly.
-            String basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            String basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             String scriptPath = Path.Combine(basePath, scriptName);
 
             return scriptPath;
@@ -28,7 +28,7 @@ namespace SolvaNor.DataAccess
         public override string GetDBPath(string dbName)
         {
             if(String.IsNullOrEmpty(dbPath)){
-                String basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                String basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 dbPath = Path.Combine(basePath, dbName);
             }
             

@@ -11,7 +11,7 @@ namespace WMBusinessLogic.Util
         public static String GetAppPath()
         {
             if (AppPath == null)
-                AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                AppPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             return AppPath;
         }
