@@ -17,7 +17,7 @@ namespace WindowsMobileUI.Controls
 
         public
         AddCardListUserControl()
-            : base(GenericTableDataSourceType.SingleAddCard, "com.talvivia.NoResultsFound.STRING")
+            : base(GenericTableDataSourceType.AddCard, "com.talvivia.NoResultsFound.STRING")
         {
             CenterProgramNameTextInCardsList();
             CreateInformationMessageView(InformationMessageView.SingleContext.CARD_ADD);

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using WindowsMobileUI.GUIUtils;
 using WindowsMobileUI.Style;
-using WindowsMobileUI.Images;
 using Com.Talvivia.Localization;
 using Com.Talvivia.BusinessLogic;
 using SolvaNor;

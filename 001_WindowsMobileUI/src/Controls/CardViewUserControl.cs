@@ -1,4 +1,3 @@
-using Com.Talvivia.User;
 using System.Drawing;
 using Com.Talvivia.BusinessLogic;
 

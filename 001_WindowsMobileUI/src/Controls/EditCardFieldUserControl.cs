@@ -111,26 +111,26 @@ namespace WindowsMobileUI.Controls
         {
             switch (detail.DetailType)
             {
-                case CardDetail.DetailTypes.leadTime:
-                case CardDetail.DetailTypes.text:
+                case CardDetail.DetailTypes.NUMERIC:
+                case CardDetail.DetailTypes.STRING:
                     fieldContentTextBox.Visible = true;
                     fieldContentTextBox.ReadOnly = false;
                     KeyboardManager.SetKeyboardVisibility(true);
                     break;
 
-                case CardDetail.DetailTypes.date:
+                case CardDetail.DetailTypes.DATE:
                     CreateUIControllersForDateType();
                     break;
 
-                case CardDetail.DetailTypes.boolean:
+                case CardDetail.DetailTypes.BOOLEAN:
                     CreateUIControllersForBooleanType();
                     break;
 
-                case CardDetail.DetailTypes.enumSingle:
+                case CardDetail.DetailTypes.ENUM_SINGLE:
                     CreateUIControllersForEnumSingleType();
                     break;
 
-                case CardDetail.DetailTypes.enumMultiple:
+                case CardDetail.DetailTypes.ENUM_MULTIPLE:
                     CreateUIControllersForEnumMultipleType();
                     break;
             }
@@ -285,26 +285,26 @@ namespace WindowsMobileUI.Controls
         {
             switch (detail.DetailType)
             {
-                case CardDetail.DetailTypes.boolean:
+                case CardDetail.DetailTypes.BOOLEAN:
                     SaveDetailValueForBooleanType();
                     break;
 
-                case CardDetail.DetailTypes.enumSingle:
+                case CardDetail.DetailTypes.ENUM_SINGLE:
                     // SelectedIndex counts only the non-empty options that were bound in
                     // CreateUIControllersForEnumSingleType.
                     detail.EnumIndex = fieldContentComboBox.SelectedIndex;
                     break;
 
-                case CardDetail.DetailTypes.leadTime:
-                case CardDetail.DetailTypes.text:
+                case CardDetail.DetailTypes.NUMERIC:
+                case CardDetail.DetailTypes.STRING:
                     detail.DetailValue = fieldContentTextBox.Text;
                     break;
 
-                case CardDetail.DetailTypes.date:
+                case CardDetail.DetailTypes.DATE:
                     SaveDetailValueForDateType();
                     break;
 
-                case CardDetail.DetailTypes.enumMultiple:
+                case CardDetail.DetailTypes.ENUM_MULTIPLE:
                     SaveDetailValueForEnumMultipleType();
                     break;
             }

@@ -10,7 +10,6 @@ namespace WindowsMobileUI.Controls
     using SolvaNor;
     using Com.Talvivia.BusinessLogic;
     using Com.Talvivia.Localization;
-    using WindowsMobileUI.Constants;
     using WindowsMobileUI.GUIUtils;
     using WindowsMobileUI.Style;
     using Com.Talvivia.WebService;
@@ -201,7 +200,7 @@ namespace WindowsMobileUI.Controls
             try
             {
                 cardWebImage.Size = this.cardImageSize;
-                cardWebImage.Initialize(cardImageSize.Width, CurrentCardDefinition.carddefinitionabstractImage, WebImageType.CARD_IMAGE, true);
+                cardWebImage.Initialize(cardImageSize.Width, CurrentCardDefinition.carddefinitionabstractImage, WebImageType.Permanent, true);
                 cardWebImage.StartLoadingImage("defaultCardImage");
             }
             catch (Exception)
@@ -238,7 +237,7 @@ namespace WindowsMobileUI.Controls
                     // The barcode is placed 3 px below the top of its white background, which
                     // matches the margin added to the background height below.
                     barcodeImageView.Location = new Point(0, barcodeWhiteBackgroundImage.Location.Y + BarcodeWhiteBackgroundTopAndDownMargin);
-                    barcodeImageView.Initialize(barcodeImageView.Size.Width, barCodeImageId, WebImageType.CARD_IMAGE, barCodeImage, true);
+                    barcodeImageView.Initialize(barcodeImageView.Size.Width, barCodeImageId, WebImageType.Permanent, barCodeImage, true);
                     barcodeImageView.StartsLoadingImage();
 
 
@@ -257,13 +256,13 @@ namespace WindowsMobileUI.Controls
         {
             return barCodeImage != null &&
                 (barCodeImage.imageBlob != null || 
-                    (!String.IsNullOrEmpty(barCodeImage.imageUrl) && CommunicationState.Online.Equals(Reachability.IsNetworkReachable())));
+                    (!String.IsNullOrEmpty(barCodeImage.imageUrl) && CommunicationState.YES.Equals(Reachability.IsNetworkReachable())));
         }
 
         private void ShowIfNeededBarcodeNeedsInternetAccessMessage(ImageDB barCodeImage)
         {
-            bool deviceIsOffline = CommunicationState.Offline.Equals(Reachability.IsNetworkReachable());
-            bool serverIsReachable = CommunicationState.Online.Equals(Reachability.IsNetworkReachableIgnoreOffline());
+            bool deviceIsOffline = CommunicationState.OFFLINE.Equals(Reachability.IsNetworkReachable());
+            bool serverIsReachable = CommunicationState.YES.Equals(Reachability.IsNetworkReachableIgnoreOffline());
 
             // The notice only applies to a barcode that has to be downloaded: no stored bytes, but
             // a URL. Offline mode takes priority over an unreachable server, so only one notice is

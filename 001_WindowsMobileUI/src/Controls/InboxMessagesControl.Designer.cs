@@ -157,7 +157,7 @@ namespace WindowsMobileUI.Controls
             // 
             // readMessageTextCell
             // 
-            this.readMessageTextCell.CellSource.ColumnName = "readMessageTextCell";
+            this.readMessageTextCell.CellSource.ColumnName = "ReadMessageTextCell";
             this.readMessageTextCell.DesignName = "readMessageTextCell";
             this.readMessageTextCell.Location = new System.Drawing.Point(66, 11);
             this.readMessageTextCell.Size = new System.Drawing.Size(196, 28);
@@ -228,6 +228,6 @@ namespace WindowsMobileUI.Controls
         private Resco.Controls.AdvancedList.ImageCell messageTypeIcon;
         private WindowsMobileUI.Controls.WebImageCell cardImageCell;
         private System.Windows.Forms.ImageList messageTypeIconList;
-        private Com.Talvivia.BusinessLogic.GenericTableDataSourceType type = Com.Talvivia.BusinessLogic.GenericTableDataSourceType.BACKSIDEVIEW;
+        private Com.Talvivia.BusinessLogic.GenericTableDataSourceType type = Com.Talvivia.BusinessLogic.GenericTableDataSourceType.MessageInbox;
     }
 }

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using SolvaNor;
 using Com.Talvivia.Localization;
 using Com.Talvivia.BusinessLogic;
-using Com.Talvivia.Constants;
 
 namespace WindowsMobileUI.Controls
 {

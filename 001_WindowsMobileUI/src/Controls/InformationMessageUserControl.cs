@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using WindowsMobileUI.Images;
 using Com.Talvivia.Localization;
-using Com.Talvivia.Const;
 using WindowsMobileUI.GUIUtils;
 using WindowsMobileUI.Style;
 using SolvaNor;

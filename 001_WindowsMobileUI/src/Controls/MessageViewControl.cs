@@ -2,29 +2,13 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Com.Talvivia.BusinessLogic.WSMessageService;
 using Com.Talvivia.BusinessLogic;
-using Com.Talvivia.Common;
-using Com.Talvivia.Execution;
 using Com.Talvivia.Localization;
 using Com.Talvivia.Util;
 using Resco.Controls.AdvancedList;
 
-using Com.Talvivia.BusinessLogic.WSMerchantSearchService;
-using Com.Talvivia.BusinessLogic.WSCategoriesService;
-using Com.Talvivia.BusinessLogic.WSMenuService;
-
-using Com.Talvivia.Util.Location;
-using BusinessLogicSynchronizer.Shared.Service;
-using BusinessLogicSynchronizer.Shared;
-using BusinessLogicSynchronizer.Shared.WSMerchantSearchService;
-using BusinessLogicSynchronizer.Shared.WSMenuService;
-
-using Com.Talvivia.BusinessLogic.Synchronizer.Shared; 
-using Com.Talvivia.BusinessLogic.Business; 
 using WindowsMobileUI.Style; 
 using SolvaNor;
-using BusinessLogicSynchronizer.Shared.WSCategoriesService; 
 using WindowsMobileUI.Controls; 
 using Resco.Controls.OutlookControls;
 
@@ -64,7 +48,7 @@ namespace WindowsMobileUI.Controls
 				message.MarkMessageAsRead();
 				// The server is told only when the network is reachable; offline, the message is
 				// marked read on the device alone.
-				if (CommunicationState.CONNECTED.Equals(Reachability.IsNetworkReachable()))
+				if (CommunicationState.YES.Equals(Reachability.IsNetworkReachable()))
 				{
 					MarkAsReadImplementation markAsReadImplementation = new MarkAsReadImplementation();
 					markAsReadImplementation.MarkAsReadService(message.messageId);
@@ -117,10 +101,10 @@ namespace WindowsMobileUI.Controls
 			// are added to messageTypeList; any other type shows the system image.
 			switch ((int)this.message.messageType)
 			{
-				case (int)MessageType.PERSONAL:				
+				case (int)Message.MessageType.INFO:				
 					imageMessageType.ImageIndexDefault = 1;
 					break;
-				case (int)MessageType.SYSTEM:
+				case (int)Message.MessageType.DISCOUNT:
 				default:
 					imageMessageType.ImageIndexDefault = 0;
 					break;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using SolvaNor;
-using Com.Talvivia.Utils;
 using WindowsMobileUI.Forms;
 using Com.Talvivia.BusinessLogic;
 using Resco.Controls.AdvancedList;
@@ -13,7 +12,7 @@ namespace WindowsMobileUI.Controls
     /// </summary>
     class MyCardsUserControl : GenericCardsListUserControl
     {
-        public MyCardsUserControl() : base(GenericTableDataSourceType.CardView, "com.talvivia.MyCards.NoResultsFound.STRING")
+        public MyCardsUserControl() : base(GenericTableDataSourceType.MyCards, "com.talvivia.MyCards.NoResultsFound.STRING")
         {
             this.ImagesHasPriority = true;
         }

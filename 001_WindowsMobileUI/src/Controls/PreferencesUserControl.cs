@@ -6,11 +6,8 @@ using System.Windows.Forms;
 
 using Com.Talvivia.Localization;
 using Com.Talvivia.BusinessLogic;
-using Com.Talvivia.BusinessLogic.Util;
-using WindowsMobileUI.View;
 
 
-using Com.Talvivia.Tasks;
 
 using Resco.Controls.MessageBox;
 

@@ -29,11 +29,11 @@ namespace WindowsMobileUI.Controls
             ImageCacheManagerAbstract.AddNewImage += new ImageCacheManagerAbstract.AddNewImageHandler(SetNewImage);
         }
 
-        protected override Image GetImage(object data)
+        protected override System.Drawing.Image GetImage(object data)
         {
             CardViewDTO actualCard = data as CardViewDTO;
             Message itemAsMessage = data as Message;
-            Image image = null;
+            System.Drawing.Image image = null;
             long? imageKey = null;
 
             if (actualCard != null)
@@ -41,7 +41,7 @@ namespace WindowsMobileUI.Controls
                 imageKey = actualCard.carddefinitionabstractImage;
                 if (imageKey.HasValue)
                 {
-                    image = ImageManager.GetImage(imageKey.Value, this.Size.Width, this.hasPriority, WebImageType.Thumbnail, this.isToLoadImagesFromDbOrHttp);
+                    image = ImageManager.GetImage(imageKey.Value, this.Size.Width, this.hasPriority, WebImageType.Permanent, this.isToLoadImagesFromDbOrHttp);
                 }
             }
             else if (itemAsMessage != null)
@@ -51,11 +51,11 @@ namespace WindowsMobileUI.Controls
                 Card actualCardByItemAsMessage = Card.GetCardById(itemAsMessage.messageCardId);
                 if (actualCardByItemAsMessage != null)
                 {
-                    CardViewDTO actualCardByItemAsMessageCardView = actualCardByItemAsMessage.GetCardDefinitionAbstract();
+                    CardDefinitionAbstract actualCardByItemAsMessageCardView = actualCardByItemAsMessage.GetCardDefinitionAbstract();
                     imageKey = actualCardByItemAsMessageCardView.carddefinitionabstractImage;
                     if (imageKey.HasValue)
                     {
-                        image = ImageManager.GetImage(imageKey.Value, this.Size.Width, this.hasPriority, WebImageType.Thumbnail, this.isToLoadImagesFromDbOrHttp);
+                        image = ImageManager.GetImage(imageKey.Value, this.Size.Width, this.hasPriority, WebImageType.Permanent, this.isToLoadImagesFromDbOrHttp);
                     }
                 }
             }

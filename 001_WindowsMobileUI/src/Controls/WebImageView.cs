@@ -7,7 +7,6 @@ using Com.Talvivia.Localization;
 using Com.Talvivia.Util;
 using Microsoft.Win32;
 using Microsoft.WindowsCE.Forms;
-using Resco.Controls.CommonControls;
 
 namespace WindowsMobileUI.Controls
 {

@@ -206,7 +206,7 @@ namespace WindowsMobileUI.Forms
             bool loggedIn = Util.IsUserLoggedIn();
             bool shouldContinue = true;
             // check if we are in offline mode
-            if (CommunicationState.Offline.Equals(Reachability.IsNetworkReachable()))
+            if (CommunicationState.OFFLINE.Equals(Reachability.IsNetworkReachable()))
             {
                 int? answerIndex = MessageBoxEx.ShowList(
                     Localize.LocalizeString("com.talvivia.OfflineMode.AlertTitle.STRING") + ": " + Localize.LocalizeString("com.talvivia.OfflineMode.AlertMessage.STRING"),
@@ -434,7 +434,7 @@ namespace WindowsMobileUI.Forms
 
                 if (barcodeDBImage != null)
                 {
-                    using (FullScreenImageViewForm fullScreenImageViewForm = new FullScreenImageViewForm(WebImageType.Logo, (long)cardViewUserControl.CurrentCard.cardBarCodeImage, barcodeDBImage))
+                    using (FullScreenImageViewForm fullScreenImageViewForm = new FullScreenImageViewForm(WebImageType.Permanent, (long)cardViewUserControl.CurrentCard.cardBarCodeImage, barcodeDBImage))
                     {
                         fullScreenImageViewForm.ShowDialog();
                     }

@@ -4,7 +4,6 @@ using Microsoft.WindowsCE.Forms;
 using SolvaNor;
 using WindowsMobileUI.Style;
 using WindowsMobileUI.Controls;
-using WMBusinessLogic.Dto;
 using Com.Talvivia.BusinessLogic;
 
 namespace WindowsMobileUI.Forms

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using SolvaNor;
 using WindowsMobileUI.Controls;
-using WindowsMobileUI.Util;
 using Com.Talvivia.Localization;
 
 namespace WindowsMobileUI.Forms

@@ -174,7 +174,7 @@ namespace WindowsMobileUI.Forms {
 
 			if (result.HasValue) {
 				if (result == 1 && result.HasValue) {
-					if (CommunicationState.OK.Equals(Reachability.IsNetworkReachable()) && !SyncApplicationImplementation.SyncIsRunning) {
+					if (CommunicationState.YES.Equals(Reachability.IsNetworkReachable()) && !SyncApplicationImplementation.SyncIsRunning) {
 						MarkAsDeletedImplementation markAsDeletedImplementation = new MarkAsDeletedImplementation();
 						markAsDeletedImplementation.MarkAsDeletedService(this.message.messageId);
 						markAsDeletedImplementation.ServerResponse += MarkAsDeletedImple_ServerResponse;

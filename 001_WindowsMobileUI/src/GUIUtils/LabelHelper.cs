@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Com.Talvivia.Utils;
 
 namespace WindowsMobileUI.GUIUtils
 {

@@ -18,7 +18,7 @@ namespace WindowsMobileUI.GUIUtils
         /// </summary>
         public static String GetAppPath()
         {
-            if (appPath == null) appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            if (appPath == null) appPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             return appPath;
         }
 

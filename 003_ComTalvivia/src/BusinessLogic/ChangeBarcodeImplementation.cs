@@ -134,8 +134,9 @@ namespace Com.Talvivia.BusinessLogic
                         
                     card.UpdateBarCodeImage(setBarcodeForCardResponse.Result.url);
                 }
-                else
+                else if (result)
                 {
+                    // No URL on a success: the number can't be encoded in that barcode type.
                     description = Localize.LocalizeString("com.talvivia.Card.InvalidNumberForBarcode.STRING");
                     result = false;
                 }

@@ -3,7 +3,6 @@ using SolvaNor;
 using SolvaNor.DataAccess;
 using Com.Talvivia.WebService;
 using Com.Talvivia.Localization;
-using Com.Talvivia.Threading;
 namespace  Com.Talvivia.BusinessLogic
 {
     public static class SyncCategoriesImplementation

@@ -74,7 +74,7 @@ namespace Com.Talvivia.BusinessLogic
                     }
                     else
                     {
-                        localFieldType = FieldDefinition.FieldTypes.String;
+                        localFieldType = FieldDefinition.FieldTypes.STRING;
                     }
 
                     fieldDefinitions[counter] = new FieldDefinition(newFieldDefinition.id, 
@@ -121,7 +121,7 @@ namespace Com.Talvivia.BusinessLogic
                     }
                     else
                     {
-                        localFieldType = FieldDefinition.FieldTypes.String;
+                        localFieldType = FieldDefinition.FieldTypes.STRING;
                     }
 
                     updateFieldDefinitionSQLStatements[counter] =
@@ -146,23 +146,23 @@ namespace Com.Talvivia.BusinessLogic
             switch (type)
             {
                 case fieldTypeSync.BOOLEAN:
-                    return FieldDefinition.FieldTypes.Boolean;
+                    return FieldDefinition.FieldTypes.BOOLEAN;
                 case fieldTypeSync.DATE:
-                    return FieldDefinition.FieldTypes.Date;
+                    return FieldDefinition.FieldTypes.DATE;
                 case fieldTypeSync.DOUBLE:
-                    return FieldDefinition.FieldTypes.Double;
+                    return FieldDefinition.FieldTypes.DOUBLE;
                 case fieldTypeSync.ENUM_MULTIPLE:
-                    return FieldDefinition.FieldTypes.MultiEnum;
+                    return FieldDefinition.FieldTypes.ENUM_MULTIPLE;
                 case fieldTypeSync.ENUM_SINGLE:
-                    return FieldDefinition.FieldTypes.Enum;
+                    return FieldDefinition.FieldTypes.ENUM_SINGLE;
                 case fieldTypeSync.INT:
-                    return FieldDefinition.FieldTypes.Integer;
+                    return FieldDefinition.FieldTypes.INT;
                 case fieldTypeSync.LONG:
-                    return FieldDefinition.FieldTypes.Long;
+                    return FieldDefinition.FieldTypes.LONG;
                 case fieldTypeSync.STRING:
-                    return FieldDefinition.FieldTypes.String;
+                    return FieldDefinition.FieldTypes.STRING;
                 default:
-                    return FieldDefinition.FieldTypes.String;
+                    return FieldDefinition.FieldTypes.STRING;
             }
         }
 

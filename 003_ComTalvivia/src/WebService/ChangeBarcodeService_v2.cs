@@ -382,4 +382,40 @@ namespace Com.Talvivia.WebService {
         }
     }
     
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.1432")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://v2.facade.webservices.talvivia.example/")]
+    public enum syncableBarcodeType {
+        
+        /// <remarks/>
+        CODE_128,
+        
+        /// <remarks/>
+        CODE_39,
+        
+        /// <remarks/>
+        CODABAR,
+        
+        /// <remarks/>
+        EAN_8,
+        
+        /// <remarks/>
+        EAN_13,
+        
+        /// <remarks/>
+        ITF,
+        
+        /// <remarks/>
+        UPC_A,
+        
+        /// <remarks/>
+        PDF_417,
+        
+        /// <remarks/>
+        QR_CODE,
+        
+        /// <remarks/>
+        DATA_MATRIX,
+    }
 }

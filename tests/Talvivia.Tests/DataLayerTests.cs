@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using BrineLio;
+using Com.Talvivia.Util;
+using SolvaNor;
+using Xunit;
+using DataAccess = SolvaNor.DataAccess.Util;
+
+namespace Talvivia.Tests
+{
+    public class DataLayerTests
+    {
+        private static readonly string[] UpdateKeys = {
+            GlobalApplicationConstants.NSUserDefaultsKey_IsToRunUpdateSqlScriptv111,
+            GlobalApplicationConstants.NSUserDefaultsKey_IsToRunUpdateSqlScriptv120,
+            GlobalApplicationConstants.NSUserDefaultsKey_IsToRunUpdateSqlScriptv130
+        };
+
+        [Fact]
+        public void StartUpCreatesTheEncryptedDatabaseOnceAndReopensIt()
+        {
+            ProgramFolder.ClearDataBase();
+
+            Assert.False(StartUp.CheckUpdateAndBootOrm().IsToRunFullSyncronization);
+
+            byte[] header = new byte[16];
+            using (FileStream file = File.OpenRead(DataAccess.GetDBFullPath()))
+                file.Read(header, 0, header.Length);
+            Assert.NotEqual("SQLite format 3\0", Encoding.ASCII.GetString(header));
+            OrmController db = DataAccess.GetSingletonDataBase();
+            foreach (string table in new[] { "User", "Country", "Category", "Card", "CardDefinition", "FieldContent",
+                "FieldDefinition", "Image", "NewLoyalty", "CardDefinitionCategory", "InformationMessage",
+                "CardDefinitionFieldDefinition", "Message" })
+                db.ExecuteNonQuery(new[] { "SELECT COUNT(*) FROM " + table });
+            Assert.Equal(2, Country.GetSelectedCountryByDefault().countryId);
+
+            db.ExecuteNonQuery(new[] { "UPDATE Country SET countryName = 'Kept' WHERE countryId = 2" });
+            DataAccess.ResetDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            Assert.Equal("Kept", Country.GetSelectedCountryByDefault().countryName);
+        }
+
+        [Fact]
+        public void ExistingDatabaseWithUnsetKeysGetsTheUpdateScriptsOnce()
+        {
+            ProgramFolder.ClearDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            UserDefaults defaults = new UserDefaults();
+            foreach (string key in UpdateKeys)
+                defaults.SetBoolForKey(false, key);
+
+            WMStartUp startUp = new WMStartUp();
+            List<string> scripts = startUp.CheckUpdate();
+            Assert.Equal(new[] { DataAccess.UpdateScriptsSQLv111, DataAccess.UpdateScriptsSQLv120, DataAccess.UpdateScriptsSQLv130 }, scripts);
+            Assert.True(startUp.AppUpdatedSyncRequired(scripts));
+
+            Assert.Empty(startUp.CheckUpdate());
+            Assert.False(startUp.AppUpdatedSyncRequired(startUp.CheckUpdate()));
+        }
+
+        [Fact]
+        public void CardWithFieldContentsRoundTripsThroughTheOrm()
+        {
+            ProgramFolder.ClearDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            Card card = new Card();
+            card.cardId = -1;
+            card.cardUserId = -1;
+            card.cardNumber = "12345";
+            Card.CreateCard(card);
+            FieldContent content = new FieldContent();
+            content.fieldcontentId = -1;
+            content.fieldcontentCardId = card.cardId;
+            content.fieldcontentFieldDefinitionId = 7;
+            content.fieldcontentContentString = "Ana";
+            DataAccess.GetSingletonDataBase().Persist(content);
+
+            Card read = Card.GetCardById(-1);
+            Assert.Equal("12345", read.cardNumber);
+            read.cardNumber = "999";
+            Card.UpdateCard(read, true);
+            FieldContent readContent = FieldContent.GetFieldContentById(-1);
+            readContent.fieldcontentContentString = "Rui";
+            FieldContent.UpdateFieldContent(readContent);
+            Assert.Equal("999", Card.GetCardById(-1).cardNumber);
+            Assert.Equal("Rui", FieldContent.GetFieldContentById(-1).fieldcontentContentString);
+
+            Card.RemoveCard(read);
+            Assert.Null(Card.GetCardById(-1));
+            Assert.Null(FieldContent.GetFieldContentById(-1));
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System.IO;
+using System.Reflection;
+using DataAccess = SolvaNor.DataAccess.Util;
+
+namespace Talvivia.Tests
+{
+    /// <summary>
+    /// The program keeps its database beside Talvivia.exe; this gives a test a program folder
+    /// whose database does not exist yet.
+    /// </summary>
+    public static class ProgramFolder
+    {
+        public static string Path
+        {
+            get { return System.IO.Path.GetDirectoryName(typeof(DataAccess).Assembly.Location); }
+        }
+
+        public static void ClearDataBase()
+        {
+            FieldInfo database = typeof(DataAccess).GetField("database", BindingFlags.NonPublic | BindingFlags.Static);
+            if (database.GetValue(null) != null)
+                DataAccess.ResetDataBase();
+            File.Delete(DataAccess.GetDBFullPath());
+        }
+    }
+}
