@@ -56,6 +56,8 @@ namespace StandIn
             listener.Prefixes.Add(BaseUrl + "/");
             Store = new Store(dataFile);
             Barcodes = new Barcodes(BaseUrl);
+            foreach (syncCardDefinition definition in Store.Catalogue.CardDefinitions)
+                definition.imageUrl = Barcodes.CardDefinitionImageUrl(definition.id);
             Register<loginUser>("loginUser", LoginUser, true);
             Register<register>("register", RegisterUser, true);
             Register<runSyncronization>("runSyncronization", RunSyncronization);

@@ -34,6 +34,8 @@ namespace StandIn
         public string Email;
         public string PasswordMd5;
         public long CountryId;
+        /// <summary>Field contents not tied to one card.</summary>
+        public List<syncFieldContent> Fields = new List<syncFieldContent>();
     }
 
     public class ServerCard
@@ -48,6 +50,7 @@ namespace StandIn
         /// <summary>ZXing format name of the barcode image.</summary>
         public string BarcodeType = "CODE_128";
         public DateTime UpdatedUTC;
+        /// <summary>Field contents of a detached card.</summary>
         public List<syncFieldContent> Fields = new List<syncFieldContent>();
     }
 

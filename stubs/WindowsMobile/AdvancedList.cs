@@ -58,7 +58,7 @@ namespace Resco.Controls.AdvancedList
         }
 
         public event RowEventHandler RowSelect;
-        public new event EventHandler Scroll;
+        public event EventHandler Scroll;
 
         public bool AutoSelectRow { get; set; }
         /// <summary>Rows are always read from the data source only when drawn.</summary>
@@ -474,7 +474,6 @@ namespace Resco.Controls.AdvancedList
         public ImageCell()
         {
             ImageIndex = -1;
-            AutoTransparent = false;
         }
 
         public Alignment Alignment { get; set; }

@@ -169,7 +169,7 @@ namespace WindowsMobileUI.Controls
             this.fieldContentTouchDateTimePicker.CustomFormat = "MM/dd/yyyy";
             this.fieldContentTouchDateTimePicker.DatePickerSize = new Size(14, 179);
             this.fieldContentTouchDateTimePicker.DefaultTextColor = Color.FromArgb(51, 51, 51);
-            this.fieldContentTouchDateTimePicker.Format = DateTimePickerFormat.FriendlyCustom;
+            this.fieldContentTouchDateTimePicker.Format = Resco.Controls.OutlookControls.DateTimePickerFormat.FriendlyCustom;
             this.fieldContentTouchDateTimePicker.Location = this.fieldContentTextBox.Location;
             this.fieldContentTouchDateTimePicker.RollersCustomDateFormat = TouchDateTimePickerDateFormat;
             this.fieldContentTouchDateTimePicker.ShowNone = false;

@@ -101,10 +101,10 @@ namespace WindowsMobileUI.Controls
 			// are added to messageTypeList; any other type shows the system image.
 			switch ((int)this.message.messageType)
 			{
-				case (int)Message.MessageType.INFO:				
+				case (int)SolvaNor.Message.MessageType.INFO:				
 					imageMessageType.ImageIndexDefault = 1;
 					break;
-				case (int)Message.MessageType.DISCOUNT:
+				case (int)SolvaNor.Message.MessageType.DISCOUNT:
 				default:
 					imageMessageType.ImageIndexDefault = 0;
 					break;

@@ -9,7 +9,11 @@ namespace Com.Talvivia.Util
         //// Generic    ////
         /////////////////////
         public const string HostName = "www.talvivia.example";
-        public const string ServerUrl = "http://" + HostName + "/";
+        /// <summary>Base address of the backend, ending in "/": appSettings "ServerUrl", else the coded host.</summary>
+        public static string ServerUrl
+        {
+            get { return (System.Configuration.ConfigurationManager.AppSettings["ServerUrl"] ?? "http://" + HostName).TrimEnd('/') + "/"; }
+        }
         public const string StoreLocatorPage = "staticPages/store-locator.html";
         public const string TalviviaFacebookURL = "http://www.facebook.com/talvivia";
          

@@ -18,7 +18,7 @@ namespace Com.Talvivia.WebService {
 
         /// <remarks/>
         public AuthenticationService_v2() {
-            this.Url = "http://www.talvivia.example/talvivia-ear-talvivia-ejb/AuthenticationFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/AuthenticationFacade_v2";
         }
 
         /// <remarks/>

@@ -20,7 +20,7 @@ namespace Com.Talvivia.WebService {
         
         /// <remarks/>
         public ChangeBarcode_v2() {
-            this.Url = "http://www.talvivia.example/talvivia-ear-talvivia-ejb/ChangeBarcodeFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/ChangeBarcodeFacade_v2";
         }
         
         /// <remarks/>

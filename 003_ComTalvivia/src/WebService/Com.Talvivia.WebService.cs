@@ -11,7 +11,7 @@ namespace Com.Talvivia.WebService {
     [System.Web.Services.WebServiceBindingAttribute(Name="ShareCardService_v2Binding", Namespace="http://v2.facade.webservices.talvivia.com/")]
     public class ShareCardService_v2 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public ShareCardService_v2() {
-            this.Url = "http://www.talvivia.com/talvivia-ear-talvivia-ejb/ShareFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/ShareFacade_v2";
         }
         
         public event getCardShareListCompletedEventHandler getCardShareListCompleted;
@@ -408,7 +408,7 @@ namespace Com.Talvivia.WebService {
     [System.Web.Services.WebServiceBindingAttribute(Name="SyncService_v2Binding", Namespace="http://v2.facade.webservices.talvivia.com/")]
     public class SyncService_v2 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public SyncService_v2() {
-            this.Url = "http://www.talvivia.com/talvivia-ear-talvivia-ejb/SyncServiceFacade_v" +
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/SyncServiceFacade_v" +
                 "2";
         }
         

@@ -19,7 +19,7 @@ namespace Com.Talvivia.WebService {
         
         /// <remarks/>
         public InviteService_v2() {
-            this.Url = "https://www.talvivia.example/talvivia-ear-talvivia-ejb/InviteFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/InviteFacade_v2";
         }
         
         /// <remarks/>

@@ -16,7 +16,7 @@ namespace Com.Talvivia.WebService {
 
         /// <remarks/>
         public MarkAsDeletedService_v2() {
-            this.Url = "http://www.talvivia.example/talvivia-ear-talvivia-ejb/MarkAsDeletedFacade_v2" +
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/MarkAsDeletedFacade_v2" +
                 "";
         }
 

@@ -16,7 +16,7 @@ namespace Com.Talvivia.WebService {
         
         /// <remarks/>
         public MarkAsReadService_v2() {
-            this.Url = "http://www.talvivia.example/talvivia-ear-talvivia-ejb/MarkAsReadFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/MarkAsReadFacade_v2";
         }
 
 		/// <remarks/>

@@ -186,7 +186,7 @@ namespace Com.Talvivia.WebService {
 
         /// <remarks/>
         public BarcodeGenerator_v2() {
-            this.Url = "http://www.talvivia.com/talvivia-ear-talvivia-ejb/BarcodeGeneratorFacade_v2";
+            this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/BarcodeGeneratorFacade_v2";
         }
 
         /// <remarks/>
