@@ -51,7 +51,7 @@ namespace SolvaNor
             set { this.informationmessageId = value; }
         }
 
-        private bool isToBeUpdatedInLocalDB = false;
+        private bool isToBeUpdatedInLocalDB = true;
         public bool IsToBeUpdatedInLocalDB
         {
             get { return this.isToBeUpdatedInLocalDB; }

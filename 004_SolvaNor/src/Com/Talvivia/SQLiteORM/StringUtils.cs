@@ -51,7 +51,8 @@ namespace Com.Talvivia.SQLiteORM
                 count--;
                 // add first string
                 temp[0] = testString.Substring(0, indexOfSplitArray[0]); // from 0 to the location of the first split
-                elCount++; // update the number of elements placed in the temp vector
+                if (temp[0].Length > 0)
+                    elCount++; // update the number of elements placed in the temp vector
                 // add the ones in between
                 for (int i=0; i < count; i++)
                 {
