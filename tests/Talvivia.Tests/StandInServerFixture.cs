@@ -1,9 +1,8 @@
-using System.Collections.Specialized;
-using System.Configuration;
+using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
+using System.Xml;
 using StandIn;
 
 namespace Talvivia.Tests
@@ -30,14 +29,29 @@ namespace Talvivia.Tests
                         probe.Stop();
                         server = new StandInServer(port, Path.Combine(Path.GetDirectoryName(typeof(StandInServer).Assembly.Location), "StartData.xml"));
                         server.Start();
-                        // The loaded appSettings are read-only; the program reads them on every call.
-                        NameValueCollection settings = ConfigurationManager.AppSettings;
-                        typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
-                        settings.Set("ServerUrl", server.BaseUrl);
+                        PointSettingAt(server.BaseUrl);
                     }
                     return server;
                 }
             }
+        }
+
+        /// <summary>Writes "ServerUrl" into this process's configuration file, where the program reads it.</summary>
+        private static void PointSettingAt(string url)
+        {
+            string file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            XmlDocument config = new XmlDocument();
+            if (File.Exists(file))
+                config.Load(file);
+            else
+                config.LoadXml("<configuration />");
+            XmlElement settings = (XmlElement)config.DocumentElement.SelectSingleNode("appSettings")
+                ?? (XmlElement)config.DocumentElement.AppendChild(config.CreateElement("appSettings"));
+            XmlElement setting = (XmlElement)settings.SelectSingleNode("add[@key='ServerUrl']")
+                ?? (XmlElement)settings.AppendChild(config.CreateElement("add"));
+            setting.SetAttribute("key", "ServerUrl");
+            setting.SetAttribute("value", url);
+            config.Save(file);
         }
     }
 }

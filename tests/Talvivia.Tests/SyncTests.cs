@@ -49,7 +49,7 @@ namespace Talvivia.Tests
             ManualResetEvent done = new ManualResetEvent(false);
             SyncApplicationImplementation.SyncAppFinishedEventHandler finished = (result, ids, a, b, c, d) => { outcome = result; done.Set(); };
             SyncApplicationImplementation.SyncAppFinishedForSignInAccountEventHandler signIn = result => { outcome = result; done.Set(); };
-            SyncApplicationImplementation.SyncAppFinishedWithMessageEventHandler message = (result, title, description) => { outcome = result; done.Set(); };
+            SyncApplicationImplementation.SyncAppFinishedWithMessageEventHandler message = (result, title, description) => { Console.WriteLine("SYNC MESSAGE " + title + "|" + description); outcome = result; done.Set(); };
             SyncApplicationImplementation.SyncAppFinishedEvent += finished;
             SyncApplicationImplementation.SyncAppFinishedForSignInAccountEvent += signIn;
             SyncApplicationImplementation.SyncAppFinishedWithMessageEvent += message;
@@ -57,6 +57,8 @@ namespace Talvivia.Tests
             {
                 start();
                 Assert.True(done.WaitOne(30000));
+                while (SyncApplicationImplementation.SyncIsRunning)
+                    Thread.Sleep(10);
             }
             finally
             {
@@ -72,7 +74,7 @@ namespace Talvivia.Tests
         {
             string email = NewEmail();
             CreateAccountImplementation account = new CreateAccountImplementation(email, Password, 2);
-            Assert.True(Sync(() => Assert.True(Answer(account, account.CreateAccountServer).Item3)));
+            Assert.True(Sync(() => { var a = Answer(account, account.CreateAccountServer); Assert.True(a.Item3, a.Item1 + "|" + a.Item2); }));
             return email;
         }
 

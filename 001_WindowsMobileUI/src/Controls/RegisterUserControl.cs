@@ -157,10 +157,10 @@ namespace WindowsMobileUI.Controls
             this.loginLinkLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.loginLinkLabel.Font = AppStyle.GetArial8();
             this.loginLinkLabel.LinkColor = AppStyle.GetClearBlue();
-            this.loginLinkLabel.Location = new Point(10, 182);
-            this.loginLinkLabel.Size = new Size(220, 20);
+            this.loginLinkLabel.Location = new Point(20, 182);
+            this.loginLinkLabel.Size = new Size(210, 20);
             this.loginLinkLabel.TabIndex = 4;
-            this.loginLinkLabel.TextAlign = ContentAlignment.TopCenter;
+            this.loginLinkLabel.TextAlign = ContentAlignment.TopLeft;
             this.loginLinkLabel.Click += new EventHandler(this.LoginLinkLabel_Click);
             // 
             // RegisterUserControl

@@ -51,6 +51,7 @@ namespace WindowsMobileUI
         {
             InitializeComponent();
             this.BackColor = AppStyle.GetDimGreen();
+            UpdateMenu();
 
             ShowLoading(Localize.LocalizeString("com.talvivia.Loading.STRING"));
 

@@ -9,10 +9,17 @@ namespace Com.Talvivia.Util
         //// Generic    ////
         /////////////////////
         public const string HostName = "www.talvivia.example";
-        /// <summary>Base address of the backend, ending in "/": appSettings "ServerUrl", else the coded host.</summary>
+        /// <summary>
+        /// Base address of the backend, ending in "/": appSettings "ServerUrl", else the coded host.
+        /// The file is read on each call (Mono caches ConfigurationManager.AppSettings for good).
+        /// </summary>
         public static string ServerUrl
         {
-            get { return (System.Configuration.ConfigurationManager.AppSettings["ServerUrl"] ?? "http://" + HostName).TrimEnd('/') + "/"; }
+            get
+            {
+                System.Configuration.KeyValueConfigurationElement setting = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["ServerUrl"];
+                return (setting != null ? setting.Value : "http://" + HostName).TrimEnd('/') + "/";
+            }
         }
         public const string StoreLocatorPage = "staticPages/store-locator.html";
         public const string TalviviaFacebookURL = "http://www.facebook.com/talvivia";
