@@ -64,10 +64,12 @@ namespace Talvivia.Tests
 
         private ServerMessage MessageOn(Card card)
         {
-            ServerMessage message = new ServerMessage { Id = server.Store.NextId(), CardId = card.cardId, SentUTC = DateTime.UtcNow, Template = new MessageTemplate { subject = "Sale", content = "10% off" } };
             lock (server.Store)
+            {
+                ServerMessage message = new ServerMessage { Id = server.Store.NextId(), CardId = card.cardId, SentUTC = DateTime.UtcNow, Template = new MessageTemplate { subject = "Sale", content = "10% off" } };
                 server.Store.Messages.Add(message);
-            return message;
+                return message;
+            }
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Threading;
 using BrineLio;
 using Com.Talvivia.BusinessLogic;
+using Com.Talvivia.Util;
 using Xunit;
 
 namespace Talvivia.Tests
@@ -12,6 +13,7 @@ namespace Talvivia.Tests
         {
             ProgramFolder.ClearDataBase();
             StartUp.CheckUpdateAndBootOrm();
+            new UserDefaults().SetBoolForKey(false, GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
             SolvaNor.Image row = SolvaNor.Image.CreateImage(StandInServerFixture.Server.Barcodes.CardDefinitionImageUrl(1));
             ManualResetEvent added = new ManualResetEvent(false);
             ImageCacheManagerAbstract.AddNewImageHandler handler = (key, image) => { if (key == row.imageId) added.Set(); };

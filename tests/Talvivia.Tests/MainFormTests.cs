@@ -170,12 +170,12 @@ namespace Talvivia.Tests
             return form.Controls.OfType<T>().Single();
         }
 
-        private static void Pump(Func<bool> until)
+        private void Pump(Func<bool> until)
         {
             DateTime end = DateTime.Now.AddSeconds(30);
             while (!until())
             {
-                Assert.True(DateTime.Now < end, "timed out");
+                Assert.True(DateTime.Now < end, "timed out; messages: " + string.Join(" | ", messages));
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }

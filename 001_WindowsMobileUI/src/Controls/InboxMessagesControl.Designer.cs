@@ -164,7 +164,7 @@ namespace WindowsMobileUI.Controls
             // 
             // panel
             // 
-            this.panel.AutoScroll = true;
+            this.panel.AutoScroll = false;
             this.panel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(12)))), ((int)(((byte)(64)))), ((int)(((byte)(62)))));
             this.panel.Controls.Add(this.titleLabel);
             this.panel.Controls.Add(this.noResultsLabel);

@@ -282,6 +282,8 @@ namespace WindowsMobileUI.Forms
                 {
                     // Remove only the card on the server
                     DisposeRemoveCardImplementation();
+                    // Stopped in RemoveCardImple_ServerResponseAbstract.
+                    LoadingViewFullScreenController.ShowLoadingScreenInFullScreen(Localize.LocalizeString("com.talvivia.Sending.Remove.STRING"));
                     removeCardImple = new RemoveCardImplementation(cardViewUserControl.CurrentCard);
                     removeCardImple.ServerResponse += new GenericImplementation.ServerResponseHandler(RemoveCardImple_ServerResponse);
                     removeCardImple.RemoveCard();

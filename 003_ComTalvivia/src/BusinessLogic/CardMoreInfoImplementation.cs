@@ -182,10 +182,11 @@ namespace Com.Talvivia.BusinessLogic
                     }
                     if (stringSplitByLabelAndContent.Length == 1)
                     {
-                        if (stringSplitByLabelAndContent[0].StartsWith(SPLIT_BEGIN_CONTENT_STRING))
+                        // The split drops the marker, so a content-only row is told by the row itself.
+                        if (iteratedString.StartsWith(SPLIT_BEGIN_CONTENT_STRING))
                         {
                             resultingList.Add("");
-                            resultingList.Add(stringSplitByLabelAndContent[1]);
+                            resultingList.Add(stringSplitByLabelAndContent[0]);
                         }
                         else
                         {

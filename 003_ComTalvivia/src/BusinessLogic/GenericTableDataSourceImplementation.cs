@@ -261,6 +261,12 @@ namespace Com.Talvivia.BusinessLogic
 
                 User user = User.GetActiveUser();
 
+                // Without an account (trial mode) there is no active user and no messages.
+                if (user == null)
+                {
+                    return;
+                }
+
                 List<Message> messages = Message.GetMessagesByUserSortedBySentDateAndMessageRead(user.userId);
 
             
