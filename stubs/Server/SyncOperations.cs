@@ -58,7 +58,8 @@ namespace StandIn
             result.fieldsDefinition = new fieldDefinitionSync { removeFieldDefinition = Diff(c.FieldDefinitions, x => x.id, request.fieldsDefinition, since, out newFields, out updateFields) };
             result.fieldsDefinition.createFieldDefinition = newFields.ToArray();
             result.fieldsDefinition.updateFieldDefinition = updateFields.ToArray();
-            result.cardsDefinition = new cardDefinitionSync { removeCardDefinition = Diff(c.CardDefinitions, x => x.id, request.cardsDefinition, since, out newCardDefinitions, out updateCardDefinitions) };
+            // The device lists the definitions of "all countries" (id 1) and of its current country.
+            result.cardsDefinition = new cardDefinitionSync { removeCardDefinition = Diff(Array.FindAll(c.CardDefinitions, x => x.countryId == 1 || x.countryId == request.currentCountry), x => x.id, request.cardsDefinition, since, out newCardDefinitions, out updateCardDefinitions) };
             result.cardsDefinition.newCardDefinition = newCardDefinitions.ToArray();
             result.cardsDefinition.updateCardDefinition = updateCardDefinitions.ToArray();
             result.cards = SyncCards(user, request, since);

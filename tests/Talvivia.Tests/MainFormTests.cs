@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using BrineLio;
 using Com.Talvivia.BusinessLogic;
+using Com.Talvivia.Util;
 using SolvaNor;
 using WindowsMobileUI;
 using WindowsMobileUI.Controls;
@@ -76,7 +77,7 @@ namespace Talvivia.Tests
             Click(register, "CreateButton_Click");
             PreferencesUserControl preferences = WaitForPage<PreferencesUserControl>();
             Assert.Equal("reg@example.org", Field<Label>(preferences, "userContentLabel").Text);
-            Assert.NotEmpty(Field<Label>(preferences, "syncDateContentLabel").Text);
+            Assert.True(Field<Label>(preferences, "syncDateContentLabel").Text != "", string.Join(" | ", messages));
         }
 
         [Fact]
@@ -109,18 +110,19 @@ namespace Talvivia.Tests
         [Fact]
         public void OfflineModeWarnsIsKeptAndSyncsWhenSwitchedOff()
         {
+            new UserDefaults().SetBoolForKey(false, GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
             StartLoggedOut();
             RegisterUserControl register = ShowAccountPage<AuthenticationControl>().RegisterControl;
             Fill(register, "emailTextBox", "offline@example.org", "passwordTextBox", "secret1", "repeatedPasswordTextBox", "secret1");
             Click(register, "CreateButton_Click");
             CheckBox offline = Field<CheckBox>(WaitForPage<PreferencesUserControl>(), "offlineModeCheckBox");
 
-            offline.Checked = true;
+            offline.CheckState = CheckState.Checked;
             Assert.Contains(messages, m => m.Contains("offline mode is on"));
-            Assert.Contains("OfflineMode", File.ReadAllText(Path.Combine(ProgramFolder.Path, "userprefs.card")));
+            Assert.Contains("<key>OfflineMode</key><value>1</value>", File.ReadAllText(Path.Combine(ProgramFolder.Path, "userprefs.card")));
 
             Pump(() => !SyncApplicationImplementation.SyncIsRunning);
-            offline.Checked = false;
+            offline.CheckState = CheckState.Unchecked;
             Assert.True(SyncApplicationImplementation.SyncIsRunning);
         }
 

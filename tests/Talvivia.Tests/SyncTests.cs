@@ -49,7 +49,7 @@ namespace Talvivia.Tests
             ManualResetEvent done = new ManualResetEvent(false);
             SyncApplicationImplementation.SyncAppFinishedEventHandler finished = (result, ids, a, b, c, d) => { outcome = result; done.Set(); };
             SyncApplicationImplementation.SyncAppFinishedForSignInAccountEventHandler signIn = result => { outcome = result; done.Set(); };
-            SyncApplicationImplementation.SyncAppFinishedWithMessageEventHandler message = (result, title, description) => { Console.WriteLine("SYNC MESSAGE " + title + "|" + description); outcome = result; done.Set(); };
+            SyncApplicationImplementation.SyncAppFinishedWithMessageEventHandler message = (result, title, description) => { outcome = result; done.Set(); };
             SyncApplicationImplementation.SyncAppFinishedEvent += finished;
             SyncApplicationImplementation.SyncAppFinishedForSignInAccountEvent += signIn;
             SyncApplicationImplementation.SyncAppFinishedWithMessageEvent += message;

@@ -123,6 +123,7 @@ namespace WindowsMobileUI.Controls
                     {
                         using (MessageViewForm messageViewForm = new MessageViewForm(message, true))
                         {
+                            messageViewForm.MessageReadCompletedEvent += MessageRead;
                             messageViewForm.MessageRemovedCompletedEvent += MessageRemoved;
                             messageViewForm.ShowDialog();
                         }
@@ -133,11 +134,18 @@ namespace WindowsMobileUI.Controls
             }
         }
 
+        private void MessageRead()
+        {
+            ((MessageTableEntity)genericTableDataSourceImplementation.GetAt(lastRowNumSelected)).IsUnread = false;
+            messagesAdvancedList.DataRows[lastRowNumSelected].Update();
+        }
+
         private void MessageRemoved()
         {
             if (messagesAdvancedList.DataRows[lastRowNumSelected] != null)
             {
                 messagesAdvancedList.DataRows[lastRowNumSelected].Delete();
+                genericTableDataSourceImplementation.removeElement(lastRowNumSelected);
             }
 
             if (messagesAdvancedList.DataRows.Count < 1)

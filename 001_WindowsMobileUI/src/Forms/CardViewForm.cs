@@ -497,6 +497,19 @@ namespace WindowsMobileUI.Forms
         # region overrides
 
         /// <summary>
+        /// The barcode loads before the form is shown, when no control reads as visible yet, so
+        /// the zoom item is placed again once the form is on screen.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (cardViewUserControl != null)
+            {
+                ReloadZoomBarcodeMenuItemVisibility();
+            }
+        }
+
+        /// <summary>
         /// Unless back was pressed, closing from detach, field edit or card edit finishes that view
         /// and cancels the close. Only the normal view actually closes.
         /// </summary>
