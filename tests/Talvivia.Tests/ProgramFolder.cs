@@ -6,7 +6,7 @@ namespace Talvivia.Tests
 {
     /// <summary>
     /// The program keeps its database beside Talvivia.exe; this gives a test a program folder
-    /// whose database does not exist yet.
+    /// whose database does not exist yet, and no active user.
     /// </summary>
     public static class ProgramFolder
     {
@@ -21,6 +21,7 @@ namespace Talvivia.Tests
             if (database.GetValue(null) != null)
                 DataAccess.ResetDataBase();
             File.Delete(DataAccess.GetDBFullPath());
+            SolvaNor.User.ClearActiveUser();
         }
     }
 }

@@ -767,7 +767,9 @@ namespace WindowsMobileUI.Controls
             {
                 this.numberNotEditableLabel.Location = new Point(this.numberNotEditableLabel.Location.X, this.numberNotEditableLabel.Location.Y + heightDiff);
             }
-            if (cardFieldsAdvancedList != null)
+            // The designer creates the list, so it is set up once its details exist: a barcode
+            // downloaded while the card is still being built arrives before that.
+            if (cardFieldDetailsImplementation != null)
             {
                 headerTemplate.Height += heightDiff;
                 ReloadCardFieldsAdvancedListSize();

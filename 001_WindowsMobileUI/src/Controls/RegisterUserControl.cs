@@ -97,7 +97,16 @@ namespace WindowsMobileUI.Controls
             MessageBoxEx.Show(message);
         }
 
+        /// <summary>
+        /// The listeners swap this control out and dispose it, so they run once the link has
+        /// finished handling its click.
+        /// </summary>
         private void LoginLinkLabel_Click(object sender, EventArgs e)
+        {
+            this.BeginInvoke(new EventHandler(RaiseLoginSelected), new object[] { sender, e });
+        }
+
+        private void RaiseLoginSelected(object sender, EventArgs e)
         {
             if (LoginSelected != null)
             {

@@ -126,7 +126,11 @@ namespace WindowsMobileUI.Forms
         /// </summary>
         private void ReloadZoomBarcodeMenuItemVisibility()
         {
-            optionsMenuItem.MenuItems.Remove(zoomBarcodeMenuItem);
+            // Removing an item that is not listed throws under Mono, so it is checked first.
+            if (optionsMenuItem.MenuItems.Contains(zoomBarcodeMenuItem))
+            {
+                optionsMenuItem.MenuItems.Remove(zoomBarcodeMenuItem);
+            }
             if (cardViewUserControl.IsBarcodeImageVisible())
             {
                 optionsMenuItem.MenuItems.Add(zoomBarcodeMenuItem);

@@ -64,6 +64,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 UserDefaults defaults = new UserDefaults();
                 defaults.SetBoolForKey(isOffline, "OfflineMode");
+                defaults.Synchronize();
                 // Going online immediately starts an app sync; going offline only stores the flag.
                 if (!isOffline)
                 {

@@ -1,0 +1,213 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Com.Talvivia.BusinessLogic;
+using Com.Talvivia.BusinessLogic.TableContent;
+using Com.Talvivia.Util;
+using Resco.Controls.AdvancedList;
+using SolvaNor;
+using StandIn;
+using WindowsMobileUI.Controls;
+using WindowsMobileUI.Forms;
+using Xunit;
+using Message = SolvaNor.Message;
+
+namespace Talvivia.Tests
+{
+    /// <summary>
+    /// The messages page, a message's screen, the tip banners and offline mode, with data from the
+    /// stand-in server. Dialogs are answered by a timer as they open. Needs a display (xvfb-run).
+    /// </summary>
+    public class MessagesTests : IDisposable
+    {
+        private readonly StandInServer server = StandInServerFixture.Server;
+        private readonly Timer dialogs = new Timer();
+        private Action<Form> answer = delegate { };
+
+        public MessagesTests()
+        {
+            dialogs.Interval = 100;
+            dialogs.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Tag == null).ToList())
+                {
+                    open.Tag = "answered";
+                    Form form = open;
+                    form.BeginInvoke(new MethodInvoker(delegate { answer(form); }));
+                }
+            };
+            dialogs.Start();
+        }
+
+        public void Dispose()
+        {
+            dialogs.Dispose();
+        }
+
+        /// <summary>A new account holding a Blue Market card, with the card's two messages from its first sync.</summary>
+        private static Card UserWithMessages()
+        {
+            SyncTests.NewDevice();
+            SyncTests.AddCard(1, "4001");
+            SyncTests.Register();
+            return Card.GetAllCardRecordsFromUser(User.GetActiveUser().userId).Single();
+        }
+
+        private static InboxMessagesControl Inbox()
+        {
+            InboxMessagesControl inbox = new InboxMessagesControl();
+            inbox.Initialize();
+            return inbox;
+        }
+
+        private ServerMessage OnServer(long messageId)
+        {
+            return server.Store.Messages.Single(m => m.Id == messageId);
+        }
+
+        private static void Pump(Func<bool> until)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!until())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Call(object owner, string method, params object[] arguments)
+        {
+            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
+        }
+
+        [Fact]
+        public void InboxListsTheUsersUnreadMessages()
+        {
+            Card card = UserWithMessages();
+
+            AdvancedList list = Field<AdvancedList>(Inbox(), "messagesAdvancedList");
+
+            Assert.Equal(2, list.DataRows.Count);
+            Assert.All(Message.GetMessagesByCard(card.cardId), m => Assert.False(m.messageRead));
+        }
+
+        [Fact]
+        public void InboxWithoutAnAccountShowsNoResults()
+        {
+            SyncTests.NewDevice();
+
+            InboxMessagesControl inbox = Inbox();
+
+            Assert.Empty(Field<AdvancedList>(inbox, "messagesAdvancedList").DataRows);
+            Assert.Equal("No results found.", Field<Label>(inbox, "noResultsLabel").Text);
+        }
+
+        [Fact]
+        public void ReadingAMessageMarksItReadInTheListHereAndOnTheServer()
+        {
+            Card card = UserWithMessages();
+            InboxMessagesControl inbox = Inbox();
+            answer = form => form.Close();
+
+            Call(inbox, "MessagesAdvancedList_RowSelect", inbox, new RowEventArgs(0));
+
+            MessageTableEntity row = (MessageTableEntity)Field<GenericTableDataSourceImplementation>(inbox, "genericTableDataSourceImplementation").GetAt(0);
+            Assert.False(row.IsUnread);
+            Assert.Single(Message.GetUnreadMessagesByCard(card.cardId));
+            Pump(() => OnServer(((Message)row.ExtraInfo).messageId).Read);
+        }
+
+        [Fact]
+        public void RemovingAMessageTakesItOffTheListAndTheServer()
+        {
+            UserWithMessages();
+            InboxMessagesControl inbox = Inbox();
+            GenericTableDataSourceImplementation rows = Field<GenericTableDataSourceImplementation>(inbox, "genericTableDataSourceImplementation");
+            Message removed = (Message)rows.GetAt(0).ExtraInfo;
+            answer = form =>
+            {
+                if (form is MessageViewForm)
+                    Call(form, "RemoveCardMenuItem_Click", form, EventArgs.Empty);
+                else
+                    form.Controls.OfType<Button>().Single(b => b.Text == "Yes").PerformClick();
+            };
+
+            Call(inbox, "MessagesAdvancedList_RowSelect", inbox, new RowEventArgs(0));
+
+            Assert.Single(Field<AdvancedList>(inbox, "messagesAdvancedList").DataRows);
+            Assert.NotEqual(removed.messageId, ((Message)rows.GetAt(0).ExtraInfo).messageId);
+            Pump(() => OnServer(removed.messageId).Deleted);
+        }
+
+        [Fact]
+        public void CardViewTipsShowOneAfterAnotherForTheirTime()
+        {
+            Card card = UserWithMessages();
+            InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.OfflineMode.STRING", null, 2, card.cardId, 200);
+            InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.InternetAccess.STRING", null, 2, card.cardId, 200);
+            using (Form parent = new Form())
+            {
+                parent.Tag = "test";
+                parent.Show();
+                InformationMessageManager tips = new InformationMessageManager(parent, 2, true, card.cardId);
+                Func<string> shown = () => parent.Controls.OfType<InformationMessageUserControl>()
+                    .Select(t => Field<InformationMessage>(t, "informationMessage").informationmessageMessageKey).SingleOrDefault();
+
+                tips.ShowNextInformationMessage();
+
+                Assert.Equal("com.talvivia.Card.Barcode.OfflineMode.STRING", shown());
+                Pump(() => shown() == null);
+                Pump(() => shown() == "com.talvivia.Card.Barcode.InternetAccess.STRING");
+                tips.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ATipToShowOnceIsNotShownAgain()
+        {
+            Card card = UserWithMessages();
+            InformationMessage.CreateNewInformationMessage("com.talvivia.Card.Barcode.OfflineMode.STRING", null, 2, card.cardId, 1000, true);
+            InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.InternetAccess.STRING", null, 2, card.cardId, 1000);
+            using (Control parent = new Control())
+            {
+                InformationMessageManager tips = new InformationMessageManager(parent, 2, true, card.cardId);
+                tips.ShowNextInformationMessage();
+                tips.Dispose();
+            }
+
+            InformationMessage left = Assert.Single(InformationMessage.GetAllVisibleMessagesForView(2, true, card.cardId));
+            Assert.Equal("com.talvivia.Card.Barcode.InternetAccess.STRING", left.informationmessageMessageKey);
+        }
+
+        [Fact]
+        public void MessageReadOfflineIsReportedBySwitchingOfflineModeOff()
+        {
+            Card card = UserWithMessages();
+            Message message = Message.GetMessagesByCard(card.cardId)[0];
+            PreferencesImplementation preferences = new PreferencesImplementation();
+            preferences.ChangeOfflineValue(true);
+
+            Assert.Equal(CommunicationState.OFFLINE, Reachability.IsNetworkReachable());
+            using (MessageViewForm view = new MessageViewForm(message, true))
+            {
+                view.Tag = "test";
+                view.Show();
+            }
+            SyncApplicationImplementation.StartSyncAppObject();
+            Assert.False(SyncApplicationImplementation.SyncIsRunning);
+            System.Threading.Thread.Sleep(500);
+            Assert.False(OnServer(message.messageId).Read);
+
+            Assert.True(SyncTests.Sync(() => preferences.ChangeOfflineValue(false)));
+
+            Assert.True(OnServer(message.messageId).Read);
+        }
+    }
+}
