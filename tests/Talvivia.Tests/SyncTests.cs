@@ -161,7 +161,7 @@ namespace Talvivia.Tests
             Assert.Null(Card.GetCardById(card.cardId));
             List<Message> messages = Message.GetMessagesByCard(synced.cardId);
             Message.MarkMessageAsRead(messages[0].messageId);
-            Message.DeleteMessage(messages[1].messageId);
+            messages[1].MarkAsDeleted();
             Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
             lock (server.Store)
             {
