@@ -17,6 +17,9 @@ namespace Talvivia.Tests
 
         public static void ClearDataBase()
         {
+            // A sync still running from the test before would read the database being cleared.
+            while (Com.Talvivia.BusinessLogic.SyncApplicationImplementation.SyncIsRunning)
+                System.Threading.Thread.Sleep(10);
             FieldInfo database = typeof(DataAccess).GetField("database", BindingFlags.NonPublic | BindingFlags.Static);
             if (database.GetValue(null) != null)
                 DataAccess.ResetDataBase();

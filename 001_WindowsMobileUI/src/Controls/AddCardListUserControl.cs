@@ -46,7 +46,7 @@ namespace WindowsMobileUI.Controls
                     {
                         DialogResult dialogResult = addCardViewFormInstance.ShowDialog();
                         // CardCreatedEvent fires only when the dialog returns OK and FormResult is
-                        // CARD_CREATED. Any other outcome raises nothing.
+                        // CARD_CREATED. Any other outcome raises nothing and removes the card.
                         if (dialogResult.Equals(DialogResult.OK))
                         {
                             AddCardViewForm.Action afterCloseViewAction = addCardViewFormInstance.FormResult;
@@ -58,9 +58,13 @@ namespace WindowsMobileUI.Controls
                                 {
                                     CardCreatedEvent();
                                 }
+                                return;
                             }
                         }
                     }
+                    // CreateNewCard stored the card before the form opened: a form left without
+                    // creating it (Cancel, closed) leaves no card behind.
+                    Card.RemoveCard(newCard);
                 }
             }
         }
