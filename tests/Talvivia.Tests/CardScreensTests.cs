@@ -132,13 +132,11 @@ namespace Talvivia.Tests
         public void DetachOptionSetsTheCardsDetachCode(int option)
         {
             Card card = SyncedCard(4, "4004");
-            FieldDefinition.CreateFieldDefinition(FieldDefinition.nameFieldDefinitionId, "Name", FieldDefinition.FieldTypes.STRING, null);
-            CardDefinitionFieldDefinition.CreateCardDefinitionFieldDefinition(4, new long?[] { FieldDefinition.nameFieldDefinitionId });
             FieldContent.UpdateFieldContent(new FieldContent { fieldcontentId = -900, fieldcontentFieldDefinitionId = FieldDefinition.nameFieldDefinitionId, fieldcontentUserId = User.GetActiveUser().Id, fieldcontentContentString = "Ana" });
             CardViewForm form = Open(card);
 
             OptionItem(form, "com.talvivia.Edit.STRING").PerformClick();
-            EditField(form, "Name", e => Field<CustomTextBox>(e, "fieldContentTextBox").Text = "Bea");
+            EditField(form, "Name on card", e => Field<CustomTextBox>(e, "fieldContentTextBox").Text = "Bea");
             form.Menu.MenuItems[1].PerformClick();
             DetachOptionsUserControl detach = form.Controls.OfType<DetachOptionsUserControl>().Single();
             SyncShown(() => detach.GetType().GetMethod("OptionsAdvancedList_RowSelect", BindingFlags.NonPublic | BindingFlags.Instance)

@@ -147,8 +147,9 @@ namespace WindowsMobileUI
         }
 
         /// <summary>
-        /// Pages are made when first shown and kept. The Account page is the sign-up/log-in view
-        /// while no user is logged in, else the preferences.
+        /// Pages are made when first shown and kept; the Messages page reloads its list each time
+        /// it is shown. The Account page is the sign-up/log-in view while no user is logged in,
+        /// else the preferences.
         /// </summary>
         private Control GetPageControl(Page page)
         {
@@ -165,8 +166,8 @@ namespace WindowsMobileUI
                     if (inboxMessagesControl == null)
                     {
                         inboxMessagesControl = new InboxMessagesControl();
-                        inboxMessagesControl.Initialize();
                     }
+                    inboxMessagesControl.Initialize();
                     return inboxMessagesControl;
                 case Page.Account:
                     if (!Com.Talvivia.WebService.Util.IsUserLoggedIn())

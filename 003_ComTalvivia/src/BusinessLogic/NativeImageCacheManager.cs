@@ -287,9 +287,10 @@ namespace Com.Talvivia.BusinessLogic
                         {
                             if (!HasShownOfflineModeWarning)
                             {
-                                ShowOfflineMessage();
-                                // HAS SHOWN ALERT SO WE DONT HAVE TO SHOW IT AGAIN
+                                // Set before the modal alert: the list repaints while it is open
+                                // and asks again, so the alert shows only once
                                 HasShownOfflineModeWarning = true;
+                                ShowOfflineMessage();
                             }
                         }
                         else if (CommunicationState.YES.Equals(Reachability.IsNetworkReachable()))
