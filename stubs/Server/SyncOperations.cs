@@ -101,6 +101,12 @@ namespace StandIn
                 if (cardIn == null)
                     continue;
                 ServerCard card = new ServerCard { Id = Store.NextId(), UserId = user.Id };
+                syncCardOut rejected = Rejection(cardIn.syncCard, card.BarcodeType);
+                if (rejected != null)
+                {
+                    responseNew.Add(rejected);
+                    continue;
+                }
                 Apply(card, cardIn.syncCard, now);
                 Store.Cards.Add(card);
                 held.Add(card);
@@ -117,6 +123,12 @@ namespace StandIn
                 if (card == null)
                 {
                     removed.Add(cardIn.syncCard.id);
+                    continue;
+                }
+                syncCardOut rejected = card.UserId == user.Id ? Rejection(cardIn.syncCard, card.BarcodeType) : null;
+                if (rejected != null)
+                {
+                    responseUpdate.Add(rejected);
                     continue;
                 }
                 if (card.UserId == user.Id)
@@ -172,6 +184,19 @@ namespace StandIn
                 serverRemoveCards = removed.ToArray(),
                 fieldContents = contents.ToArray()
             };
+        }
+
+        /// <summary>
+        /// A new or changed card is rejected when its barcode type can't encode its number (the
+        /// barcode number, else the card number): the answer carries the device's card and an
+        /// error message, and the server keeps no change. Null when the card is accepted.
+        /// </summary>
+        syncCardOut Rejection(syncCard from, string barcodeType)
+        {
+            string number = string.IsNullOrEmpty(from.barcodeNumber) ? from.cardNumber : from.barcodeNumber;
+            if (string.IsNullOrEmpty(number) || Barcodes.Render(barcodeType, 72, number) != null)
+                return null;
+            return new syncCardOut { syncCard = from, originalId = from.id, errorMessage = "com.talvivia.Card.InvalidNumberForBarcode.STRING" };
         }
 
         static void Apply(ServerCard card, syncCard from, DateTime now)

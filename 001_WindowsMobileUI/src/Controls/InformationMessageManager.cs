@@ -62,6 +62,9 @@ namespace WindowsMobileUI.Controls
                 this.parentUserControl.Controls.Add(this.informationMessageView);
                 // Keeps the tip pinned to the bottom edge when the parent is resized.
                 this.informationMessageView.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+                // Placed at the parent's bottom edge and width; InitializeUI then lifts it by its
+                // own height.
+                this.informationMessageView.SetBounds(0, this.parentUserControl.ClientSize.Height, this.parentUserControl.ClientSize.Width, 0, BoundsSpecified.Location | BoundsSpecified.Width);
                 this.informationMessageView.InitializeUI();
                 this.informationMessageView.BringToFront();
 
