@@ -101,7 +101,7 @@ namespace StandIn
                 if (cardIn == null)
                     continue;
                 ServerCard card = new ServerCard { Id = Store.NextId(), UserId = user.Id };
-                syncCardOut rejected = Rejection(cardIn.syncCard, card.BarcodeType);
+                syncCardOut rejected = Rejection(cardIn.syncCard, card.Id, user, held);
                 if (rejected != null)
                 {
                     responseNew.Add(rejected);
@@ -125,7 +125,7 @@ namespace StandIn
                     removed.Add(cardIn.syncCard.id);
                     continue;
                 }
-                syncCardOut rejected = card.UserId == user.Id ? Rejection(cardIn.syncCard, card.BarcodeType) : null;
+                syncCardOut rejected = card.UserId == user.Id ? Rejection(cardIn.syncCard, card.Id, user, held) : null;
                 if (rejected != null)
                 {
                     responseUpdate.Add(rejected);
@@ -187,16 +187,15 @@ namespace StandIn
         }
 
         /// <summary>
-        /// A new or changed card is rejected when its barcode type can't encode its number (the
-        /// barcode number, else the card number): the answer carries the device's card and an
-        /// error message, and the server keeps no change. Null when the card is accepted.
+        /// A new or changed card is rejected when another card of the user's own, of the same
+        /// definition, has its number: the answer carries the device's card and an error message,
+        /// and the server keeps no change. Null when the card is accepted.
         /// </summary>
-        syncCardOut Rejection(syncCard from, string barcodeType)
+        static syncCardOut Rejection(syncCard from, long cardId, ServerUser user, List<ServerCard> held)
         {
-            string number = string.IsNullOrEmpty(from.barcodeNumber) ? from.cardNumber : from.barcodeNumber;
-            if (string.IsNullOrEmpty(number) || Barcodes.Render(barcodeType, 72, number) != null)
+            if (string.IsNullOrEmpty(from.cardNumber) || !held.Exists(x => x.Id != cardId && x.UserId == user.Id && x.CardDefinitionId == from.cardDefinitionId && x.CardNumber == from.cardNumber))
                 return null;
-            return new syncCardOut { syncCard = from, originalId = from.id, errorMessage = "com.talvivia.Card.InvalidNumberForBarcode.STRING" };
+            return new syncCardOut { syncCard = from, originalId = from.id, errorMessage = "com.talvivia.Card.DuplicateNumber.STRING" };
         }
 
         static void Apply(ServerCard card, syncCard from, DateTime now)

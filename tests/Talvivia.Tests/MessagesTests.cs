@@ -162,6 +162,8 @@ namespace Talvivia.Tests
 
                 tips.ShowNextInformationMessage();
 
+                Control tip = parent.Controls.OfType<InformationMessageUserControl>().Single();
+                Assert.True(tip.Top >= 0 && tip.Width == parent.ClientSize.Width, "the tip lies on the parent, across its width");
                 Assert.Equal("com.talvivia.Card.Barcode.OfflineMode.STRING", shown());
                 Pump(() => shown() == null);
                 Pump(() => shown() == "com.talvivia.Card.Barcode.InternetAccess.STRING");
