@@ -18,7 +18,7 @@ namespace Talvivia.Tests
         public static void ClearDataBase()
         {
             // A sync still running from the test before would read the database being cleared.
-            while (Com.Talvivia.BusinessLogic.SyncApplicationImplementation.SyncIsRunning)
+            for (int wait = 0; wait < 3000 && Com.Talvivia.BusinessLogic.SyncApplicationImplementation.SyncIsRunning; wait++)
                 System.Threading.Thread.Sleep(10);
             FieldInfo database = typeof(DataAccess).GetField("database", BindingFlags.NonPublic | BindingFlags.Static);
             if (database.GetValue(null) != null)

@@ -473,6 +473,15 @@ namespace WindowsMobileUI
             SyncApplicationImplementation.SyncAppFinishedWithMessageEvent -= SyncAppFinishedWithMessage;
             LoadingViewFullScreenController.ShowLoadingScreenInMainView -= ShowLoadingScreenInMainView;
             LoadingViewFullScreenController.StopLoadingScreenInMainView -= StopLoadingScreenInMainView;
+            // The kept pages that are not shown are not among the form's controls, so closing
+            // the form does not dispose them (the lists leave the sync event in Dispose).
+            foreach (Control page in new Control[] { myCardsUserControl, addCardListUserControl, inboxMessagesControl, authenticationControl, preferencesUserControl, aboutUserControl })
+            {
+                if (page != null && page != currentPageControl)
+                {
+                    page.Dispose();
+                }
+            }
 
             ImageCacheManagerAbstract.PersistDownloadImages();
             base.OnClosed(e);
