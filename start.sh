@@ -14,5 +14,6 @@ sed -i "s|key=\"ServerUrl\" value=\"[^\"]*\"|key=\"ServerUrl\" value=\"http://12
 if [ -n "${DISPLAY:-}" ]; then
     mono Talvivia.exe
 else
-    xvfb-run -a -s "-screen 0 480x640x24" mono Talvivia.exe
+    # A device-sized screen; the window manager shows each window full screen, as the device did.
+    xvfb-run -a -s "-screen 0 240x320x24" sh -c 'matchbox-window-manager -use_titlebar no & exec mono Talvivia.exe'
 fi
