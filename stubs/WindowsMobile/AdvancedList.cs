@@ -13,7 +13,10 @@ namespace Resco.Controls.AdvancedList
 {
     public enum Alignment { MiddleLeft, MiddleRight }
 
-    /// <summary>None: clicks do nothing. The other modes select the clicked row and raise RowSelect.</summary>
+    /// <summary>
+    /// None: clicks do nothing. The other modes select the clicked row and raise RowSelect; a list
+    /// selects unless told None.
+    /// </summary>
     public enum SelectionMode { None, Select, One, Single }
 
     public delegate void RowEventHandler(object sender, RowEventArgs e);
@@ -51,6 +54,7 @@ namespace Resco.Controls.AdvancedList
             GridLines = true;
             ShowScrollbar = true;
             SelectedTemplateIndex = -1;
+            SelectionMode = SelectionMode.Select;
             scrollBar.Dock = DockStyle.Right;
             scrollBar.Visible = false;
             scrollBar.ValueChanged += delegate { SetScrollOffset(scrollBar.Value); };

@@ -152,15 +152,16 @@ namespace Resco.Controls.OutlookControls
             BorderStyle = BorderStyle.FixedSingle;
         }
 
-        /// <summary>Colour of the picked day in the calendar.</summary>
+        /// <summary>Colour of the month shown in the calendar's title.</summary>
         public Color ActualItemForeColor { get; set; }
+        /// <summary>Background of the calendar's title, colour of the day names and the picked day.</summary>
         public Color BackColorOfCalendar { get; set; }
         public BorderStyle BorderStyle { get; set; }
         /// <summary>Background around the calendar.</summary>
         public Color CalendarColorWindowFrame { get; set; }
         public string CustomFormat { get; set; }
         public Size DatePickerSize { get; set; }
-        /// <summary>Colour of the calendar's other days.</summary>
+        /// <summary>Colour of the calendar's days, on the calendar's light background.</summary>
         public Color DefaultTextColor { get; set; }
         public DateTimePickerFormat Format { get; set; }
         /// <summary>Format of the date in the calendar's title.</summary>
@@ -194,18 +195,30 @@ namespace Resco.Controls.OutlookControls
                 MonthCalendar calendar = new MonthCalendar();
                 Button today = new Button();
                 calendar.MaxSelectionCount = 1;
+                // Mono's calendar leaves out a day number whose line is taller than Font.Height,
+                // so the field's font is made smaller until a line fits.
+                Font font = Font;
+                using (Graphics g = CreateGraphics())
+                {
+                    while (font.Size > 6 && g.MeasureString("30", font).Height > font.Height)
+                    {
+                        font = new Font(font.FontFamily, font.Size - 0.25f, font.Style);
+                    }
+                }
+                calendar.Font = font;
                 calendar.SetDate(value);
-                if (!BackColorOfCalendar.IsEmpty) calendar.BackColor = BackColorOfCalendar;
+                if (!BackColorOfCalendar.IsEmpty) calendar.TitleBackColor = BackColorOfCalendar;
                 if (!DefaultTextColor.IsEmpty) calendar.ForeColor = DefaultTextColor;
-                if (!ActualItemForeColor.IsEmpty) calendar.TitleBackColor = ActualItemForeColor;
+                if (!ActualItemForeColor.IsEmpty) calendar.TitleForeColor = ActualItemForeColor;
                 calendar.Location = new Point(4, 4);
                 calendar.DateSelected += delegate(object sender, DateRangeEventArgs args) { Value = args.Start; popup.Close(); };
                 today.Text = TodayText;
+                today.BackColor = calendar.BackColor;
+                today.ForeColor = calendar.ForeColor;
                 today.Location = new Point(4, calendar.Bottom + 4);
                 today.Width = calendar.Width;
                 today.Click += delegate { Value = DateTime.Today; popup.Close(); };
                 popup.Text = value.ToString(RollersCustomDateFormat ?? CustomFormat);
-                popup.FormBorderStyle = FormBorderStyle.FixedToolWindow;
                 if (!CalendarColorWindowFrame.IsEmpty) popup.BackColor = CalendarColorWindowFrame;
                 popup.StartPosition = FormStartPosition.Manual;
                 popup.Location = PointToScreen(new Point(0, Height));

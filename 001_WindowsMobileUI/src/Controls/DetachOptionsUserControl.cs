@@ -232,6 +232,19 @@ namespace WindowsMobileUI.Controls
 		}
 
 		/// <summary>
+		/// The title is measured again at the width the control is given, and the list follows it.
+		/// </summary>
+		protected override void OnResize(System.EventArgs e)
+		{
+			base.OnResize(e);
+			if (this.titleLabel != null)
+			{
+				this.InitializeTitleLabel();
+				this.optionsAdvancedList.Top = this.titleLabel.Bottom + OptionsAdvancedListMarginTop;
+			}
+		}
+
+		/// <summary>
 		/// Init options list
 		/// </summary>
 		private void InitializeOptionsList() 

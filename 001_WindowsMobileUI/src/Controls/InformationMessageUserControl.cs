@@ -94,14 +94,16 @@ namespace WindowsMobileUI.Controls
                 string labelText = Localize.LocalizeString(informationMessage.informationmessageMessageKey);
                 this.textLabel.Text = labelText;
                 int textLabelHeight = this.textLabel.Height;
+                int measuredLabelHeight;
                 using (Graphics grpx = CreateGraphics())
                 {
                     // One extra line height is added to the measured text. For example, text
                     // measured at 30 makes the label 43 instead of 49, so the control shrinks from
                     // 60 to 54.
-                    this.textLabel.Height = LabelHelper.TextHeightForWidth(this.textLabel, grpx) + TextLabelLineHeight;
+                    measuredLabelHeight = LabelHelper.TextHeightForWidth(this.textLabel, grpx) + TextLabelLineHeight;
                 }
-                int heightDiff = this.textLabel.Height - textLabelHeight;
+                int heightDiff = measuredLabelHeight - textLabelHeight;
+                // The label, anchored top and bottom, takes its measured height with the control.
                 this.Height += heightDiff;
                 // Puts the bottom edge 3 pixels below the previous top. Each call moves the banner
                 // up again, so call this once per placement.
