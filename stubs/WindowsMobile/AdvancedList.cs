@@ -426,7 +426,8 @@ namespace Resco.Controls.AdvancedList
 
         /// <summary>
         /// Place in the row: a cell anchored right moves, and one anchored left and right grows, by
-        /// as much as the list is wider than when it was laid out.
+        /// as much as the list is wider than when it was laid out; no cell passes the row's right
+        /// edge.
         /// </summary>
         internal Rectangle GetBounds(Rectangle row, int widthDelta)
         {
@@ -434,7 +435,7 @@ namespace Resco.Controls.AdvancedList
             bool left = (Anchor & AnchorStyles.Left) != 0, right = (Anchor & AnchorStyles.Right) != 0;
             if (right && left) width += widthDelta;
             else if (right) x += widthDelta;
-            if (Size.Width < 0) width = row.Width - x;
+            if (Size.Width < 0 || x + width > row.Width) width = row.Width - x;
             int height = Size.Height < 0 ? row.Height - Location.Y : Size.Height;
             return new Rectangle(row.X + x, row.Y + Location.Y, width, height);
         }

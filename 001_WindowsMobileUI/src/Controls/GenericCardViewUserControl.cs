@@ -225,6 +225,9 @@ namespace WindowsMobileUI.Controls
                 ImageDB barCodeImage = ImageDB.GetImageById(barCodeImageId);
                 if (HasBarcode(barCodeImage))
                 {
+                    // Mono lays out no hidden control, so the barcode block, hidden until now, is
+                    // given the panel's width as its anchors imply.
+                    barcodeWhiteBackgroundImage.Width = barcodeImageView.Width = cardViewPanel.ClientSize.Width;
                     barcodeWhiteBackgroundImage.Location = new Point(0, nextControlYPos + BarcodeWhiteBackgroundTopMargin);
                     barcodeWhiteBackgroundImage.Visible = true;
 
@@ -767,9 +770,7 @@ namespace WindowsMobileUI.Controls
             {
                 this.numberNotEditableLabel.Location = new Point(this.numberNotEditableLabel.Location.X, this.numberNotEditableLabel.Location.Y + heightDiff);
             }
-            // The designer creates the list, so it is set up once its details exist: a barcode
-            // downloaded while the card is still being built arrives before that.
-            if (cardFieldDetailsImplementation != null)
+            if (cardFieldsAdvancedList != null)
             {
                 headerTemplate.Height += heightDiff;
                 ReloadCardFieldsAdvancedListSize();

@@ -18,6 +18,11 @@ namespace WindowsMobileUI.Controls
     {
         private int lastRowNumSelected = -1;
 
+        /// <summary>
+        /// Space right of the list in the designer's 300 px panel.
+        /// </summary>
+        private const int MessagesAdvancedListRightMargin = 9;
+
         public InboxMessagesControl()
         {
             InitializeComponent();
@@ -171,6 +176,9 @@ namespace WindowsMobileUI.Controls
                 messagesAdvancedList.DataSource = genericTableDataSourceImplementation.FilteredEntities.Cast<MessageTableEntity>().ToList();
                 messagesAdvancedList.Visible = true;
                 noResultsLabel.Visible = false;
+                // Mono lays out no hidden control, so a list hidden while the page took its width
+                // is given the width its anchors imply.
+                messagesAdvancedList.Width = panel.ClientSize.Width - messagesAdvancedList.Left - MessagesAdvancedListRightMargin;
             }
             else
             {

@@ -38,6 +38,13 @@ namespace WindowsMobileUI.Controls
 
         private bool isToLoadImagesFromDbOrHttp = true;
 
+        /// <summary>
+        /// The UI thread's context. The device made the window with the control, so Invoke always
+        /// worked; here a control not yet shown has no window, and an image that arrives on
+        /// another thread is handed over through this context.
+        /// </summary>
+        private System.Threading.SynchronizationContext uiContext;
+
         private ImageHeightChangedHandler imageHeightChanged;
         private ImageUpdatedHandler imageUpdated;
 
@@ -78,6 +85,7 @@ namespace WindowsMobileUI.Controls
         public void Initialize(int imageWidth, Nullable<long> id, WebImageType type, SolvaNor.Image selectedImage, bool isToCenterTheImage)
         {
             ImageCacheManagerAbstract.AddNewImage += new ImageCacheManagerAbstract.AddNewImageHandler(SetNewImage);
+            this.uiContext = System.Threading.SynchronizationContext.Current;
             this.imageId = id;
             this.type = type;
             this.imageWidth = imageWidth;
@@ -146,6 +154,10 @@ namespace WindowsMobileUI.Controls
                     {
                         SetNewImageHandlerCallBack d = SetNewImageAbstract;
                         Invoke(d, new object[] { newImageUI });
+                    }
+                    else if (uiContext != null && System.Threading.SynchronizationContext.Current != uiContext)
+                    {
+                        uiContext.Send(delegate { SetNewImageAbstract(newImageUI); }, null);
                     }
                     else
                     {
