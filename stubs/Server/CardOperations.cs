@@ -42,6 +42,12 @@ namespace StandIn
             return string.Equals(a, b, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>A name, one @ and a domain with a dot, with no spaces.</summary>
+        static bool IsEmail(string email)
+        {
+            return email != null && System.Text.RegularExpressions.Regex.IsMatch(email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$");
+        }
+
         object IsShareCardAvailable(isShareCardAvailable request)
         {
             isShareCardPossibleResult result = new isShareCardPossibleResult();
@@ -69,7 +75,9 @@ namespace StandIn
             for (int i = 0; i < toShare.Length; i++)
             {
                 string email = toShare[i];
-                if (SameEmail(email, ownerEmail))
+                if (!IsEmail(email))
+                    result.individualErrorMessage[i] = "This is not a valid e-mail address.";
+                else if (SameEmail(email, ownerEmail))
                     result.individualErrorMessage[i] = "You can't share a card with yourself.";
                 else if (Store.Shares.Exists(s => s.CardId == card.Id && SameEmail(s.Email, email)))
                     result.individualErrorMessage[i] = "The card is already shared with this e-mail.";
@@ -88,10 +96,18 @@ namespace StandIn
         object InviteFriends(inviteFriends request)
         {
             ServerUser user = UserOf(request.header);
+            List<string> invalid = new List<string>();
             if (user != null && request.inviteList != null)
                 foreach (string email in request.inviteList)
-                    Store.Invitations.Add(new KeyValuePair<long, string>(user.Id, email));
-            return new inviteFriendsResponse { Result = new inviteResult { common = user == null ? NotLoggedIn() : Ok() } };
+                {
+                    if (!IsEmail(email))
+                        invalid.Add(email);
+                    else
+                        Store.Invitations.Add(new KeyValuePair<long, string>(user.Id, email));
+                }
+            resultCommon common = user == null ? NotLoggedIn() : invalid.Count > 0
+                ? Fail("Invite friends", "These e-mails were not invited: " + string.Join(", ", invalid.ToArray()) + ".") : Ok();
+            return new inviteFriendsResponse { Result = new inviteResult { common = common } };
         }
 
         /// <summary>The message messageId of a card the header's user holds, or null.</summary>

@@ -65,7 +65,10 @@ namespace StandIn
             RegisterCardOperations();
         }
 
-        /// <summary>The issue-4 operations (CardOperations.cs).</summary>
+        /// <summary>
+        /// The card operations (CardOperations.cs): share card, invite friends, mark a message read
+        /// or deleted, remove a card with or without its shares, and a card's barcode types.
+        /// </summary>
         partial void RegisterCardOperations();
 
         /// <summary>Answers the request element named name with handler's reply.</summary>

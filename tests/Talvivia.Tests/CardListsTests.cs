@@ -47,7 +47,7 @@ namespace Talvivia.Tests
             WaitFor(() => Labels(myCards).SequenceEqual(new[] { "Green Pharmacy Plus" }));
             Search(myCards, "zzz");
             WaitFor(() => Field<Label>(myCards, "noResultsLabel").Visible);
-            Assert.Equal("You have no cards yet.", Field<Label>(myCards, "noResultsLabel").Text);
+            Assert.Equal("No cards found.", Field<Label>(myCards, "noResultsLabel").Text);
         }
 
         [Fact]

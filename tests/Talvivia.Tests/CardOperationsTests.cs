@@ -147,11 +147,14 @@ namespace Talvivia.Tests
         {
             UserWithCard();
             InviteFriendsImplementation invite = new InviteFriendsImplementation();
-            Assert.Equal(Localize.LocalizeString("validator.email.STRING"), invite.AddEmail("not an e-mail"));
+            Assert.Equal("", invite.AddEmail("not an e-mail"));
             Assert.Equal("", invite.AddEmail("Pal@Example.org"));
 
-            Assert.True(Await(invite, invite.InviteFriendsServer).Result);
+            Answer answer = Await(invite, invite.InviteFriendsServer);
+            Assert.False(answer.Result);
+            Assert.Contains("not an e-mail", answer.Description);
             Assert.Contains(new KeyValuePair<long, string>(user.Id, "pal@example.org"), server.Store.Invitations);
+            Assert.DoesNotContain(new KeyValuePair<long, string>(user.Id, "not an e-mail"), server.Store.Invitations);
         }
 
         [Fact]

@@ -39,7 +39,7 @@ namespace Talvivia.Tests
                             .Where(f => f.FieldType == typeof(string)).Select(f => (string)f.GetValue(open))));
                         open.Close();
                     }
-                    else if (open.GetType() == typeof(Form))
+                    else if (open.GetType() == typeof(Form) && open.Controls.OfType<Label>().Any())
                     {
                         messages.Add(open.Controls.OfType<Label>().Single().Text);
                         open.Controls.OfType<Button>().Last().PerformClick();
@@ -113,9 +113,13 @@ namespace Talvivia.Tests
             details.Add(new CardDetail(new FieldDefinition(90, "Newsletter", FieldDefinition.FieldTypes.BOOLEAN, null), answer, card));
 
             Assert.Equal("12", Edit(details, "Name on card", e => Field<CustomTextBox>(e, "fieldContentTextBox").Text = "12"));
-            Assert.Equal("05/31/2030", Edit(details, Localize.LocalizeString("com.talvivia.ExpirationDate.STRING"),
-                e => Field<Resco.Controls.OutlookControls.TouchDateTimePicker>(e, "fieldContentTouchDateTimePicker").Value = new DateTime(2030, 5, 31)));
-            Assert.Equal(new DateTime(2030, 5, 31), card.cardExpirationDate);
+            // The date field's calendar opens on a tap; its Today button picks the date.
+            onOtherDialog = calendar => calendar.Controls.OfType<Button>().Single().PerformClick();
+            Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy"), Edit(details, Localize.LocalizeString("com.talvivia.ExpirationDate.STRING"),
+                e => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Field<Resco.Controls.OutlookControls.TouchDateTimePicker>(e, "fieldContentTouchDateTimePicker"), new object[] { EventArgs.Empty })));
+            Assert.Equal(DateTime.Today, card.cardExpirationDate);
+            onOtherDialog = delegate { };
             Assert.Equal("true", Edit(details, "Newsletter", e => Field<CheckBox>(e, "fieldContentCheckBox").Checked = true));
             Assert.Equal("Porto", Edit(details, "Favourite store", e => Field<ComboBox>(e, "fieldContentComboBox").SelectedIndex = 1));
             Assert.Equal("Food, Home", Edit(details, "Interests", e =>
@@ -139,8 +143,14 @@ namespace Talvivia.Tests
             EditField(form, "Name on card", e => Field<CustomTextBox>(e, "fieldContentTextBox").Text = "Bea");
             form.Menu.MenuItems[1].PerformClick();
             DetachOptionsUserControl detach = form.Controls.OfType<DetachOptionsUserControl>().Single();
-            SyncShown(() => detach.GetType().GetMethod("OptionsAdvancedList_RowSelect", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(detach, new object[] { detach, new Resco.Controls.AdvancedList.RowEventArgs(option) }));
+            // A tap on the option's row (rows are 56 px high).
+            Control options = Field<Control>(detach, "optionsAdvancedList");
+            MouseEventArgs tap = new MouseEventArgs(MouseButtons.Left, 1, 20, option * 56 + 28, 0);
+            SyncShown(() =>
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { tap });
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { tap });
+            });
 
             Assert.Equal(option, Card.GetCardById(card.cardId).cardDetachType);
         }

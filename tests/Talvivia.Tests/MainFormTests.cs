@@ -90,6 +90,10 @@ namespace Talvivia.Tests
 
             Click(WaitForPage<PreferencesUserControl>(), "changeUserButton_Click");
             AuthenticationControl authentication = WaitForPage<AuthenticationControl>();
+            // The next user finds the sign-up form empty.
+            Assert.NotSame(register, authentication.RegisterControl);
+            Assert.All(new[] { "emailTextBox", "passwordTextBox", "repeatedPasswordTextBox" },
+                box => Assert.DoesNotContain(Field<CustomTextBox>(authentication.RegisterControl, box).TextBox.Text, new[] { "login@example.org", "secret1" }));
             Assert.False(WebServiceUtil.IsUserLoggedIn());
             User.ClearActiveUser();
             DataAccess.ResetDataBase();
@@ -105,6 +109,25 @@ namespace Talvivia.Tests
             Fill(authentication.LoginControl, "passwordTextBox", "secret1");
             Click(authentication.LoginControl, "LoginButton_Click");
             Assert.Equal("login@example.org", Field<Label>(WaitForPage<PreferencesUserControl>(), "userContentLabel").Text);
+        }
+
+        [Fact]
+        public void MyCardsDoesNotListANewCardCancelledOnTheAddCardPage()
+        {
+            StartLoggedOut();
+            GenericCardsListUserControl myCards = form.Controls.OfType<GenericCardsListUserControl>().Single();
+            Func<string, object> list = name => typeof(GenericCardsListUserControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(myCards);
+            ShowPage(1);
+
+            // The add-card list stores the new card before its form opens; a search My cards
+            // started meanwhile finds it. Cancel then removes it.
+            Card card = AddCardImplementation.CreateNewCard(new CardViewDTO { carddefinitionabstractId = 1 });
+            ((CustomTextBox)list("searchTextBox")).TextBox.Text = "blue";
+            Pump(() => ((GenericTableDataSourceImplementation)list("genericTableDataSourceImplementation")).RowsCount() == 1);
+            Card.RemoveCard(card);
+
+            ShowPage(0);
+            Assert.Equal(0, ((GenericTableDataSourceImplementation)list("genericTableDataSourceImplementation")).RowsCount());
         }
 
         [Fact]
@@ -135,6 +158,22 @@ namespace Talvivia.Tests
             Assert.Contains(Com.Talvivia.Localization.Localize.LocalizeString("com.talvivia.About.ThirdPageFirstTitle.STRING"), text);
         }
 
+        [Fact]
+        public void APortugueseDeviceGetsThePortugueseStrings()
+        {
+            FieldInfo culture = typeof(Com.Talvivia.Localization.WMLocalize).GetField("currentCulture", BindingFlags.NonPublic | BindingFlags.Static);
+            object deviceCulture = culture.GetValue(null);
+            culture.SetValue(null, new System.Globalization.CultureInfo("pt-PT"));
+            try
+            {
+                Assert.Equal("Cancelar", Com.Talvivia.Localization.Localize.LocalizeString("com.talvivia.Cancel.STRING"));
+            }
+            finally
+            {
+                culture.SetValue(null, deviceCulture);
+            }
+        }
+
         // ----------------------------------------------------------------------------------------
 
         private void StartLoggedOut()
@@ -162,8 +201,13 @@ namespace Talvivia.Tests
 
         private T ShowAccountPage<T>() where T : Control
         {
-            form.Menu.MenuItems[form.Menu.MenuItems.Count - 1].MenuItems[AccountMenuIndex].PerformClick();
+            ShowPage(AccountMenuIndex);
             return WaitForPage<T>();
+        }
+
+        private void ShowPage(int menuIndex)
+        {
+            form.Menu.MenuItems[form.Menu.MenuItems.Count - 1].MenuItems[menuIndex].PerformClick();
         }
 
         private T WaitForPage<T>() where T : Control

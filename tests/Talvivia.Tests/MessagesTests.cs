@@ -150,7 +150,7 @@ namespace Talvivia.Tests
         public void CardViewTipsShowOneAfterAnotherForTheirTime()
         {
             Card card = UserWithMessages();
-            InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.OfflineMode.STRING", null, 2, card.cardId, 200);
+            InformationMessage.CreateNewErrorInformationMessage("com.talvivia.NewMessages.Info.STRING", null, 2, card.cardId, 200);
             InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.InternetAccess.STRING", null, 2, card.cardId, 200);
             using (Form parent = new Form())
             {
@@ -159,14 +159,23 @@ namespace Talvivia.Tests
                 InformationMessageManager tips = new InformationMessageManager(parent, 2, true, card.cardId);
                 Func<string> shown = () => parent.Controls.OfType<InformationMessageUserControl>()
                     .Select(t => Field<InformationMessage>(t, "informationMessage").informationmessageMessageKey).SingleOrDefault();
+                // The label keeps its measured height plus one line, for a one-line and a longer tip.
+                Action labelFitsText = () =>
+                {
+                    Label text = Field<Label>(parent.Controls.OfType<InformationMessageUserControl>().Single(), "textLabel");
+                    using (System.Drawing.Graphics g = text.CreateGraphics())
+                        Assert.Equal(WindowsMobileUI.GUIUtils.LabelHelper.TextHeightForWidth(text, g) + 13, text.Height);
+                };
 
                 tips.ShowNextInformationMessage();
 
                 Control tip = parent.Controls.OfType<InformationMessageUserControl>().Single();
                 Assert.True(tip.Top >= 0 && tip.Width == parent.ClientSize.Width, "the tip lies on the parent, across its width");
-                Assert.Equal("com.talvivia.Card.Barcode.OfflineMode.STRING", shown());
+                Assert.Equal("com.talvivia.NewMessages.Info.STRING", shown());
+                labelFitsText();
                 Pump(() => shown() == null);
                 Pump(() => shown() == "com.talvivia.Card.Barcode.InternetAccess.STRING");
+                labelFitsText();
                 tips.Dispose();
             }
         }

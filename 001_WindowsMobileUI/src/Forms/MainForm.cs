@@ -147,8 +147,8 @@ namespace WindowsMobileUI
         }
 
         /// <summary>
-        /// Pages are made when first shown and kept; the Messages page reloads its list each time
-        /// it is shown. The Account page is the sign-up/log-in view while no user is logged in,
+        /// Pages are made when first shown and kept; the My cards and Messages pages reload their
+        /// lists each time they are shown. The Account page is the sign-up/log-in view while no user is logged in,
         /// else the preferences.
         /// </summary>
         private Control GetPageControl(Page page)
@@ -198,6 +198,7 @@ namespace WindowsMobileUI
                     {
                         myCardsUserControl = new MyCardsUserControl();
                     }
+                    myCardsUserControl.ReloadListDataContents();
                     return myCardsUserControl;
             }
         }
@@ -240,6 +241,7 @@ namespace WindowsMobileUI
             }
             if (pageMenuItem != null)
             {
+                pageMenuItem.Enabled = loadingFullScreen == null || !loadingFullScreen.Visible;
                 menu.MenuItems.Add(pageMenuItem);
             }
 
@@ -315,6 +317,10 @@ namespace WindowsMobileUI
             {
                 pagesMenuItem.Enabled = false;
             }
+            if (pageMenuItem != null)
+            {
+                pageMenuItem.Enabled = false;
+            }
         }
 
         private void HideLoading()
@@ -326,6 +332,10 @@ namespace WindowsMobileUI
             if (pagesMenuItem != null)
             {
                 pagesMenuItem.Enabled = true;
+            }
+            if (pageMenuItem != null)
+            {
+                pageMenuItem.Enabled = true;
             }
         }
 
@@ -439,7 +449,8 @@ namespace WindowsMobileUI
 
         /// <summary>
         /// Forgets the user: the cached user and the session header go, and the user's row is no
-        /// longer marked active, so the next start is logged out too.
+        /// longer marked active, so the next start is logged out too. The Account page then shows a
+        /// new, empty sign-up form.
         /// </summary>
         private void LogOut()
         {
@@ -452,6 +463,14 @@ namespace WindowsMobileUI
             User.ClearActiveUser();
             Com.Talvivia.WebService.Util.ResetHeader();
             AddCardSearch.ClearSelectedFiltersFromCache();
+            if (authenticationControl != null)
+            {
+                // The next user gets an empty sign-up form.
+                authenticationControl.LoginSelected -= AuthenticationControl_LoginSelected;
+                authenticationControl.UpdateLoadingScreenToSecondStep -= UpdateLoadingScreenToSecondStep;
+                authenticationControl.Dispose();
+                authenticationControl = null;
+            }
 
             ShowPage(Page.Account);
             ReloadCardLists();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Talvivia.Localization;
-using Com.Talvivia.Util;
 using Com.Talvivia.WebService;
 
 namespace Com.Talvivia.BusinessLogic
@@ -43,18 +42,12 @@ namespace Com.Talvivia.BusinessLogic
         }
 
         /// <summary>
-        /// Returns an empty string on success, the validator's message for an invalid address, or a
-        /// localized "repeated" message when the address is already listed or the list is null.
-        /// Duplicate detection relies on the equality of GenericEmailsListObject.
+        /// Returns an empty string on success, or a localized "repeated" message when the address
+        /// is already listed or the list is null. Duplicate detection relies on the equality of
+        /// GenericEmailsListObject.
         /// </summary>
         public string AddEmail(string newEmailString)
         {
-            ValidationResult validation = Validators.IsEmailValid(newEmailString);
-            if (!validation.Result)
-            {
-                return validation.Message;
-            }
-
             GenericEmailsListObject newGenericEmail = new GenericEmailsListObject(newEmailString.ToLower());
 
             if (this.addEmailsList != null && !this.addEmailsList.Contains(newGenericEmail))
