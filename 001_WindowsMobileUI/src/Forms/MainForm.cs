@@ -148,8 +148,8 @@ namespace WindowsMobileUI
 
         /// <summary>
         /// Pages are made when first shown and kept; the My cards and Messages pages reload their
-        /// lists each time they are shown. The Account page is the sign-up/log-in view while no user is logged in,
-        /// else the preferences.
+        /// lists each time they are shown. The Account page is the sign-up/log-in view while no
+        /// user is logged in, else the preferences.
         /// </summary>
         private Control GetPageControl(Page page)
         {
@@ -313,14 +313,7 @@ namespace WindowsMobileUI
             loadingFullScreen.SetLoadingText(text);
             loadingFullScreen.Visible = true;
             loadingFullScreen.BringToFront();
-            if (pagesMenuItem != null)
-            {
-                pagesMenuItem.Enabled = false;
-            }
-            if (pageMenuItem != null)
-            {
-                pageMenuItem.Enabled = false;
-            }
+            EnableMenuItems(false);
         }
 
         private void HideLoading()
@@ -329,13 +322,18 @@ namespace WindowsMobileUI
             {
                 loadingFullScreen.Visible = false;
             }
-            if (pagesMenuItem != null)
+            EnableMenuItems(true);
+        }
+
+        /// <summary>Both soft keys, the page's own and the page list, are off under the loading view.</summary>
+        private void EnableMenuItems(bool enabled)
+        {
+            foreach (MenuItem item in new MenuItem[] { pageMenuItem, pagesMenuItem })
             {
-                pagesMenuItem.Enabled = true;
-            }
-            if (pageMenuItem != null)
-            {
-                pageMenuItem.Enabled = true;
+                if (item != null)
+                {
+                    item.Enabled = enabled;
+                }
             }
         }
 
@@ -438,8 +436,8 @@ namespace WindowsMobileUI
 
         private void AddCardListUserControl_CardCreated()
         {
+            // Showing My cards reloads its list.
             ShowPage(Page.MyCards);
-            myCardsUserControl.ReloadListDataContents();
         }
 
         private void PreferencesUserControl_ChangeUserSelected(object sender, EventArgs e)
