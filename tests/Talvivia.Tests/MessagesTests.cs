@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,6 +9,7 @@ using Com.Talvivia.Util;
 using Resco.Controls.AdvancedList;
 using SolvaNor;
 using StandIn;
+using WindowsMobileUI;
 using WindowsMobileUI.Controls;
 using WindowsMobileUI.Forms;
 using Xunit;
@@ -147,8 +149,34 @@ namespace Talvivia.Tests
         }
 
         [Fact]
-        public void CardViewTipsShowOneAfterAnotherForTheirTime()
+        public void CardViewTipsShowOneAfterAnotherForTheirTimeAndTheFirstAddCardTipShowsWhole()
         {
+            // The first Add card tip on a new device is made before MainForm shows its page. Its
+            // text, not the empty picture box, is on screen where the two overlap.
+            SyncTests.NewDevice();
+            MainForm main = new MainForm();
+            try
+            {
+                main.Tag = "test";
+                main.Show();
+                Pump(() => main.Controls.Cast<Control>().Any(c => c.GetType().Name == "MyCardsUserControl") && !main.Controls.OfType<LoadingFullScreen>().Single().Visible);
+                main.Menu.MenuItems[main.Menu.MenuItems.Count - 1].MenuItems[1].PerformClick();
+                PictureBox picture = Field<PictureBox>(main.Controls.Cast<Control>().Single(c => c.GetType().Name == "AddCardListUserControl").Controls.OfType<InformationMessageUserControl>().Single(), "imagePictureBox");
+                DateTime painted = DateTime.Now.AddMilliseconds(500);
+                Pump(() => DateTime.Now > painted);
+                Rectangle overlap = picture.RectangleToScreen(picture.ClientRectangle);
+                using (Bitmap shot = new Bitmap(overlap.Width, overlap.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(shot))
+                        g.CopyFromScreen(overlap.Location, Point.Empty, overlap.Size);
+                    Assert.True(Enumerable.Range(0, overlap.Width * overlap.Height).Any(i => shot.GetPixel(i % overlap.Width, i / overlap.Width).GetBrightness() < 0.5f), "the label is in front of the picture box");
+                }
+            }
+            finally
+            {
+                main.Close();
+            }
+
             Card card = UserWithMessages();
             InformationMessage.CreateNewErrorInformationMessage("com.talvivia.NewMessages.Info.STRING", null, 2, card.cardId, 200);
             InformationMessage.CreateNewErrorInformationMessage("com.talvivia.Card.Barcode.InternetAccess.STRING", null, 2, card.cardId, 200);

@@ -85,6 +85,17 @@ namespace WindowsMobileUI.Controls
             }
         }
 
+        /// <summary>
+        /// A tip measured in InitializeUI before its page is shown gets its children's windows only
+        /// when the page is shown, and Mono then stacks the picture box over the label. Sending the
+        /// picture box back keeps the label in front, as the designer's order says.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            this.imagePictureBox.SendToBack();
+        }
+
         public void InitializeUI()
         {
             this.BackColor = AppStyle.GetLightYellow();
