@@ -176,21 +176,34 @@ namespace SolvaNor
             lock (this.lockConn)
             {
                 this.conn.Open();
-              
-                // The table and its indexes are committed together, so each index is created only
-                // after its table exists.
-                FenreLix.TalviviaDbTransaction transaction = conn.BeginTransaction();
-
-                ExecuteTextQuery(query);
-
-                foreach (String indexQuery in createIndexes)
+                FenreLix.TalviviaDbTransaction transaction = null;
+                try
                 {
-                    ExecuteTextQuery(indexQuery);
+                    // The table and its indexes are committed together, so each index is created only
+                    // after its table exists.
+                    transaction = conn.BeginTransaction();
+
+                    ExecuteTextQuery(query);
+
+                    foreach (String indexQuery in createIndexes)
+                    {
+                        ExecuteTextQuery(indexQuery);
+                    }
+
+                    transaction.Commit();
                 }
-
-                transaction.Commit();
-
-                this.conn.Close();
+                catch (Exception)
+                {
+                    if (transaction != null)
+                    {
+                        transaction.Rollback();
+                    }
+                    throw;
+                }
+                finally
+                {
+                    this.conn.Close();
+                }
                 
             }
 
@@ -221,95 +234,108 @@ namespace SolvaNor
             lock (this.lockConn)
             {
                 this.conn.Open();
-                
-                FenreLix.TalviviaDbTransaction transaction = conn.BeginTransaction();
-
-                foreach (IOrmEntity entity in entities)
+                FenreLix.TalviviaDbTransaction transaction = null;
+                try
                 {
-                    // Null entries in the array are skipped without an error.
-                    if (entity != null)
+                    transaction = conn.BeginTransaction();
+
+                    foreach (IOrmEntity entity in entities)
                     {
-                        OrmEntityInfo entityInfo = new OrmEntityInfo(entity);
-
-                        StringBuilder commandText = new StringBuilder(insertTableString);
-                        if (isUpdate == true)
+                        // Null entries in the array are skipped without an error.
+                        if (entity != null)
                         {
-                            commandText.Append(replaceString);
+                            OrmEntityInfo entityInfo = new OrmEntityInfo(entity);
+
+                            StringBuilder commandText = new StringBuilder(insertTableString);
+                            if (isUpdate == true)
+                            {
+                                commandText.Append(replaceString);
+                            }
+
+                            commandText.Append(intoString);
+                            commandText.Append(entityInfo.Name);
+                            commandText.Append(" (");
+
+                            StringBuilder commandParams = new StringBuilder("VALUES (");
+
+                            SQLiteCommand command = new SQLiteCommand(transaction.Connection.CreateCommand());
+
+                            bool isFirstTime = true;
+
+                            foreach (OrmFieldInfo fieldInfo in entityInfo.Fields)
+                            {
+                                if (isFirstTime == false)
+                                {
+                                    commandText.Append(", ");
+                                    commandParams.Append(", ");
+                                }
+                                else
+                                {
+                                    isFirstTime = false;
+                                }
+
+                                commandText.Append(fieldInfo.Name);
+                                // A primary key of 0 or null is sent as NULL so that SQLite assigns a
+                                // new rowid.
+                                if ((fieldInfo.IsPrimaryKey == true && Convert.ToInt64(fieldInfo.FieldValue) == 0) || (fieldInfo.FieldValue == null))
+                                {
+                                    commandParams.Append("NULL");
+                                }
+                                else
+                                {
+                                    // Only non-null values are bound as parameters. Columns written as
+                                    // the literal NULL get no parameter.
+                                    commandParams.Append(fieldInfo.ParamName);
+
+                                    SQLiteParameter param = new SQLiteParameter(fieldInfo.ParamName, fieldInfo.ParamType, fieldInfo.FieldValue);
+                                    command.AddParameter(param);
+                                }
+
+                            }
+
+                            commandText.Append(") ");
+                            commandParams.Append(")");
+
+                            commandText.Append(commandParams);
+
+                            command.CommandText = commandText.ToString();
+                            command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
+                            command.ExecuteNonQuery();
+                            command.Dispose();
+                            command = null;
+
+                            command = new SQLiteCommand(transaction.Connection.CreateCommand());
+                            // last_insert_rowid is read on the same connection inside the transaction,
+                            // so it refers to the row just written.
+                            command.CommandText = "SELECT last_insert_rowid();";
+                            command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
+
+                            long? lastId = command.ExecuteScalar();
+                            if (lastId != null)
+                            {
+                                // This overwrites the entity's id even when a caller-supplied key was
+                                // used.
+                                entity.Id = (long)lastId;
+                            }
+                            command.Dispose();
+                            command = null;
                         }
-
-                        commandText.Append(intoString);
-                        commandText.Append(entityInfo.Name);
-                        commandText.Append(" (");
-
-                        StringBuilder commandParams = new StringBuilder("VALUES (");
-
-                        SQLiteCommand command = new SQLiteCommand(transaction.Connection.CreateCommand());
-
-                        bool isFirstTime = true;
-
-                        foreach (OrmFieldInfo fieldInfo in entityInfo.Fields)
-                        {
-                            if (isFirstTime == false)
-                            {
-                                commandText.Append(", ");
-                                commandParams.Append(", ");
-                            }
-                            else
-                            {
-                                isFirstTime = false;
-                            }
-
-                            commandText.Append(fieldInfo.Name);
-                            // A primary key of 0 is sent as NULL so that SQLite assigns a new
-                            // rowid. The cast to long means a primary key field of any other boxed
-                            // type throws here.
-                            if ((fieldInfo.IsPrimaryKey == true && (long)fieldInfo.FieldValue == 0) || (fieldInfo.FieldValue == null))
-                            {
-                                commandParams.Append("NULL");
-                            }
-                            else
-                            {
-                                // Only non-null values are bound as parameters. Columns written as
-                                // the literal NULL get no parameter.
-                                commandParams.Append(fieldInfo.ParamName);
-
-                                SQLiteParameter param = new SQLiteParameter(fieldInfo.ParamName, fieldInfo.ParamType, fieldInfo.FieldValue);
-                                command.AddParameter(param);
-                            }
-                            
-                        }
-
-                        commandText.Append(") ");
-                        commandParams.Append(")");
-
-                        commandText.Append(commandParams);
-
-                        command.CommandText = commandText.ToString();
-                        command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
-                        command.ExecuteNonQuery();
-                        command.Dispose();
-                        command = null;
-
-                        command = new SQLiteCommand(transaction.Connection.CreateCommand());
-                        // last_insert_rowid is read on the same connection inside the transaction,
-                        // so it refers to the row just written.
-                        command.CommandText = "SELECT last_insert_rowid();";
-                        command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
-
-                        long? lastId = command.ExecuteScalar();
-                        if (lastId != null)
-                        {
-                            // This overwrites the entity's id even when a caller-supplied key was
-                            // used.
-                            entity.Id = (long)lastId;
-                        }
-                        command.Dispose();
-                        command = null;
                     }
-                }
 
-                transaction.Commit();
-                this.conn.Close();
+                    transaction.Commit();
+                }
+                catch (Exception)
+                {
+                    if (transaction != null)
+                    {
+                        transaction.Rollback();
+                    }
+                    throw;
+                }
+                finally
+                {
+                    this.conn.Close();
+                }
             }
 
             #endregion
@@ -375,16 +401,21 @@ namespace SolvaNor
             lock (this.lockConn)
             {
                 this.conn.Open();
+                try
+                {
+                    SQLiteCommand command = this.conn.CreateCommand();
 
-                SQLiteCommand command = this.conn.CreateCommand();
+                    command.CommandText = sql;
+                    command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
 
-                command.CommandText = sql;
-                command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
-
-                categoriesToReturn = command.ExecuteQuery<T>();
-                command.Dispose();
-                command = null;
-                this.conn.Close();
+                    categoriesToReturn = command.ExecuteQuery<T>();
+                    command.Dispose();
+                    command = null;
+                }
+                finally
+                {
+                    this.conn.Close();
+                }
             }
 
             #endregion
@@ -451,6 +482,7 @@ namespace SolvaNor
                             command.CommandText = sqlTextLine;
                             command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
                             command.ExecuteNonQuery();
+                            command.Dispose();
                             command = null;
                         }
 
@@ -498,26 +530,40 @@ namespace SolvaNor
             lock (this.lockConn)
             {
                 this.conn.Open();
-
-                FenreLix.TalviviaDbTransaction transaction = conn.BeginTransaction();
-
-                // All statements share one transaction. An exception skips the Commit and the
-                // Close, and leaves the connection open.
-                foreach (String query in sql)
+                FenreLix.TalviviaDbTransaction transaction = null;
+                try
                 {
-                    SQLiteCommand command = new SQLiteCommand(transaction.Connection.CreateCommand());
+                    transaction = conn.BeginTransaction();
 
-                    command.CommandText = query;
-                    command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
+                    // All statements share one transaction. An exception rolls it back and closes the
+                    // connection.
+                    foreach (String query in sql)
+                    {
+                        SQLiteCommand command = new SQLiteCommand(transaction.Connection.CreateCommand());
 
-                    command.ExecuteNonQuery();
-                    command.Dispose();
+                        command.CommandText = query;
+                        command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
 
-                    command = null;
+                        command.ExecuteNonQuery();
+                        command.Dispose();
+
+                        command = null;
+                    }
+
+                    transaction.Commit();
                 }
-
-                transaction.Commit();
-                this.conn.Close(); 
+                catch (Exception)
+                {
+                    if (transaction != null)
+                    {
+                        transaction.Rollback();
+                    }
+                    throw;
+                }
+                finally
+                {
+                    this.conn.Close();
+                }
             }
 
             #endregion

@@ -5,6 +5,7 @@ using System.Text;
 using BrineLio;
 using Com.Talvivia.Util;
 using SolvaNor;
+using SolvaNor.Attributes;
 using Xunit;
 using DataAccess = SolvaNor.DataAccess.Util;
 
@@ -90,6 +91,52 @@ namespace Talvivia.Tests
             Card.RemoveCard(read);
             Assert.Null(Card.GetCardById(-1));
             Assert.Null(FieldContent.GetFieldContentById(-1));
+        }
+
+        public class Reading : IOrmEntity
+        {
+            [TableColumn(IsPrimaryKey = true)]
+            public long readingId;
+            [TableColumn]
+            public double readingValue;
+            public long Id { get { return readingId; } set { readingId = value; } }
+        }
+
+        [Fact]
+        public void OrmReadsNumericFieldsAndStaysUsableAfterAFailedWrite()
+        {
+            ProgramFolder.ClearDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            OrmController db = DataAccess.GetSingletonDataBase();
+            db.CreateTable(new Reading());
+            Reading reading = new Reading();
+            reading.readingValue = 2.5;
+            db.Persist(reading);
+            Assert.Equal(2.5, db.Query<Reading>("SELECT * FROM Reading")[0].readingValue);
+
+            Assert.ThrowsAny<Exception>(() => db.Persist(new IOrmEntity[] { new Category(-5, "New"), new Category(-5, "Twice") }));
+            Assert.ThrowsAny<Exception>(() => db.ExecuteNonQuery(new[] { "UPDATE Country SET countryName = 'Lost' WHERE countryId = 2", "NOT SQL" }));
+            db.Persist(new Category(-6, "Kept"));
+            Assert.Equal("Kept", Assert.Single(db.Query<Category>("SELECT * FROM Category WHERE categoryId < 0")).categoryName);
+            Assert.NotEqual("Lost", Country.GetSelectedCountryByDefault().countryName);
+        }
+
+        [Fact]
+        public void WrapperBindsQueryParametersAndReportsAFailedTransaction()
+        {
+            ProgramFolder.ClearDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            FenreLix.SQLiteConnection conn = new FenreLix.SQLiteConnection(DataAccess.GetDBFullPath());
+            Assert.Throws<FenreLix.SQLiteDBConnectionException>(() => conn.BeginTransaction());
+            conn.Open();
+            FenreLix.SQLiteCommand command = conn.CreateCommand();
+            command.CommandText = "SELECT * FROM Country WHERE countryId = @id";
+            command.AddParameter(new FenreLix.SQLiteParameter("@id", FenreLix.TalviviaDbType.Int64, 2L));
+            Assert.Equal(2, Assert.Single(command.ExecuteQuery<Country>()).countryId);
+            command.CommandText = "SELECT COUNT(*) FROM Country WHERE countryId = @id";
+            Assert.Equal(1L, command.ExecuteScalar());
+            command.Dispose();
+            conn.Dispose();
         }
     }
 }

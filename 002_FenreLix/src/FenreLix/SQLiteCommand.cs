@@ -30,8 +30,8 @@ namespace FenreLix {
         }
 
         public void AddParameter(SQLiteParameter param) {
-            // Parameters accumulate and are not cleared, so re-running the command adds them again
-            // to the inner command.
+            // Parameters accumulate and are not cleared. Each run copies all of them onto the inner
+            // command.
             command.Parameters.Add(param.Parameter);
         }
 

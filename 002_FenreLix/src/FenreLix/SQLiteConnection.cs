@@ -40,16 +40,16 @@ namespace FenreLix {
         }
 
         /// <summary>
-        /// Any failure, such as a closed connection, is swallowed, and the caller gets null.
+        /// Any failure, such as a closed connection, is wrapped in SQLiteDBConnectionException,
+        /// keeping its message.
         /// </summary>
         public TalviviaDbTransaction BeginTransaction() {
             try {
                 return conn.BeginTransaction();
             }
-            catch (Exception) {
-                
+            catch (Exception e) {
+                throw new SQLiteDBConnectionException(e.Message);
             }
-            return null;
         }
 
         public static void CreateFile(string dbFullPath) {

@@ -42,6 +42,18 @@ namespace FenreLix {
             return reader.GetDateTime(i);
         }
 
+        public double GetDouble(int i) {
+            return reader.GetDouble(i);
+        }
+
+        public float GetFloat(int i) {
+            return reader.GetFloat(i);
+        }
+
+        public decimal GetDecimal(int i) {
+            return reader.GetDecimal(i);
+        }
+
         /// <summary>
         /// Reads the blob in 2048-byte chunks until GetBytes returns 0. For example, a 5000-byte
         /// blob takes reads of 2048, 2048 and 904 bytes.

@@ -5,7 +5,7 @@ using System.Data.SQLite;
 
 namespace FenreLix {
     /// <summary>
-    /// Only commit is exposed. There is no rollback here.
+    /// Commit and rollback are exposed.
     /// </summary>
     public abstract class TalviviaDbTransaction {
 
@@ -13,6 +13,7 @@ namespace FenreLix {
             get;
         }
         public abstract void Commit();
+        public abstract void Rollback();
     }
 
     public class TalviviaWMTransaction : TalviviaDbTransaction {
@@ -29,6 +30,10 @@ namespace FenreLix {
 
         public override void Commit() {
             transaction.Commit();
+        }
+
+        public override void Rollback() {
+            transaction.Rollback();
         }
 
         public override TalviviaDbConnection Connection {

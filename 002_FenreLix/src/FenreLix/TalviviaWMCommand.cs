@@ -63,9 +63,9 @@ namespace FenreLix {
         }
 
         public override void ExecuteNonQuery() {
-            // Parameters are copied onto the inner command only here. ExecuteScalar and
-            // ExecuteQuery send none of the collected parameters.
+            // The collected parameters are copied onto the inner command afresh on every run.
             if (command != null && parameters != null) {
+                command.Parameters.Clear();
                 foreach (TalviviaDbParameter param in parameters) {
                     // Only the name and value are passed on. DbType and Size set on the parameter
                     // do not reach SQLite.
@@ -77,6 +77,10 @@ namespace FenreLix {
 
         public override long? ExecuteScalar() {
             if (command != null) {
+                command.Parameters.Clear();
+                foreach (TalviviaDbParameter param in parameters) {
+                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
+                }
                 // The cast yields null for any result that is not a boxed long, such as a string,
                 // a double or DBNull.
                 return command.ExecuteScalar() as long?;
@@ -86,65 +90,78 @@ namespace FenreLix {
 
         public override List<T> ExecuteQuery<T>() {
 
+            command.Parameters.Clear();
+            foreach (TalviviaDbParameter param in parameters) {
+                command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
+            }
             SQLiteDataReader reader = new SQLiteDataReader(command.ExecuteReader());
 
             List<T> entityList = new List<T>();
 
-            while (reader.Read()) {
+            try {
+                while (reader.Read()) {
 
 
-                // For a reference type, default(T) is null, so a fresh instance is built for every
-                // row.
-                T instance = default(T) != null ? default(T) : new T();
+                    // For a reference type, default(T) is null, so a fresh instance is built for every
+                    // row.
+                    T instance = default(T) != null ? default(T) : new T();
 
 
-                OrmEntityInfo info = new OrmEntityInfo(instance);
+                    OrmEntityInfo info = new OrmEntityInfo(instance);
 
-                foreach (OrmFieldInfo field in info.Fields) {
-                    // Each mapped field must have a column of the same name in the result set, or
-                    // GetOrdinal throws.
-                    int ordinal = reader.GetOrdinal(field.Name);
-                    if (reader.IsDBNull(ordinal)) {
-                        field.FieldValue = null;
-                        continue;
-                    }
-                    else {
-                        string typeName = field.TypeName;
-                        switch (typeName) {
-                            case TalviviaDbCommand.intTypeName:
-                                field.FieldValue = reader.GetInt32(ordinal);
-                                break;
-                            case TalviviaDbCommand.longTypeName:
-                                field.FieldValue = reader.GetInt64(ordinal);
-                                break;
-                            case TalviviaDbCommand.stringTypeName:
-                                field.FieldValue = reader.GetString(ordinal);
-                                break;
-                            case TalviviaDbCommand.boolTypeName:
-                                field.FieldValue = reader.GetBoolean(ordinal);
-                                break;
-                            case TalviviaDbCommand.dateTypeName:
-                                field.FieldValue = reader.GetDateTime(ordinal);
-                                break;
-                            case TalviviaDbCommand.blobTypeName:
-                                field.FieldValue = reader.GetBytes(ordinal);
-                                break;
-                            default:
-                                // Field types not listed above are read as strings, so the field
-                                // type must accept a string.
-                                field.FieldValue = reader.GetString(ordinal);
-                                break;
+                    foreach (OrmFieldInfo field in info.Fields) {
+                        // Each mapped field must have a column of the same name in the result set, or
+                        // GetOrdinal throws.
+                        int ordinal = reader.GetOrdinal(field.Name);
+                        if (reader.IsDBNull(ordinal)) {
+                            field.FieldValue = null;
+                            continue;
+                        }
+                        else {
+                            string typeName = field.TypeName;
+                            switch (typeName) {
+                                case TalviviaDbCommand.intTypeName:
+                                    field.FieldValue = reader.GetInt32(ordinal);
+                                    break;
+                                case TalviviaDbCommand.longTypeName:
+                                    field.FieldValue = reader.GetInt64(ordinal);
+                                    break;
+                                case TalviviaDbCommand.stringTypeName:
+                                    field.FieldValue = reader.GetString(ordinal);
+                                    break;
+                                case TalviviaDbCommand.boolTypeName:
+                                    field.FieldValue = reader.GetBoolean(ordinal);
+                                    break;
+                                case TalviviaDbCommand.dateTypeName:
+                                    field.FieldValue = reader.GetDateTime(ordinal);
+                                    break;
+                                case TalviviaDbCommand.blobTypeName:
+                                    field.FieldValue = reader.GetBytes(ordinal);
+                                    break;
+                                case "Double":
+                                    field.FieldValue = reader.GetDouble(ordinal);
+                                    break;
+                                case "Single":
+                                    field.FieldValue = reader.GetFloat(ordinal);
+                                    break;
+                                case "Decimal":
+                                    field.FieldValue = reader.GetDecimal(ordinal);
+                                    break;
+                                default:
+                                    // Field types not listed above are read as strings, so the field
+                                    // type must accept a string.
+                                    field.FieldValue = reader.GetString(ordinal);
+                                    break;
+                            }
                         }
                     }
+
+                    entityList.Add(instance);
                 }
-
-                entityList.Add(instance);
             }
-
-            // The reader is closed only on success. If an exception is thrown inside the loop, it
-            // stays open.
-            reader.Dispose();
-            reader = null;
+            finally {
+                reader.Dispose();
+            }
 
             return entityList;
         }
