@@ -346,6 +346,11 @@ namespace SolvaNor
                         }
                     }
                 }
+                if (sqlBuilder.Length == sql.Length)
+                {
+                    // Only null ids were given, so there is nothing to look up.
+                    return cardIdsArray;
+                }
                 sql = sqlBuilder.ToString();
                 List<Card> cardsList = QueryEntity(sql);
                 if (cardsList != null)
@@ -371,6 +376,10 @@ namespace SolvaNor
         /// </summary>
         public static Boolean UserContainsOriginalCardForCardDefinition(long? carddefinitionId, long userId)
         {
+            if (!carddefinitionId.HasValue)
+            {
+                return false;
+            }
             List<Card> results = QueryEntity("SELECT * FROM Card WHERE cardCarddefinitionId = "
                 + carddefinitionId + " AND cardUserId = " + userId + " AND cardDetached = 0 ");
 
@@ -457,8 +466,12 @@ namespace SolvaNor
                         }
                     }
                 }                
+                bool hasObjectIds = sqlBuilder.Length > sql.Length;
                 sql = sqlBuilder.ToString();
-                QueryEntity(sql);
+                if (hasObjectIds)
+                {
+                    QueryEntity(sql);
+                }
             }
         }
 
@@ -681,6 +694,11 @@ namespace SolvaNor
                         }
                         isFirst = false;
                     }
+                }
+                if (isFirst)
+                {
+                    // Only null ids were given, so there is nothing to look up.
+                    return newLoyaltyCardIDsArray;
                 }
                 // The parentheses make the "is not null" filter apply to every OR condition.
                 newLoyaltyCardIDsBuilder.Append(")");

@@ -313,9 +313,9 @@ namespace SolvaNor
                     if (objectId.HasValue)
                     {
                         string nextCountryNameSentence = objectQuery + objectId.Value;
-                        // The separator depends on the position in the array, not on whether a
-                        // condition has already been written.
-                        if (i == 0)
+                        // The builder still being the prefix length means no condition has been
+                        // written yet.
+                        if (nameQueryBuilder.Length == queryString.Length)
                         {
                             nameQueryBuilder.Append(nextCountryNameSentence);
                         }
@@ -325,10 +325,14 @@ namespace SolvaNor
                         }
                     }
                 }
+                bool hasObjectIds = nameQueryBuilder.Length > queryString.Length;
                 queryString = nameQueryBuilder.ToString();
                 // The DELETE statement is run through the query helper, and whatever rows it
-                // returns are ignored.
-                QueryEntity(queryString);
+                // returns are ignored. An array holding only nulls runs no statement.
+                if (hasObjectIds)
+                {
+                    QueryEntity(queryString);
+                }
             }
         }
 
@@ -399,7 +403,7 @@ namespace SolvaNor
                         // The OR chain is joined the same way as in
                         // RemoveCardDefinitionsByObjects.
                         string nextCountryNameSentence = " carddefinitionabstractId = " + cardDefId.Value;
-                        if (i == 0)
+                        if (nameQueryBuilder.Length == queryString.Length)
                         {
                             nameQueryBuilder.Append(nextCountryNameSentence);
                         }
@@ -408,6 +412,11 @@ namespace SolvaNor
                             nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
                         }
                     }
+                }
+                if (nameQueryBuilder.Length == queryString.Length)
+                {
+                    // Only null ids were given, so there is nothing to look up.
+                    return null;
                 }
                 queryString = nameQueryBuilder.ToString();
                 List<CardDefinition> resultCardDefinitions = QueryEntity(queryString);

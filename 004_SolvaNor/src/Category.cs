@@ -158,11 +158,14 @@ namespace SolvaNor
                     }
 
                 }
+                bool hasCategoryIds = query.Length > firstPartQuery.Length;
                 firstPartQuery = query.ToString();
                 // A DELETE is sent through the query path. It returns no rows, only its side
-                // effect matters. If every id is null, "DELETE FROM Category WHERE " is sent as it
-                // stands and fails.
-                QueryEntity(firstPartQuery);
+                // effect matters. If every id is null, no statement is sent.
+                if (hasCategoryIds)
+                {
+                    QueryEntity(firstPartQuery);
+                }
 
             }
 

@@ -152,9 +152,12 @@ public class Country: IOrmEntity {
 					}
 				}
 			}
-			// If every entry is null, the statement ends at "WHERE " and the database rejects it.
+			// If every entry is null, no statement is sent.
+			bool hasCountryIds = strBuildQuery.Length > deleteQuery.Length;
 			deleteQuery = strBuildQuery.ToString();
-			QueryEntity(deleteQuery);
+			if (hasCountryIds) {
+				QueryEntity(deleteQuery);
+			}
 		}
 	}
 

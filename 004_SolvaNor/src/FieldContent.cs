@@ -260,9 +260,9 @@ namespace SolvaNor
                     if (objectId.HasValue)
                     {
                         string nextCountryNameSentence = objectQuery + objectId.Value;
-                        // If the first id is null, the next condition still starts with "OR",
-                        // which produces invalid SQL.
-                        if (i == 0)
+                        // The builder still being the prefix length means no condition has been
+                        // written yet.
+                        if (nameQueryBuilder.Length == queryString.Length)
                         {
                             nameQueryBuilder.Append(nextCountryNameSentence);
                         }
@@ -271,6 +271,11 @@ namespace SolvaNor
                             nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
                         }
                     }
+                }
+                if (nameQueryBuilder.Length == queryString.Length)
+                {
+                    // Only null ids were given, so there is nothing to remove.
+                    return;
                 }
 
                 User user = User.GetActiveUser();

@@ -153,18 +153,20 @@ namespace SolvaNor
         }
 
         /// <summary>
-        /// Clears the flag on the previous cached user and saves it before replacing the cache. A
-        /// different active row that was never loaded into the cache keeps its flag.
+        /// Clears the flag on the previous cached user and saves it before replacing the cache.
+        /// Any other row still flagged active, even one never loaded into the cache, loses its
+        /// flag too.
         /// </summary>
         private static void UpdatesActiveUser(User newUser, OrmController database)
         {
             lock (lockActiveUser)
             {
-                if (activeUser != null)
+                if (activeUser != null && activeUser.userId != newUser.userId)
                 {
                     activeUser.userActiveUser = false;
                     database.Update(activeUser);
                 }
+                QueryEntity("UPDATE User SET userActiveUser = 0 WHERE userId <> " + newUser.userId);
                 activeUser = newUser;
             }
         }
@@ -211,9 +213,6 @@ namespace SolvaNor
                 userDB.userActiveUser = true;
                 db.Update(userDB);
 
-                // If userDB is the instance already cached, UpdatesActiveUser sets its flag to
-                // false and saves it again. The row then ends up inactive while it is still cached
-                // as active.
                 UpdatesActiveUser(userDB, db);
             }
             catch (FenreLix.SQLiteDBConnectionException e)
@@ -334,8 +333,15 @@ namespace SolvaNor
         public static void ResetUserLastSyncDateUTCForAllUsers()
         {
             // The UPDATE runs through the query path and its returned list is ignored. It affects
-            // every row, but the cached active user keeps its in-memory value.
-            QueryEntity(@"UPDATE User SET userLastSyncDateUTC = null");
+            // every row, and the cached active user is reset with it.
+            lock (lockActiveUser)
+            {
+                QueryEntity(@"UPDATE User SET userLastSyncDateUTC = null");
+                if (activeUser != null)
+                {
+                    activeUser.userLastSyncDateUTC = null;
+                }
+            }
         }
 
         public static void SetUserLastSyncDateUTC(DateTime? newUserLastSyncDateUTC)

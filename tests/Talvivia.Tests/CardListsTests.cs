@@ -175,6 +175,12 @@ namespace Talvivia.Tests
 
             Assert.Contains("Aqua Pool Pass", Labels(addCard));
             Assert.Empty(Labels(myCards));
+
+            // A removal list from the server that starts with a null still removes the ids after it.
+            Assert.True(SyncCardDefinitionsImplementation.SyncLocalDBCardDefinitionTable(new cardDefinitionSync { removeCardDefinition = new long?[] { null, 90 } }));
+            Assert.Null(CardDefinition.GetCardDefinitionById(90));
+            Assert.True(SyncFieldDefinitionsImplementation.SyncLocalDBFieldDefinitionTable(new fieldDefinitionSync { removeFieldDefinition = new long?[] { null, 4 } }));
+            Assert.DoesNotContain(4L, FieldDefinition.GetAllFieldDefinitionRecordsIDs());
         }
 
         /// <summary>The list pages are internal classes of the program.</summary>

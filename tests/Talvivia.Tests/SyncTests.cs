@@ -162,6 +162,8 @@ namespace Talvivia.Tests
             List<Message> messages = Message.GetMessagesByCard(synced.cardId);
             Message.MarkMessageAsRead(messages[0].messageId);
             messages[1].MarkAsDeleted();
+            lock (server.Store)
+                server.Store.Messages.Add(new ServerMessage { Id = 12345678, CardId = synced.cardId, SentUTC = DateTime.UtcNow, Template = server.Store.Messages.Find(m => m.Id == messages[0].messageId).Template });
             Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
             lock (server.Store)
             {
@@ -172,6 +174,32 @@ namespace Talvivia.Tests
 
             Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
             Assert.Null(Card.GetCardById(synced.cardId));
+            // The server's deletions reach every message of the removed card, 12345678 too.
+            Assert.Empty(Message.GetMessagesByCard(synced.cardId));
+        }
+
+        [Fact]
+        public void SavingTheActiveUserKeepsItTheOnlyActiveOneAndAResetClearsItsSyncDate()
+        {
+            NewDevice();
+            Register();
+            User user = User.GetActiveUser();
+
+            User.ResetUserLastSyncDateUTCForAllUsers();
+            User.SetUserCountryChange(false);
+            Assert.Null(User.GetUserLastSyncDateUTC());
+            Assert.Null(User.GetUserByID(user.userId).userLastSyncDateUTC);
+
+            user.userMobileSession = "new session";
+            User.UpdatesUserDB(user);
+            User.ClearActiveUser();
+            Assert.Equal(user.userId, User.GetActiveUser()?.userId);
+
+            // A user created while the cache is empty replaces the one still flagged in the database.
+            User.ClearActiveUser();
+            User.CreateUserDB(user.userId + 1, NewEmail(), "md5", "session", "internal", null);
+            User.ClearActiveUser();
+            Assert.Equal(user.userId + 1, User.GetActiveUser().userId);
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace Com.Talvivia.SQLiteORM
         /// <summary>
         /// Returns null when either argument is null or empty. The first piece is dropped only if
         /// it is empty. Later pieces that are empty or only whitespace are dropped. Example: "a;;b;
-        /// " split by ";" gives ["a", "b"].
+        /// " split by ";" gives ["a", "b"]. When no piece is left, as for ";", [""] is returned.
         /// </summary>
         public static String[] SplitByString(String testString, String split)
         {
@@ -75,7 +75,8 @@ namespace Com.Talvivia.SQLiteORM
             String[] result = new String[elCount];
             if (elCount == 0)
             {
-                return temp;
+                // Every piece is empty: only the empty first piece is returned.
+                return new String[] { temp[0] };
             }
             int j = 0;
             for (int i = 0; i < temp.Length; i++)
