@@ -218,26 +218,23 @@ public class Message : IOrmEntity
 		QueryEntity("UPDATE Message SET messageRead=1 WHERE messageId=" + messageId + " AND messageDeleted = 0 ");
 	}
 
-	/// <summary>
-	/// The id is a float, so it is formatted as a float in the SQL. Very large ids lose precision.
-	/// </summary>
-	public static List<Message> GetReadMessagesByUser(float userId)
+	public static List<Message> GetReadMessagesByUser(long userId)
 	{
 		return QueryEntity("SELECT * FROM Message WHERE messageUserId = " + userId + " AND messageDeleted = 0 AND messageRead = 1 ");
 	}
 	
-	public static List<Message> GetReadAllMessagesByUser(float userId)
+	public static List<Message> GetReadAllMessagesByUser(long userId)
 	{
 		// Includes read messages that were marked as deleted.
 		return QueryEntity("SELECT * FROM Message WHERE messageUserId = " + userId + " AND messageRead = 1 ");
 	}
 
-	public static List<Message> GetDeletedMessagesByUser(float userId)
+	public static List<Message> GetDeletedMessagesByUser(long userId)
 	{
         return QueryEntity("SELECT * FROM Message WHERE messageUserId = " + userId + " AND messageDeleted = 1");
 	}
 
-	public static List<Message> GetNonDeletedNonReadMessagesByUser(float userId)
+	public static List<Message> GetNonDeletedNonReadMessagesByUser(long userId)
 	{
         return QueryEntity("SELECT * FROM Message WHERE messageUserId = " + userId + " AND messageDeleted = 0 AND messageRead = 0 ");
 	}

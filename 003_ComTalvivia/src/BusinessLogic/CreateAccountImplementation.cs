@@ -94,6 +94,10 @@ namespace Com.Talvivia.BusinessLogic
 						SendServerResponse(resultTitle,allocateResponse.Result.common.description, allocateResponse.Result.common.operationResult);	
 					}
 				}
+				else
+				{
+					SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
+				}
 			}
 			catch (System.Web.Services.Protocols.SoapException ex2)
 			{

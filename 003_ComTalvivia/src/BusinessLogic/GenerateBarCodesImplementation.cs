@@ -27,8 +27,8 @@ namespace Com.Talvivia.BusinessLogic
 			List<Card> trialModeCardList = Card.GetAllCardRecordsInTrialModeWithNumber();
 			if(trialModeCardList != null && trialModeCardList.Count > 0)
 			{
-				// The arrays are sized to every card, but cards without a definition id are
-				// skipped, so trailing slots can stay 0 or null when some are skipped.
+				// The arrays are sized to every card; cards without a definition id are
+				// skipped and the arrays are cut to the cards kept.
 				long[] cardDefinitionIdArray = new long[trialModeCardList.Count];
 				long[] cardIdArray = new long[trialModeCardList.Count];
 				string[] cardNumberArray = new string[trialModeCardList.Count];
@@ -44,6 +44,9 @@ namespace Com.Talvivia.BusinessLogic
 					    count++;
 					}
 				}
+				Array.Resize(ref cardDefinitionIdArray, count);
+				Array.Resize(ref cardIdArray, count);
+				Array.Resize(ref cardNumberArray, count);
 
 				generateBarcodeIn = new GenerateBarcodeIn(cardDefinitionIdArray, cardIdArray, cardNumberArray);
 			}
@@ -125,10 +128,12 @@ namespace Com.Talvivia.BusinessLogic
                     }
                     else
                     {
-                        // A null response or null Result sends nothing at all, so the caller gets
-                        // no failure notice in that case.
                         SendServerResponse(null, null, false, null);
                     }
+                }
+                else
+                {
+                    SendServerResponse(null, null, false, null);
                 }
             }
             catch (System.Web.Services.Protocols.SoapException ex)

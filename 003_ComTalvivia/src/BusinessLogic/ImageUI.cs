@@ -30,6 +30,7 @@ namespace Com.Talvivia.BusinessLogic
                 g.DrawImage(Image, new Rectangle(0, 0, newImage.Width, newImage.Height),
                     new Rectangle(0, 0, Image.Width, Image.Height),
                     GraphicsUnit.Pixel);
+                g.Dispose();
 
                 Image = newImage;
             }

@@ -23,6 +23,7 @@ namespace Com.Talvivia.BusinessLogic {
 		private SolvaNor.InformationMessage actualInformationMessage;
 		
 		private Timer messageTimer;
+		private object lockMessageTimer = new object();
 				
 		public InformationMessageManagerImplementation (int viewID, bool filterByUser, long? objectId, bool showAlways) {			
 			this.showAlways = showAlways;
@@ -85,9 +86,11 @@ namespace Com.Talvivia.BusinessLogic {
 				this.MessageTimerElapsedEvent();
 			}
 			
-			if(this.IsMessagesListNotNullOrEmpty()) {
-				TimerCallback messageTimerCallBack = new TimerCallback(this.TimerBetweenMessagesElapsedAction);
-				this.messageTimer = new Timer(messageTimerCallBack, null, 2000, 0);
+			lock(this.lockMessageTimer) {
+				if(this.IsMessagesListNotNullOrEmpty()) {
+					TimerCallback messageTimerCallBack = new TimerCallback(this.TimerBetweenMessagesElapsedAction);
+					this.messageTimer = new Timer(messageTimerCallBack, null, 2000, 0);
+				}
 			}
 		}
 		
@@ -119,19 +122,23 @@ namespace Com.Talvivia.BusinessLogic {
 		}
 		
 		private void DisposeMessageTimer() {
-			if(this.messageTimer != null) {
-				this.messageTimer.Dispose();
-				this.messageTimer = null;
+			lock(this.lockMessageTimer) {
+				if(this.messageTimer != null) {
+					this.messageTimer.Dispose();
+					this.messageTimer = null;
+				}
 			}
 		}
 		
 		public void Dispose() {
-			this.DisposeMessageTimer();
-			this.actualInformationMessage = null;
-			
-			if(this.messagesList != null) {
-				this.messagesList.Clear();
-				this.messagesList = null;
+			lock(this.lockMessageTimer) {
+				this.DisposeMessageTimer();
+				this.actualInformationMessage = null;
+				
+				if(this.messagesList != null) {
+					this.messagesList.Clear();
+					this.messagesList = null;
+				}
 			}
 		}
 	}

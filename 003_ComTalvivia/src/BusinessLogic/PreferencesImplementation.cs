@@ -25,8 +25,7 @@ namespace Com.Talvivia.BusinessLogic
 
             try
             {
-                // This placeholder is fetched but never assigned, so LastSyncDateValue stays null
-                // when no sync date exists.
+                // This placeholder is shown when no sync date exists.
                 string emptyDate = Localize.LocalizeString("com.talvivia.Preferences.NullLastSyncDate.STRING");
 
                 SolvaNor.User user = User.GetActiveUser();
@@ -39,6 +38,10 @@ namespace Com.Talvivia.BusinessLogic
                         // The stored value is UTC and is shown in local time; for example 2:30 PM
                         // UTC at UTC+2 shows as 16:30.
                         preferencesInfo.LastSyncDateValue = user.userLastSyncDateUTC.Value.ToLocalTime().ToString("MM/dd/yyyy HH:mm");
+                    }
+                    else
+                    {
+                        preferencesInfo.LastSyncDateValue = emptyDate;
                     }
                 }
             }

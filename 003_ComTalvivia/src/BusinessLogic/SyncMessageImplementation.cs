@@ -139,7 +139,7 @@ namespace Com.Talvivia.BusinessLogic
 		 */
 		public static long[] ListMessagesRead() 
 		{
-			List<SolvaNor.Message> messageList = Message.GetReadAllMessagesByUser((float) SolvaNor.User.GetActiveUser().userId);
+			List<SolvaNor.Message> messageList = Message.GetReadAllMessagesByUser(SolvaNor.User.GetActiveUser().userId);
 			
 			if (messageList.Count > 0) 
 			{
@@ -161,7 +161,7 @@ namespace Com.Talvivia.BusinessLogic
 		 */
 		public static long[] ListMessagesDeleted() 
 		{
-			List<SolvaNor.Message> messageList = Message.GetDeletedMessagesByUser((float) SolvaNor.User.GetActiveUser().userId);
+			List<SolvaNor.Message> messageList = Message.GetDeletedMessagesByUser(SolvaNor.User.GetActiveUser().userId);
 			
 			if (messageList.Count > 0) 
 			{
@@ -180,7 +180,7 @@ namespace Com.Talvivia.BusinessLogic
 		
 		public static long[] ListMessagesRemainder() 
 		{
-			List<SolvaNor.Message> messageList = Message.GetNonDeletedNonReadMessagesByUser((float) SolvaNor.User.GetActiveUser().userId);
+			List<SolvaNor.Message> messageList = Message.GetNonDeletedNonReadMessagesByUser(SolvaNor.User.GetActiveUser().userId);
 			
 			if (messageList.Count > 0) 
 			{

@@ -60,13 +60,12 @@ namespace Com.Talvivia.WebService
         /// <param name="mobileSession">mobileSession</param>
         public static void SetMobileSession(string mobileSession)
         {
-            // Makes sure the header exists. Taking the lock again afterwards is allowed because C#
-            // locks can be re-entered by the same thread.
-            GetSingletonHeader();
-
+            // Makes sure the header exists inside the lock, so a ResetHeader on another thread
+            // cannot leave it null. GetSingletonHeader takes the same lock again, which is allowed
+            // because C# locks can be re-entered by the same thread.
             lock (lockHeaderVar)
             {
-                headerVar.sessionToken = mobileSession;
+                GetSingletonHeader().sessionToken = mobileSession;
             }
         }
 
@@ -76,11 +75,9 @@ namespace Com.Talvivia.WebService
         /// <param name="internalSessionPassword">internalSessionPassword</param>
         public static void SetInternalSessionPassword(string internalSessionPassword)
         {
-            GetSingletonHeader();
-
             lock (lockHeaderVar)
             {
-                headerVar.sessionInternalPassword = internalSessionPassword;
+                GetSingletonHeader().sessionInternalPassword = internalSessionPassword;
             }
         }
 
@@ -91,11 +88,9 @@ namespace Com.Talvivia.WebService
         /// <param name="userId">userId</param>
         public static void SetUser(long userId)
         {
-            GetSingletonHeader();
-
             lock (lockHeaderVar)
             {
-                headerVar.userId = userId;
+                GetSingletonHeader().userId = userId;
             }
         }
 
