@@ -82,6 +82,8 @@ namespace StandIn
         public readonly List<ServerCard> Cards = new List<ServerCard>();
         public readonly List<ServerShare> Shares = new List<ServerShare>();
         public readonly List<ServerMessage> Messages = new List<ServerMessage>();
+        /// <summary>When set, every sync reply says an application update is required.</summary>
+        public bool UpdateRequired;
         long lastId = 1000;
 
         public Store(string dataFile)

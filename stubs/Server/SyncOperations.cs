@@ -65,6 +65,7 @@ namespace StandIn
             result.cards = SyncCards(user, request, since);
             result.messages = SyncMessages(user, request);
             result.common = Ok();
+            result.common.updateRequired = Store.UpdateRequired;
             return new runSyncronizationResponse { Result = result };
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using BrineLio;
 using Com.Talvivia.Util;
@@ -58,6 +59,21 @@ namespace Talvivia.Tests
 
             Assert.Empty(startUp.CheckUpdate());
             Assert.False(startUp.AppUpdatedSyncRequired(startUp.CheckUpdate()));
+        }
+
+        [Fact]
+        public void PreferencesSurviveANullStringAndASaveBeforeAnyRead()
+        {
+            UserDefaults defaults = new UserDefaults();
+            defaults.SetIntForKey(5, "TestKeptInt");
+            defaults.SetString(null, "TestNullString");
+            defaults.Synchronize();
+            Assert.Contains("TestKeptInt", File.ReadAllText(Path.Combine(ProgramFolder.Path, "userprefs.card")));
+
+            // A new start whose first call saves.
+            typeof(WMUserDefaults).GetField("userDefaults", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            new UserDefaults().Synchronize();
+            Assert.Equal(5, new UserDefaults().GetIntForKey("TestKeptInt"));
         }
 
         [Fact]

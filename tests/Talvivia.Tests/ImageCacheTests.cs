@@ -32,5 +32,30 @@ namespace Talvivia.Tests
             ImageCacheManagerAbstract.PersistDownloadImages();
             Assert.NotNull(SolvaNor.Image.GetImageById(row.imageId).imageBlob);
         }
+
+        [Fact]
+        public void EmptyAndFailedDownloadsLetTheNextOneRunAndATemporaryImageKeepsItsKey()
+        {
+            ProgramFolder.ClearDataBase();
+            StartUp.CheckUpdateAndBootOrm();
+            new UserDefaults().SetBoolForKey(false, GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
+            new ImageManager().Clear();
+            SolvaNor.Image missing = SolvaNor.Image.CreateImage(StandInServerFixture.Server.BaseUrl + "/missing.png");
+            ManualResetEvent added = new ManualResetEvent(false);
+            ImageCacheManagerAbstract.AddNewImageHandler handler = (key, image) => { if (key == 900002) added.Set(); };
+            ImageCacheManagerAbstract.AddNewImage += handler;
+            try
+            {
+                ImageCacheManagerAbstract.GetTemporaryImageFromUrl(900001, "");
+                Assert.Null(ImageManager.GetImage(missing.imageId, 60, false, WebImageType.Permanent, true));
+                Thread.Sleep(500);
+                ImageCacheManagerAbstract.GetTemporaryImageFromUrl(900002, StandInServerFixture.Server.Barcodes.CardDefinitionImageUrl(2));
+                Assert.True(added.WaitOne(30000));
+            }
+            finally
+            {
+                ImageCacheManagerAbstract.AddNewImage -= handler;
+            }
+        }
     }
 }

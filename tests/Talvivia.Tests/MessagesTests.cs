@@ -101,6 +101,24 @@ namespace Talvivia.Tests
         }
 
         [Fact]
+        public void InboxListsMessagesOfACardWithoutImageAndAnUnknownTypeWithoutIcon()
+        {
+            Card card = UserWithMessages();
+            SolvaNor.DataAccess.Util.GetSingletonDataBase().ExecuteNonQuery(new[] { "UPDATE CardDefinition SET carddefinitionabstractImage = NULL WHERE carddefinitionabstractId = 1" });
+            Message.CreateMessages(new[] { new Message(900003, User.GetActiveUser().userId, card.cardId, null, DateTime.UtcNow, 2, false, "Other") });
+
+            GenericTableDataSourceImplementation rows = Field<GenericTableDataSourceImplementation>(Inbox(), "genericTableDataSourceImplementation");
+            GenericTableDataSourceImplementation cardRows = new GenericTableDataSourceImplementation(GenericTableDataSourceType.MessageInbox);
+            cardRows.BuildCardMessagesList(card.cardId);
+
+            foreach (GenericTableDataSourceImplementation list in new[] { rows, cardRows })
+            {
+                Assert.Equal(3, list.RowsCount());
+                Assert.Equal(new[] { -1, 0, 1 }, Enumerable.Range(0, 3).Select(i => ((MessageTableEntity)list.GetAt(i)).MessageTypeIcon).OrderBy(i => i));
+            }
+        }
+
+        [Fact]
         public void InboxWithoutAnAccountShowsNoResults()
         {
             SyncTests.NewDevice();

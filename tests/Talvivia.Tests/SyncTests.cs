@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading;
 using BrineLio;
 using Com.Talvivia.BusinessLogic;
@@ -146,6 +147,56 @@ namespace Talvivia.Tests
             Card synced = Assert.Single(Card.GetAllCardRecordsFromUser(User.GetActiveUser().userId));
             Assert.Equal("7007", synced.cardNumber);
             Assert.Contains(FieldContent.GetAllFieldContentsForCard(synced.cardId), f => f.fieldcontentContentString == "Ana Lima");
+        }
+
+        [Fact]
+        public void ADateFieldKeepsItsPatternOnADeviceWithAnotherDateSeparator()
+        {
+            NewDevice();
+            string email = Register();
+            Card card = AddCard(3, "7008");
+            CardDetail since = CardViewImplementation.CreateCardDetails(card, CardDefinition.GetCardDefinitionById(3), false).Find(d => d.DetailName == "Member since");
+            since.DetailValue = "03/07/2012";
+            since.PersistDetail();
+            Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
+            NewDevice();
+
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                SignInAccountImplementation login = new SignInAccountImplementation(email, Password);
+                Assert.True(Sync(() => Assert.True(Answer(login, login.LoginAccountServer).Item3)));
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+            }
+
+            Card synced = Assert.Single(Card.GetAllCardRecordsFromUser(User.GetActiveUser().userId));
+            Assert.Contains(FieldContent.GetAllFieldContentsForCard(synced.cardId), f => f.fieldcontentContentString == "03/07/2012");
+        }
+
+        [Fact]
+        public void ARequiredUpdateEndsTheRoundSoTheNextSyncRuns()
+        {
+            NewDevice();
+            Register();
+            lock (server.Store)
+                server.Store.UpdateRequired = true;
+            try
+            {
+                SyncApplicationImplementation.StartSyncAppObject(false);
+                for (int wait = 0; wait < 3000 && (!ServiceUtil.UpdateRequired || SyncApplicationImplementation.SyncIsRunning); wait++)
+                    Thread.Sleep(10);
+                Assert.False(SyncApplicationImplementation.SyncIsRunning);
+            }
+            finally
+            {
+                lock (server.Store)
+                    server.Store.UpdateRequired = false;
+                ServiceUtil.UpdateRequired = false;
+            }
+            Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
         }
 
         [Fact]

@@ -290,9 +290,8 @@ namespace Com.Talvivia.BusinessLogic
                     if (card != null)
                     {
                         CardDefinitionAbstract cda = card.GetCardDefinitionAbstract();
-                        // The cast throws if the card definition has no image value; nothing here
-                        // catches it.
-                        Image image = Image.GetImageById((long)cda.carddefinitionabstractImage);
+                        // A card definition without an image value leaves cardImageId at -1.
+                        Image image = cda.carddefinitionabstractImage.HasValue ? Image.GetImageById(cda.carddefinitionabstractImage.Value) : null;
 
                         if (image != null)
                         {

@@ -196,7 +196,10 @@ namespace Com.Talvivia.BusinessLogic
         {
             lock (imagesCacheLock)
             {
-                imagesCacheDictionary.Remove(numberOfImages);
+                if (imagesCacheDictionary != null)
+                {
+                    imagesCacheDictionary.Remove(numberOfImages);
+                }
             }
         }
 
@@ -253,13 +256,14 @@ namespace Com.Talvivia.BusinessLogic
 
         public void GetTemporaryImageFromUrlPath(long key, String imageUrl)
         {
-            // Uses the stored row when the id exists, else a new row built from the URL; either
-            // way the URL passed in replaces the stored one.
+            // Uses the stored row when the id exists, else a new row built from the URL under the
+            // caller's key; either way the URL passed in replaces the stored one.
             SolvaNor.Image image = SolvaNor.Image.GetImageById(key);
             if (image == null)
                 image = new SolvaNor.Image(imageUrl);
             if (image != null)
             {
+                image.imageId = key;
                 image.imageUrl = imageUrl;
                 ImageCache cache = new ImageCache();
                 // The false argument appears to keep temporary images out of the memory cache in
@@ -345,18 +349,21 @@ namespace Com.Talvivia.BusinessLogic
         // download from web, specific for platform
         protected void StartDownloadingWebImageFromUrl(ImageState imageState)
         {
-            // Exceptions from starting the download are swallowed. If one occurs,
-            // imageBeingDownload stays set and later requests only queue.
+            // Exceptions from starting the download are swallowed. When nothing was started (no
+            // URL, or starting failed), the active id is released and the next queued image goes.
             if (!String.IsNullOrEmpty(imageState.ImageDB.imageUrl))
             {
                 try
                 {
                     StartDownloadingWebImageFromUrlAbstract(imageState);
+                    return;
                 }
                 catch (Exception)
                 {
                 }
             }
+            RemoveImageFromImagesToBeDownload(imageState.ImageDB.Id);
+            StartDownloadingNextImageInStack();
         }
 
         // take next image to be downloaded from list
@@ -697,6 +704,8 @@ namespace Com.Talvivia.BusinessLogic
 
         private void StartWebImageDownloadFromUrl(ImageState imageState)
         {
+            ImageDownloadState imageDownloadState = null;
+            HttpWebResponse httpResponse = null;
             try
             {
                 Reachability.StartInternetActivity();
@@ -707,7 +716,7 @@ namespace Com.Talvivia.BusinessLogic
                 request.Proxy = GlobalProxySelection.GetEmptyWebProxy();
 
 
-                ImageDownloadState imageDownloadState = new ImageDownloadState(request, true);
+                imageDownloadState = new ImageDownloadState(request, true);
 
                 lock (imagesDownloadStateObjectsLock)
                 {
@@ -717,7 +726,7 @@ namespace Com.Talvivia.BusinessLogic
                         imagesDownloadStateObjectsDictionary.Add(imageState.ImageDB.Id, imageDownloadState);
                 }
 
-                HttpWebResponse httpResponse = (HttpWebResponse)request.GetResponse();
+                httpResponse = (HttpWebResponse)request.GetResponse();
 
                 // if the image is explicitly canceled, do not set it to the cache so it can be shown on the screen uselessly
                 if (!imageDownloadState.IsDisposed)
@@ -768,6 +777,20 @@ namespace Com.Talvivia.BusinessLogic
             }
             catch (Exception)
             {
+                // A failed download (error status, timeout, dropped connection) ends like a
+                // finished one: activity stopped, active id cleared, next queued image started.
+                // A download cancelled through DisposeImageDownloadStateObjects is already cleaned.
+                if (imageDownloadState != null && !imageDownloadState.IsDisposed)
+                {
+                    DisposeImageDownloadStateObjects(imageState.ImageDB.Id);
+                    StartDownloadingNextImageInStack();
+                }
+            }
+            finally
+            {
+                // closes the response stream too, also when reading failed or the download was cancelled
+                if (httpResponse != null)
+                    httpResponse.Close();
             }
         }
 

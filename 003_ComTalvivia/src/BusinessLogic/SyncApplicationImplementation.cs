@@ -267,7 +267,7 @@ namespace Com.Talvivia.BusinessLogic
                 if (result != null && result.Result != null)
                 {
                     // Returning here skips SendServerResponse, so no finish event is raised, yet
-                    // syncIsRunning is still cleared below.
+                    // syncIsRunning is still cleared in finally.
                     if (result.Result.common.updateRequired)
                     {
                         WebService.Util.UpdateRequired = true;
@@ -367,13 +367,12 @@ namespace Com.Talvivia.BusinessLogic
                 }
 
                 result = null;
-            }
 
-            // Reached on success, on failure and after the early return for a required update,
-            // because finally does not cover this block.
-            lock (lockObjectSyncIsRunning)
-            {
-                syncIsRunning = false;
+                // Reached on success, on failure and after the early return for a required update.
+                lock (lockObjectSyncIsRunning)
+                {
+                    syncIsRunning = false;
+                }
             }
         }
 
@@ -593,7 +592,6 @@ namespace Com.Talvivia.BusinessLogic
                 syncIsRunning = false;
             }
 
-            String title = null;
             BarcodeGenerator_v2 barcodeGenerator = null;
             generateResponse result = null;
 
@@ -622,7 +620,8 @@ namespace Com.Talvivia.BusinessLogic
             }
             catch (SoapException soapEx)
             {
-                SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.Sync.STRING"), false);
+                SendServerResponse(Localize.LocalizeString("com.talvivia.UnexpectedError.STRING"),
+                                   Localize.LocalizeString("error.UnexpectedError.Sync.STRING"), false);
             }
             catch (System.Net.WebException webEx)
             {
@@ -631,7 +630,8 @@ namespace Com.Talvivia.BusinessLogic
             }
             catch (Exception ex)
             {
-                SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.Sync.STRING"), false);
+                SendServerResponse(Localize.LocalizeString("com.talvivia.UnexpectedError.STRING"),
+                                   Localize.LocalizeString("error.UnexpectedError.Sync.STRING"), false);
             }
             finally
             {

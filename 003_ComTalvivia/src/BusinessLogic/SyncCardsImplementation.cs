@@ -77,9 +77,8 @@ namespace Com.Talvivia.BusinessLogic
             syncCardIn[] syncCardInVarArray = null;
             if (cards != null && cards.Count > 0)
             {
-                // The array is sized to the full card count. Cards that are skipped are not added,
-                // so the unused slots at the end stay null. Three cards with one skipped gives a
-                // length of 3 with the last entry null.
+                // The array is sized to the full card count and cut to the cards added, so cards
+                // that are skipped leave no null entries behind.
                 syncCardInVarArray = new syncCardIn[cards.Count];
                 int objectCount = 0;
 
@@ -93,6 +92,7 @@ namespace Com.Talvivia.BusinessLogic
                         objectCount++;
                     }
                 }
+                Array.Resize(ref syncCardInVarArray, objectCount);
             }
             return syncCardInVarArray;
         }
@@ -647,7 +647,7 @@ namespace Com.Talvivia.BusinessLogic
                             {
                                 System.Globalization.CultureInfo MyDNFI = System.Globalization.CultureInfo.InvariantCulture;
                                 DateTime dateTimeVar = DateTime.ParseExact(syncFieldContentVar.content, "MM/dd/yyyy", MyDNFI);
-                                fieldContent.fieldcontentContentString = dateTimeVar.ToString("MM/dd/yyyy");
+                                fieldContent.fieldcontentContentString = dateTimeVar.ToString("MM/dd/yyyy", MyDNFI);
                             }
                             else
                             {

@@ -220,6 +220,8 @@ namespace Com.Talvivia.Util {
         public void Synchronize() {
             Stream stream = null;
             XmlTextWriter writer = null;
+            // Loads the file first, so a save before any get or set keeps the stored preferences.
+            this.LoadData();
             try {
                 // FileMode.Create truncates the file first, so a failure partway through leaves it
                 // incomplete; the next load then falls back to empty preferences.
@@ -291,8 +293,9 @@ namespace Com.Talvivia.Util {
             tw.WriteString(key);
             tw.WriteEndElement();
             tw.WriteStartElement("value");
-            // Bools are written as 0 or 1, the same numbers LoadBoolDictionary parses back.
-            tw.WriteString(value.ToString());
+            // Bools are written as 0 or 1, the same numbers LoadBoolDictionary parses back. A null
+            // string is written empty, which loads back as missing (null).
+            tw.WriteString(Convert.ToString(value));
             tw.WriteEndElement();
             tw.WriteEndElement();
             return tw;

@@ -22,7 +22,7 @@ namespace Com.Talvivia.BusinessLogic.TableContent
             // messageType2Icon return -1 for these rows.
             this.hasUnreadMessageInfo = false;
             this.hasMessageDiscount = false;
-			// Throws if imageFileName is null, because the lookup calls CompareTo on it.
+			// A null imageFileName gives -1, no icon.
 			imageFileID= imageMessageTypeToFileId(imageFileName);
 		}
 
@@ -33,8 +33,7 @@ namespace Com.Talvivia.BusinessLogic.TableContent
             this.hasUnreadMessageInfo = hasMessageInfo;
             this.hasMessageDiscount = hasMessageDiscount;
             // Info takes precedence here (1), the reverse of messageType1Icon, where discount
-            // wins. With neither flag set, imageFileID keeps its default 0, the promo index, not
-            // -1.
+            // wins. With neither flag set, imageFileID is -1, no icon.
             if (hasMessageInfo)
             {
                 imageFileID = 1;
@@ -42,6 +41,10 @@ namespace Com.Talvivia.BusinessLogic.TableContent
             else if (hasMessageDiscount)
             {
                 imageFileID = 0;
+            }
+            else
+            {
+                imageFileID = -1;
             }
         }
 
@@ -60,8 +63,8 @@ namespace Com.Talvivia.BusinessLogic.TableContent
 		/// </summary>
 		public static int imageMessageTypeToFileId(string imageFileName)
 		{
-			if (imageFileName.CompareTo(MessageTableEntity.promoIcon) ==0) return 0;
-			if (imageFileName.CompareTo(MessageTableEntity.infoIcon) == 0) return 1;
+			if (MessageTableEntity.promoIcon.CompareTo(imageFileName) ==0) return 0;
+			if (MessageTableEntity.infoIcon.CompareTo(imageFileName) == 0) return 1;
 
 			return -1;
 		}
