@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -113,11 +114,21 @@ namespace Talvivia.Tests
             details.Add(new CardDetail(new FieldDefinition(90, "Newsletter", FieldDefinition.FieldTypes.BOOLEAN, null), answer, card));
 
             Assert.Equal("12", Edit(details, "Name on card", e => Field<CustomTextBox>(e, "fieldContentTextBox").Text = "12"));
-            // The date field's calendar opens on a tap; its Today button picks the date.
+            // The date field's calendar opens on a tap; its Today button picks the date. The device
+            // writes dates with "." here.
             onOtherDialog = calendar => calendar.Controls.OfType<Button>().Single().PerformClick();
-            Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy"), Edit(details, Localize.LocalizeString("com.talvivia.ExpirationDate.STRING"),
-                e => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Field<Resco.Controls.OutlookControls.TouchDateTimePicker>(e, "fieldContentTouchDateTimePicker"), new object[] { EventArgs.Empty })));
+            CultureInfo deviceCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(DateTime.Today.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture), Edit(details, Localize.LocalizeString("com.talvivia.ExpirationDate.STRING"),
+                    e => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(Field<Resco.Controls.OutlookControls.TouchDateTimePicker>(e, "fieldContentTouchDateTimePicker"), new object[] { EventArgs.Empty })));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = deviceCulture;
+            }
             Assert.Equal(DateTime.Today, card.cardExpirationDate);
             onOtherDialog = delegate { };
             Assert.Equal("true", Edit(details, "Newsletter", e => Field<CheckBox>(e, "fieldContentCheckBox").Checked = true));
@@ -127,6 +138,41 @@ namespace Talvivia.Tests
                 Field<List<CheckBox>>(e, "optionsEnumMultipleCheckBoxs")[0].Checked = true;
                 Field<List<CheckBox>>(e, "optionsEnumMultipleCheckBoxs")[2].Checked = true;
             }));
+            // Reopened, a chosen "Wine tours" checks only its own box.
+            FieldDefinition tours = new FieldDefinition(91, "Tours", FieldDefinition.FieldTypes.ENUM_MULTIPLE, new[] { "Wine", "Wine tours" });
+            FieldContent chosen = new FieldContent { fieldcontentContentString = Array.IndexOf(tours.GetOptions(), "Wine tours").ToString() };
+            Assert.Equal(new[] { false, true }, Field<List<CheckBox>>(new EditCardFieldUserControl(new CardDetail(tours, chosen, card)), "optionsEnumMultipleCheckBoxs").Select(b => b.Checked));
+        }
+
+        [Fact]
+        public void ACardShownAgainInItsViewRaisesEachTapOnce()
+        {
+            Card card = SyncedCard(1, "4010");
+            CardViewForm form = Open(card);
+            View(form).InitializeCardUI(card);
+            int taps = 0;
+            View(form).CardFieldClickedEvent += detail => taps++;
+
+            OptionItem(form, "com.talvivia.Edit.STRING").PerformClick();
+            Resco.Controls.AdvancedList.AdvancedList list = Field<Resco.Controls.AdvancedList.AdvancedList>(View(form), "cardFieldsAdvancedList");
+            typeof(Resco.Controls.AdvancedList.AdvancedList).GetMethod("SelectRow", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { list.DataRows[0] });
+
+            Assert.Equal(1, taps);
+        }
+
+        [Fact]
+        public void ACardRemovedOnTheServerStaysShownAndEditableAfterASync()
+        {
+            Card card = SyncedCard(1, "4011");
+            CardViewForm form = Open(card);
+            lock (server.Store)
+                server.Store.Cards.RemoveAll(c => c.Id == card.cardId);
+
+            SyncShown(SyncApplicationImplementation.StartSyncAppObject);
+            OptionItem(form, "com.talvivia.Edit.STRING").PerformClick();
+            form.Menu.MenuItems[0].PerformClick();
+
+            Assert.Equal("4011", View(form).CurrentCard.cardNumber);
         }
 
         [Theory]

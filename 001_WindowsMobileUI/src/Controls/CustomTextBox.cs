@@ -50,7 +50,18 @@ namespace WindowsMobileUI.Controls
                 else
                     return string.Empty;
             }
-            set { textBox.Text = value; }
+            set
+            {
+                // A value set while the hint shows takes the hint's place, in the normal colour;
+                // an empty one leaves the hint showing.
+                if (isPlaceHolderVisible && !string.IsNullOrEmpty(value))
+                {
+                    HidePlaceHolder();
+                    SetTextboxColorToDefaultColor();
+                }
+                if (!isPlaceHolderVisible)
+                    textBox.Text = value;
+            }
         }
 
         string placeholder;
@@ -59,7 +70,9 @@ namespace WindowsMobileUI.Controls
             get { return placeholder; }
             set {
                 placeholder = value;
-                ShowPlaceHolder();
+                // Text already set by the caller is kept; the hint shows only in an empty box.
+                if (string.IsNullOrEmpty(this.Text))
+                    ShowPlaceHolder();
             }
         }
         public bool ReadOnly
@@ -129,7 +142,7 @@ namespace WindowsMobileUI.Controls
         {
             isPlaceHolderVisible = false;
             TextBox.PasswordChar = passwordChar;
-            this.Text = string.Empty;
+            textBox.Text = string.Empty;
         }
 
         /// <summary>
@@ -141,7 +154,7 @@ namespace WindowsMobileUI.Controls
             isPlaceHolderVisible = true;
             // '\0' turns masking off so the hint is readable in password boxes.
             TextBox.PasswordChar = ResetPasswordChar;
-            this.Text = placeholder;
+            textBox.Text = placeholder;
             textBox.ForeColor = global::WindowsMobileUI.Style.AppStyle.GetDimGreen();
         }
 

@@ -258,7 +258,9 @@ namespace WindowsMobileUI.Controls
                     checkBoxBindedToLabel.Location = new Point(fieldContentTextBox.Location.X, positionY);
                     checkBoxBindedToLabel.Size = fieldContentTextBox.Size;
                     checkBoxBindedToLabel.Text = detail.DetailOptions[index];
-                    checkBoxBindedToLabel.Checked = detail.DetailValue.Contains(detail.DetailOptions[index]);
+                    // The shown value lists the chosen options joined by ", ", so whole names are
+                    // matched: "Wine" is not checked by a chosen "Wine tours".
+                    checkBoxBindedToLabel.Checked = Array.IndexOf(detail.DetailValue.Split(new string[] { ", " }, StringSplitOptions.None), detail.DetailOptions[index]) >= 0;
                     optionsEnumMultipleCheckBoxs.Add(checkBoxBindedToLabel.CheckBox);
                     this.fieldPanel.Controls.Add(checkBoxBindedToLabel);
 
@@ -314,11 +316,9 @@ namespace WindowsMobileUI.Controls
         {
             if (null != fieldContentTouchDateTimePicker)
             {
-                string date = fieldContentTouchDateTimePicker.Value.ToString("MM/dd/yyyy");
-                // In ToString, "/" is the current culture's date separator, so a culture using "-"
-                // would give "05-31-2024". Replacing it restores the "MM/dd/yyyy" form that
-                // CreateUIControllersForDateType parses with the invariant culture.
-                detail.DetailValue = date.Replace('-', '/');
+                // The invariant culture keeps "/" whatever the device's date separator, giving the
+                // "MM/dd/yyyy" form that CreateUIControllersForDateType parses.
+                detail.DetailValue = fieldContentTouchDateTimePicker.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
             }
         }
 

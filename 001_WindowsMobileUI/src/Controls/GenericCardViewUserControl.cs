@@ -231,8 +231,12 @@ namespace WindowsMobileUI.Controls
                     barcodeWhiteBackgroundImage.Location = new Point(0, nextControlYPos + BarcodeWhiteBackgroundTopMargin);
                     barcodeWhiteBackgroundImage.Visible = true;
 
-                    // These handlers are removed in Dispose; subscribing again without removing
-                    // them would raise each event more than once.
+                    // These handlers are removed in Dispose. A card shown again in this control
+                    // builds the block again, so any earlier subscription is removed first and
+                    // each event is raised once.
+                    barcodeImageView.ImageHeightChanged -= BarCodeImageHeightChangedAction;
+                    barcodeImageView.ImageUpdated -= BarcodeImageView_ImageUpdated;
+                    barcodeImageView.Click -= BarcodeImageView_Click;
                     barcodeImageView.ImageHeightChanged += BarCodeImageHeightChangedAction;
                     barcodeImageView.ImageUpdated += BarcodeImageView_ImageUpdated;
                     barcodeImageView.Click += BarcodeImageView_Click;
@@ -370,6 +374,7 @@ namespace WindowsMobileUI.Controls
             this.cardFieldDetailsImplementation = new CardFieldDetailsImplementation(CurrentCard, CurrentCardDefinition, isNewCardDetached);
             SetCardFieldsListSource(false);
 
+            this.cardFieldsAdvancedList.RowSelect -= CardFieldsAdvancedList_RowSelect;
             this.cardFieldsAdvancedList.RowSelect += CardFieldsAdvancedList_RowSelect;
         }
 
@@ -670,9 +675,12 @@ namespace WindowsMobileUI.Controls
                 {
                     if (Com.Talvivia.WebService.Util.IsUserLoggedIn())
                     {
-                        CurrentCard = CardViewImplementation.GetCardAfterSyncAppServerFinished(CurrentCard, hashTableWithChangedCardsIds);
-                        if (CurrentCard != null)
+                        // A card the sync no longer holds leaves the shown card in place, so the
+                        // view keeps a card to cancel an edit or reload messages with.
+                        Card syncedCard = CardViewImplementation.GetCardAfterSyncAppServerFinished(CurrentCard, hashTableWithChangedCardsIds);
+                        if (syncedCard != null)
                         {
+                            CurrentCard = syncedCard;
                             oldCardNumber = CurrentCard.cardNumber;
                             oldCardExpirationDate = CurrentCard.cardExpirationDate;
                             oldCardBarcodeNumber = CurrentCard.cardBarcodeNumber;

@@ -96,10 +96,20 @@ namespace WindowsMobileUI.Controls
 
         private System.Threading.Timer scrollBufferTimer;
 
+        /// <summary>
+        /// Runs on a pool thread; the timer and the list are handled on the UI thread, as the
+        /// scroll handler does.
+        /// </summary>
         private void ScrollBufferTimerElapsedAction(object stateInfo)
         {
-            DisposeScrollBufferTimer();
-            ReloadCurrentVisibleCells();
+            if (!this.IsDisposed)
+            {
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    DisposeScrollBufferTimer();
+                    ReloadCurrentVisibleCells();
+                }));
+            }
         }
 
         private void DisposeScrollBufferTimer()

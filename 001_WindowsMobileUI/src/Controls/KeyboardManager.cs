@@ -8,9 +8,12 @@ namespace WindowsMobileUI.Controls
         {
             //Take note that onscreen keyboad handling is surprisingly difficult on Windows CE.
             //This works but isn't necessarily bulletproof.
-            InputPanel panel = new InputPanel();
-            // Enabled acts on the single device-wide input panel, so a fresh instance suffices.
-            panel.Enabled = visible;            
+            // Enabled acts on the single device-wide input panel, so a fresh instance suffices; it
+            // is disposed at once so its message window is released.
+            using (InputPanel panel = new InputPanel())
+            {
+                panel.Enabled = visible;
+            }
         }
     }
 }

@@ -68,9 +68,13 @@ namespace WindowsMobileUI.Controls
                 // Only a missed image is remembered, so that SetNewImage refreshes this row once
                 // that key arrives. The ContainsKey check stops Add from throwing on a key that is
                 // already waiting.
-                if (imageKey.HasValue && !this.cardsIdWaitingForImage.ContainsKey(imageKey.Value))
+                // Locked because SetNewImage takes keys out on the downloading thread.
+                lock (this.cardsIdWaitingForImage)
                 {
-                    this.cardsIdWaitingForImage.Add(imageKey.Value, null);
+                    if (imageKey.HasValue && !this.cardsIdWaitingForImage.ContainsKey(imageKey.Value))
+                    {
+                        this.cardsIdWaitingForImage.Add(imageKey.Value, null);
+                    }
                 }
             }
             // This is reached when there is no key or the image is not available yet.
@@ -91,10 +95,14 @@ namespace WindowsMobileUI.Controls
             {
                 // The handler hangs on a static event shared by every cell, so keys this cell
                 // never asked for are ignored. Events that come after disposal are ignored too.
-                if (this.cardsIdWaitingForImage.ContainsKey(key) && !this.isDisposed)
+                // Removing the key first means one arrival triggers one refresh for that key.
+                bool wasWaiting;
+                lock (this.cardsIdWaitingForImage)
                 {
-                    // Removing the key first means one arrival triggers one refresh for that key.
-                    this.cardsIdWaitingForImage.Remove(key);
+                    wasWaiting = this.cardsIdWaitingForImage.Remove(key);
+                }
+                if (wasWaiting && !this.isDisposed)
+                {
                     //set new image
                     if (this.Parent.InvokeRequired)
                     {
@@ -117,13 +125,18 @@ namespace WindowsMobileUI.Controls
         {
             if (newImageUI != null)
             {
-                this.CurrentRow.Update();
+                // This cell is one template shared by every row, so CurrentRow is only the row
+                // drawn last; the list is redrawn so the row waiting for this image reads it.
+                this.Parent.Invalidate();
             }
         }
 
         public void ClearCardsIdWaitingForImageDictionary()
         {
-            this.cardsIdWaitingForImage.Clear();
+            lock (this.cardsIdWaitingForImage)
+            {
+                this.cardsIdWaitingForImage.Clear();
+            }
         }
 
         public bool HasPriority

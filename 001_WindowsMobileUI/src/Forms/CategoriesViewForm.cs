@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Com.Talvivia.Localization;
 using Com.Talvivia.Util;
 using SolvaNor;
+using Resco.Controls.MessageBox;
 
 namespace WindowsMobileUI.Forms
 {
@@ -41,6 +42,8 @@ namespace WindowsMobileUI.Forms
             }
             catch (Exception)
             {
+                // The list stays empty, so the user is told why.
+                MessageBoxEx.Show(Localize.LocalizeString("error.General.STRING"));
             }
         }
 

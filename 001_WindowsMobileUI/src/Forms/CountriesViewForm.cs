@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Com.Talvivia.Localization;
 using Com.Talvivia.Util;
 using SolvaNor;
+using Resco.Controls.MessageBox;
 
 namespace WindowsMobileUI.Forms
 {
@@ -20,12 +21,13 @@ namespace WindowsMobileUI.Forms
         {
             try
             {
-                // Any failure here is swallowed and leaves the list without data.
+                // A failure here leaves the list without data and is reported.
                 List<SolvaNor.Country> countries = SolvaNor.Country.GetAllCountriesContainingAssociatedCardsAndInternational();
                 filtersUserControl.SetListDataSource(countries);
             }
             catch (Exception)
             {
+                MessageBoxEx.Show(Localize.LocalizeString("error.General.STRING"));
             }
         }
 
