@@ -166,7 +166,14 @@ namespace SolvaNor
                     activeUser.userActiveUser = false;
                     database.Update(activeUser);
                 }
-                QueryEntity("UPDATE User SET userActiveUser = 0 WHERE userId <> " + newUser.userId);
+                foreach (User user in QueryEntity("SELECT * FROM User WHERE userActiveUser = 1"))
+                {
+                    if (user.userId != newUser.userId)
+                    {
+                        user.userActiveUser = false;
+                        database.Update(user);
+                    }
+                }
                 activeUser = newUser;
             }
         }

@@ -21,9 +21,14 @@ namespace Talvivia.Tests
             for (int wait = 0; wait < 3000 && Com.Talvivia.BusinessLogic.SyncApplicationImplementation.SyncIsRunning; wait++)
                 System.Threading.Thread.Sleep(10);
             FieldInfo database = typeof(DataAccess).GetField("database", BindingFlags.NonPublic | BindingFlags.Static);
-            if (database.GetValue(null) != null)
-                DataAccess.ResetDataBase();
-            File.Delete(DataAccess.GetDBFullPath());
+            // Held across the reset and the delete, so a thread left from the test before cannot
+            // open the old file in between and keep a controller whose file is then gone.
+            lock (typeof(DataAccess).GetField("lockDatabase", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+            {
+                if (database.GetValue(null) != null)
+                    DataAccess.ResetDataBase();
+                File.Delete(DataAccess.GetDBFullPath());
+            }
             SolvaNor.User.ClearActiveUser();
         }
     }
