@@ -133,34 +133,19 @@ namespace Talvivia.Tests
             NewDevice();
             string email = Register();
             Card card = AddCard(3, "7007");
-            CardDetail name = CardViewImplementation.CreateCardDetails(card, CardDefinition.GetCardDefinitionById(3), false).Find(d => d.DetailName == "Name on card");
+            List<CardDetail> details = CardViewImplementation.CreateCardDetails(card, CardDefinition.GetCardDefinitionById(3), false);
+            CardDetail name = details.Find(d => d.DetailName == "Name on card");
             name.DetailValue = "Ana Lima";
             name.PersistDetail();
-            Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
-            NewDevice();
-
-            SignInAccountImplementation wrong = new SignInAccountImplementation(email, "wrong123");
-            Assert.Equal("The e-mail or the password is wrong.", Answer(wrong, wrong.LoginAccountServer).Item2);
-            SignInAccountImplementation login = new SignInAccountImplementation(email, Password);
-            Assert.True(Sync(() => Assert.True(Answer(login, login.LoginAccountServer).Item3)));
-
-            Card synced = Assert.Single(Card.GetAllCardRecordsFromUser(User.GetActiveUser().userId));
-            Assert.Equal("7007", synced.cardNumber);
-            Assert.Contains(FieldContent.GetAllFieldContentsForCard(synced.cardId), f => f.fieldcontentContentString == "Ana Lima");
-        }
-
-        [Fact]
-        public void ADateFieldKeepsItsPatternOnADeviceWithAnotherDateSeparator()
-        {
-            NewDevice();
-            string email = Register();
-            Card card = AddCard(3, "7008");
-            CardDetail since = CardViewImplementation.CreateCardDetails(card, CardDefinition.GetCardDefinitionById(3), false).Find(d => d.DetailName == "Member since");
+            CardDetail since = details.Find(d => d.DetailName == "Member since");
             since.DetailValue = "03/07/2012";
             since.PersistDetail();
             Assert.True(Sync(SyncApplicationImplementation.StartSyncAppObject));
             NewDevice();
 
+            SignInAccountImplementation wrong = new SignInAccountImplementation(email, "wrong123");
+            Assert.Equal("The e-mail or the password is wrong.", Answer(wrong, wrong.LoginAccountServer).Item2);
+            // The second device writes dates with another separator; the synced date keeps its pattern.
             CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
             try
             {
@@ -173,6 +158,8 @@ namespace Talvivia.Tests
             }
 
             Card synced = Assert.Single(Card.GetAllCardRecordsFromUser(User.GetActiveUser().userId));
+            Assert.Equal("7007", synced.cardNumber);
+            Assert.Contains(FieldContent.GetAllFieldContentsForCard(synced.cardId), f => f.fieldcontentContentString == "Ana Lima");
             Assert.Contains(FieldContent.GetAllFieldContentsForCard(synced.cardId), f => f.fieldcontentContentString == "03/07/2012");
         }
 
