@@ -62,25 +62,28 @@ namespace FenreLix {
             }
         }
 
+        /// <summary>
+        /// Copies the collected parameters onto the inner command afresh, before every kind of run.
+        /// </summary>
+        private void BindParameters() {
+            command.Parameters.Clear();
+            foreach (TalviviaDbParameter param in parameters) {
+                // Only the name and value are passed on. DbType and Size set on the parameter
+                // do not reach SQLite.
+                command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
+            }
+        }
+
         public override void ExecuteNonQuery() {
-            // The collected parameters are copied onto the inner command afresh on every run.
             if (command != null && parameters != null) {
-                command.Parameters.Clear();
-                foreach (TalviviaDbParameter param in parameters) {
-                    // Only the name and value are passed on. DbType and Size set on the parameter
-                    // do not reach SQLite.
-                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
-                }
+                BindParameters();
                 command.ExecuteNonQuery();
             }
         }
 
         public override long? ExecuteScalar() {
             if (command != null) {
-                command.Parameters.Clear();
-                foreach (TalviviaDbParameter param in parameters) {
-                    command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
-                }
+                BindParameters();
                 // The cast yields null for any result that is not a boxed long, such as a string,
                 // a double or DBNull.
                 return command.ExecuteScalar() as long?;
@@ -90,10 +93,7 @@ namespace FenreLix {
 
         public override List<T> ExecuteQuery<T>() {
 
-            command.Parameters.Clear();
-            foreach (TalviviaDbParameter param in parameters) {
-                command.Parameters.Add(new System.Data.SQLite.SQLiteParameter(param.ParameterName, param.Value));
-            }
+            BindParameters();
             SQLiteDataReader reader = new SQLiteDataReader(command.ExecuteReader());
 
             List<T> entityList = new List<T>();
