@@ -138,9 +138,24 @@ namespace StandIn
                 catch (Exception e)
                 {
                     Console.Error.WriteLine(e);
-                    context.Response.StatusCode = 500;
+                    try
+                    {
+                        context.Response.StatusCode = 500;
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The headers are already out: the reply ends as it stands.
+                    }
                 }
-                context.Response.Close();
+                try
+                {
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // The client went away: drop the connection instead of ending this thread.
+                    context.Response.Abort();
+                }
             }
         }
 
