@@ -9,12 +9,12 @@ namespace FenreLix {
     /// </summary>
     public abstract class TalviviaDbConnection {
 
-        private const string en = "YOUR_DATABASE_PASSWORD";
+        private const string password = "YOUR_DATABASE_PASSWORD";
         
         public static TalviviaDbConnection CreateConnection(String dbFullPath) {
             // Produces "Data Source=<path>;Password=<password>". A ';' inside the path would break
             // the string apart.
-            return new TalviviaWMConnection("Data Source=" + dbFullPath + ";Password=" + en);
+            return new TalviviaWMConnection("Data Source=" + dbFullPath + ";Password=" + password);
         }
 
         public abstract void Open();
@@ -29,11 +29,8 @@ namespace FenreLix {
         
         private System.Data.SQLite.SQLiteConnection connection;
         
-        /// <summary>
-        /// The argument is a full connection string, not a path, despite its name.
-        /// </summary>
-        public TalviviaWMConnection(string dbFullPath) {
-            connection = new System.Data.SQLite.SQLiteConnection(dbFullPath);
+        public TalviviaWMConnection(string connectionString) {
+            connection = new System.Data.SQLite.SQLiteConnection(connectionString);
         }
 
         public override void Open() {
