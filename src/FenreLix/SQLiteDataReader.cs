@@ -60,14 +60,14 @@ namespace FenreLix {
         /// </summary>
         public byte[] GetBytes(int i) {
             byte[] buff = new byte[2048];
-            long readed;
+            long bytesRead;
             long byteIndex = 0;
             using (MemoryStream st = new MemoryStream()) {
-                while ((readed = reader.GetBytes(i, byteIndex, buff, 0, buff.Length)) > 0) {
-                    byte[] b = new byte[readed];
-                    Buffer.BlockCopy(buff, 0, b, 0, (int)readed);
+                while ((bytesRead = reader.GetBytes(i, byteIndex, buff, 0, buff.Length)) > 0) {
+                    byte[] b = new byte[bytesRead];
+                    Buffer.BlockCopy(buff, 0, b, 0, (int)bytesRead);
                     st.Write(b, 0, b.Length);
-                    byteIndex += readed;
+                    byteIndex += bytesRead;
                 }
                 // An empty blob returns a zero-length array, not null.
                 return st.ToArray();
