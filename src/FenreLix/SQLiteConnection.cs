@@ -31,8 +31,7 @@ namespace FenreLix {
         }
 
         public SQLiteCommand CreateCommand() {
-            SQLiteCommand command = new SQLiteCommand(conn.CreateCommand());
-            return command;
+            return new SQLiteCommand(conn.CreateCommand());
         }
 
         public void Dispose() {

@@ -100,11 +100,7 @@ namespace FenreLix {
 
             try {
                 while (reader.Read()) {
-
-
-                    // For a reference type, default(T) is null, so a fresh instance is built for every
-                    // row.
-                    T instance = default(T) != null ? default(T) : new T();
+                    T instance = new T();
 
 
                     OrmEntityInfo info = new OrmEntityInfo(instance);
@@ -118,8 +114,7 @@ namespace FenreLix {
                             continue;
                         }
                         else {
-                            string typeName = field.TypeName;
-                            switch (typeName) {
+                            switch (field.TypeName) {
                                 case TalviviaDbCommand.intTypeName:
                                     field.FieldValue = reader.GetInt32(ordinal);
                                     break;
