@@ -149,7 +149,7 @@ namespace SolvaNor
         /// </summary>
         public static void AssociateTrialCardsWithUser(long userId)
         {
-            QueryEntity("UPDATE Card SET cardUserID = " + userId + " WHERE cardUserId = " + (-1));
+            QueryEntity("UPDATE Card SET cardUserID = " + userId + " WHERE cardUserId = " + User.UserIdTrialVersion);
         }
 
         public static void CreateCard(Card newCard)
@@ -301,13 +301,13 @@ namespace SolvaNor
         /// </summary>
         public static List<Card> GetAllCardRecordsInTrialModeWithNumber()
         {
-            return QueryEntity("SELECT * from Card WHERE cardUserId = " + (-1) + " AND cardCardDefinitionId not null " + 
+            return QueryEntity("SELECT * from Card WHERE cardUserId = " + User.UserIdTrialVersion + " AND cardCardDefinitionId not null " + 
                 " AND cardNumber not null AND cardNumber <> \"\"" );
         }
 
         public static List<Card> GetAllCardRecordsInTrialMode()
         {
-            return QueryEntity("SELECT * from Card WHERE cardUserId = " + (-1));
+            return QueryEntity("SELECT * from Card WHERE cardUserId = " + User.UserIdTrialVersion);
         }
         
 

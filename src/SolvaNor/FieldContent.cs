@@ -473,7 +473,7 @@ namespace SolvaNor
         /// </summary>
         public static void AssociateTrialFieldContentsWithUser(long userId)
         {
-            QueryEntity("UPDATE FieldContent SET fieldcontentUserId = " + userId + " WHERE fieldcontentUserId = " + -1L);
+            QueryEntity("UPDATE FieldContent SET fieldcontentUserId = " + userId + " WHERE fieldcontentUserId = " + User.UserIdTrialVersion);
         }
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace SolvaNor
         public static bool UserHasNameContent(long userId)
         {
             List<FieldContent> resultFieldContentObject = QueryEntity("SELECT * FROM FieldContent, FieldDefinition " +
-                " WHERE fieldcontentFieldDefinitionId = fielddefinitionId and fielddefinitionId = " + 494950L +
+                " WHERE fieldcontentFieldDefinitionId = fielddefinitionId and fielddefinitionId = " + FieldDefinition.nameFieldDefinitionId +
                 " and fieldcontentUserId = " + userId);
 
             if (resultFieldContentObject.Count != 0)

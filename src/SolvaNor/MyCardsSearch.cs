@@ -60,7 +60,7 @@ namespace SolvaNor
             else{
                 // With no active user the filter uses id -1, the id that trial, not-yet-associated
                 // content carries elsewhere in this layer.
-                queryBuilder.Append(-1L);
+                queryBuilder.Append(User.UserIdTrialVersion);
             }
 
             if (!string.IsNullOrEmpty(searchStringQuery))
