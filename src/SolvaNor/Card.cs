@@ -611,8 +611,7 @@ namespace SolvaNor
         /// </summary>
         public void UpdateBarCodeImage(String imageUrl)
         {
-            long? value = Card.UpdateBarCodeImage(this, imageUrl);
-            this.cardBarCodeImage = value;
+            this.cardBarCodeImage = Card.UpdateBarCodeImage(this, imageUrl);
             UpdateCard();
         }
 

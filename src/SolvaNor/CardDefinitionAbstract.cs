@@ -112,8 +112,7 @@ namespace SolvaNor
                 {
                     Image image = Image.GetImageByIdWithoutBlob((long)cardDefinitionAbstractImageId);
                     image.imageUrl = imageUrl;
-                    image = Image.UpdateImageAfterSyncNonPersist(image);
-                    return image;
+                    return Image.UpdateImageAfterSyncNonPersist(image);
                 }
                 else
                 {

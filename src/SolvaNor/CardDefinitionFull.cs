@@ -105,9 +105,7 @@ namespace SolvaNor
         {
             // The lookup uses this object's id, so an unsaved definition with id 0 is queried with
             // 0.
-            List<FieldDefinition> allFieldDefinitions
-                = FieldDefinition.GetFieldDefinitionsFromCardDefinition(this.Id);
-            return allFieldDefinitions;
+            return FieldDefinition.GetFieldDefinitionsFromCardDefinition(this.Id);
         }
 
         #region Generic Fields Overridden

@@ -60,8 +60,7 @@ public abstract class CardsSearch {
 	protected List<T> QueryEntity<T>(string sql, IOrmEntity entity) where T:IOrmEntity, new() {
 		try {
 			OrmController ormController = Util.GetSingletonDataBase();
-	    	List<T> result = ormController.Query<T>(sql);
-	    	return result;		
+	    	return ormController.Query<T>(sql);
 		}
 		catch (SQLiteDBConnectionException e) {
 			throw new Exception("error.General.STRING");

@@ -81,8 +81,7 @@ namespace SolvaNor
         /// <returns>Returns a list of all the categories.</returns>
         public static List<Category> GetAllCategories()
         {
-            List<Category> cards = QueryEntity("SELECT * FROM Category ORDER BY categoryName ASC");
-            return cards;
+            return QueryEntity("SELECT * FROM Category ORDER BY categoryName ASC");
         }
 
         /// <summary>

@@ -58,8 +58,7 @@ public class Country: IOrmEntity {
     private static List<Country> QueryEntity (string sql) {
 		try	{
 			OrmController ormController = Util.GetSingletonDataBase();
-			List<Country> result = ormController.Query<Country>(sql);
-			return result;
+			return ormController.Query<Country>(sql);
 		}
 		catch (SQLiteDBConnectionException e) {
 			throw new Exception("error.General.STRING");
@@ -164,13 +163,11 @@ public class Country: IOrmEntity {
     public static List<Country> GetAllCountriesAndInternational()
     {
 		// International countries come first, then the rest by name.
-		List<Country> result = QueryEntity("SELECT * FROM Country ORDER BY countryInternational DESC, countryName ASC");
-        return result;
+		return QueryEntity("SELECT * FROM Country ORDER BY countryInternational DESC, countryName ASC");
     }
     
     public static List<Country> GetAllCountriesContainingAssociatedCardsAndInternational() {
-    	List<Country> result = QueryEntity("SELECT * FROM Country WHERE (countryHasCards = 1 OR countryInternational = 1) ORDER BY countryInternational DESC, countryName ASC");
-    	return result;
+    	return QueryEntity("SELECT * FROM Country WHERE (countryHasCards = 1 OR countryInternational = 1) ORDER BY countryInternational DESC, countryName ASC");
     }
     
     /// <summary>
@@ -195,15 +192,13 @@ public class Country: IOrmEntity {
     
     public static List<Country> GetAllCountries()
     {
-		List<Country> result = QueryEntity("SELECT * FROM Country WHERE countryInternational = 0 ORDER BY countryName ASC");
-        return result;
+		return QueryEntity("SELECT * FROM Country WHERE countryInternational = 0 ORDER BY countryName ASC");
     }
 
 	public static List<Country> GetAllCountriesNameId()
 	{
 		// Only id and name are filled in; the flags stay at their defaults.
-		List<Country> countries = QueryEntity("SELECT countryId, countryName FROM Country WHERE countryInternational = 0 ORDER BY countryName ASC");
-		return countries;
+		return QueryEntity("SELECT countryId, countryName FROM Country WHERE countryInternational = 0 ORDER BY countryName ASC");
 	}
 
 	public static Country GetCountryById(long countryID)

@@ -304,8 +304,7 @@ namespace SolvaNor
             string userId = "-1";
             if (activeUser != null)
             {
-                long id = activeUser.Id;
-                userId = id.ToString();
+                userId = activeUser.Id.ToString();
             }
 
         	// First looks for content tied to this specific card.
@@ -344,8 +343,7 @@ namespace SolvaNor
             string userId = "-1";
             if (user != null)
             {
-                long id = user.Id;
-                userId = id.ToString();
+                userId = user.Id.ToString();
             }
 
 
@@ -403,8 +401,7 @@ namespace SolvaNor
             string userId = "-1";
             if (user != null)
             {
-                long id = user.Id;
-                userId = id.ToString();
+                userId = user.Id.ToString();
             }
 
             //checking the field contents that were already synchronized

@@ -163,11 +163,9 @@ namespace SolvaNor
         {
             // Joins through the link table, so a definition linked twice to the same card appears
             // twice.
-            List<FieldDefinition> listOfFieldDefinitions = QueryEntity(
+            return QueryEntity(
                 @"SELECT * FROM FieldDefinition, CardDefinitionFieldDefinition WHERE carddefinitionfielddefinitionFieldDefinitionId = fielddefinitionId and carddefinitionfielddefinitionCardDefinitionId = " + cardDefinitionId
             );
-
-            return listOfFieldDefinitions;
         }
 
         public static long[] GetAllFieldDefinitionRecordsIDs()

@@ -118,9 +118,7 @@ namespace SolvaNor
             {
                 if (!String.IsNullOrEmpty(imageUrl))
                 {
-                    Image image = new Image(imageUrl);
-
-                    return image;
+                    return new Image(imageUrl);
                 }
 
                 return null;
@@ -272,9 +270,7 @@ namespace SolvaNor
 
         public static void RemoveImage(long removeImageID)
         {
-            String sql = "DELETE FROM Image WHERE imageId = "+removeImageID;
-
-            QueryEntity(sql);
+            QueryEntity("DELETE FROM Image WHERE imageId = "+removeImageID);
         }
     }
 

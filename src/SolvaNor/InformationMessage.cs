@@ -119,8 +119,7 @@ namespace SolvaNor
 
             sql += firstOption + " OR " + alternativeOption;
 
-            List<InformationMessage> result = QueryEntity(sql);
-            return result;
+            return QueryEntity(sql);
         }
 
         /// <summary>

@@ -56,8 +56,7 @@ public class Message : IOrmEntity
     private static List<Message> Query(string sql, IOrmEntity entity) {
 		try	{
 			OrmController ormController = Util.GetSingletonDataBase();
-			List<Message> result = ormController.Query<Message>(sql);
-			return result;
+			return ormController.Query<Message>(sql);
 		}
 		catch (SQLiteDBConnectionException e) {
 			throw new Exception("error.General.STRING");
@@ -96,8 +95,7 @@ public class Message : IOrmEntity
 	private static List<UnreadCountPair> QueryCount (string sql) {
 		try	{
 			OrmController ormController = Util.GetSingletonDataBase();
-			List<UnreadCountPair> result = ormController.Query<UnreadCountPair>(sql);
-			return result;
+			return ormController.Query<UnreadCountPair>(sql);
 		}
 		catch (SQLiteDBConnectionException e) {
 			throw new Exception("error.General.STRING");
@@ -137,49 +135,41 @@ public class Message : IOrmEntity
 
 	public static List<Message> GetMessagesByUser(long userId) {
 		// Leaves out messages marked as deleted, but includes read ones.
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageUserId = "+userId+ " AND messageDeleted = 0 ");
-        return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageUserId = "+userId+ " AND messageDeleted = 0 ");
 	}
 
 	public static List<Message> GetMessagesByCard(long cardId) {
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 ");
-        return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 ");
 	}
 	
 	public static List<Message> GetMessagesByCardSortedBySentDate(long cardId) {
 		// Messages with an expiration date come first, newest sent first within each group.
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId +" AND messageDeleted = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageSentDate desc");
-        return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId +" AND messageDeleted = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageSentDate desc");
 	}
 	
 	public static List<Message> GetUnreadMessagesByCard(long cardId) {
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 AND messageRead = 0 ");
-        return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 AND messageRead = 0 ");
 	}
 	
 	public static List<Message> GetMessagesByUserSortedByExpirationDateAndMessageRead(long userId) {
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageUserId = "+ userId +" AND messageDeleted = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageExpirationDate asc, messageRead asc");
-		 return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageUserId = "+ userId +" AND messageDeleted = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageExpirationDate asc, messageRead asc");
 	}
 	
 	public static List<Message> GetMessagesByUserSortedBySentDateAndMessageRead(long userId) {
 		// Only unread messages are returned, so the trailing messageRead sort has no effect.
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageUserId = "+ userId +" AND messageDeleted = 0 AND messageRead = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageSentDate desc, messageRead asc");
-		 return result;
+		return QueryEntity("SELECT * FROM Message WHERE messageUserId = "+ userId +" AND messageDeleted = 0 AND messageRead = 0 ORDER BY case when messageExpirationDate IS NULL then 1 else 0 end, messageSentDate desc, messageRead asc");
 	}
 
 	public static List<UnreadCountPair> NumUnreadMessagesByType(long userId) {
 		// Returns a row only for types that have unread messages. A type with none is absent, not
 		// returned with 0.
-		List<UnreadCountPair> result = QueryCount("SELECT count(messageRead) as count, messageType FROM Message WHERE messageRead=0 AND messageUserId=" + userId + " AND messageDeleted = 0 GROUP BY messageType ");
-		return result;
+		return QueryCount("SELECT count(messageRead) as count, messageType FROM Message WHERE messageRead=0 AND messageUserId=" + userId + " AND messageDeleted = 0 GROUP BY messageType ");
 	}
 
 	public static List<Message> GetCardDiscountMessages(long cardId)
 	{
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 " +
+		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 " +
 		                                    " AND messageType = " + (int) MessageType.DISCOUNT);
-		return result;
 	}
 	
 	/// <summary>
@@ -187,10 +177,9 @@ public class Message : IOrmEntity
 	/// </summary>
 	public static List<Message> GetCardInfoReadMessages(long cardId)
 	{
-		List<Message> result = QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 " +
+		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 " +
 		                                   " AND messageRead = 0" +
 		                                   " AND messageType = " + (int) MessageType.DISCOUNT);
-		return result;
 	}
 
 	public static void DeleteAllExpiredMessages()

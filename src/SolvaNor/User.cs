@@ -315,8 +315,7 @@ namespace SolvaNor
                 }
             }
             // This default lookup runs outside the lock.
-            Country cDefault = Country.GetSelectedCountryByDefault();
-            return cDefault;
+            return Country.GetSelectedCountryByDefault();
         }
 
 

@@ -13,9 +13,7 @@ namespace SolvaNor.DataAccess
         {
             // Scripts are looked up next to the executing assembly.
             String basePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            String scriptPath = Path.Combine(basePath, scriptName);
-
-            return scriptPath;
+            return Path.Combine(basePath, scriptName);
         }
         #endregion
 
