@@ -13,7 +13,7 @@ namespace SolvaNor
     public class CardDefinitionFull : CardDefinitionAbstract
     {
 
-        #region CardDefintionFull Fields
+        #region CardDefinitionFull Fields
 
 
         [TableColumn]

@@ -111,13 +111,13 @@ public abstract class CardsSearch {
      
 			filterByDictionaryCardViewIDs = CreateFilterByDictionaryCardViewIDs(cardsDTODictionaryResult);	
             //Leading search of Merchant Name
-            cardsListTemp = GetLeadingQueryForMerchanteName(searchString, filterByDictionaryCardViewIDs, false);
+            cardsListTemp = GetLeadingQueryForMerchantName(searchString, filterByDictionaryCardViewIDs, false);
             cardsDTODictionaryResult = UpdateCardsDTOSearchListResult(cardsDTODictionaryResult, cardsListTemp);
 
             //Leading search of Merchant Name also in cards private
 		    if (isToSearchPrivateCardsToo) {
 				filterByDictionaryCardViewIDs = CreateFilterByDictionaryCardViewIDs(cardsDTODictionaryResult);	
-        		cardsListTemp = GetLeadingQueryForMerchanteName(searchString, filterByDictionaryCardViewIDs, true);
+        		cardsListTemp = GetLeadingQueryForMerchantName(searchString, filterByDictionaryCardViewIDs, true);
         		cardsDTODictionaryResult = UpdateCardsDTOSearchListResult(cardsDTODictionaryResult, cardsListTemp); 		
 		    }			
 
@@ -219,7 +219,7 @@ public abstract class CardsSearch {
     /// <summary>
     /// Same prefix range as the program-name pass, applied to the merchant name.
     /// </summary>
-    protected List<CardViewDTO> GetLeadingQueryForMerchanteName(string searchString, string filterByDictionaryCardViewIDs, bool isPrivateCard)
+    protected List<CardViewDTO> GetLeadingQueryForMerchantName(string searchString, string filterByDictionaryCardViewIDs, bool isPrivateCard)
     {
     	StringBuilder filterLeadingQueryMerchant = new StringBuilder();
     	

@@ -173,9 +173,9 @@ public class Message : IOrmEntity
 	}
 	
 	/// <summary>
-	/// Despite its name, this returns unread DISCOUNT messages.
+	/// Like GetCardDiscountMessages, but only the unread ones.
 	/// </summary>
-	public static List<Message> GetCardInfoReadMessages(long cardId)
+	public static List<Message> GetCardUnreadDiscountMessages(long cardId)
 	{
 		return QueryEntity("SELECT * FROM Message WHERE messageCardId = " + cardId + " AND messageDeleted = 0 " +
 		                                   " AND messageRead = 0" +
