@@ -480,15 +480,15 @@ namespace SolvaNor
         /// </summary>
         public static long? GetMinCardId()
         {
-            List<Card> cardId = QueryEntity("SELECT * FROM Card WHERE cardId = (SELECT MIN(cardId) FROM Card)");
+            List<Card> cards = QueryEntity("SELECT * FROM Card WHERE cardId = (SELECT MIN(cardId) FROM Card)");
 
-            if (cardId != null && cardId.Count == 0)
+            if (cards != null && cards.Count == 0)
             {
                 return null;
             }
             else
             {
-                return cardId[0].cardId;
+                return cards[0].cardId;
             }
         }
 

@@ -131,7 +131,7 @@ namespace SolvaNor
             // (3,7)". An empty array gives "IN ()".
             StringBuilder sqlQueryBuilder = new StringBuilder("SELECT * FROM CardDefinition WHERE carddefinitionabstractId IN (");
             bool firstTime = true;
-            foreach (long cardDeinitionID in cardDefinitionsId)
+            foreach (long cardDefinitionID in cardDefinitionsId)
             {
                 if (!firstTime)
                 {
@@ -141,7 +141,7 @@ namespace SolvaNor
                 {
                     firstTime = false;
                 }
-                sqlQueryBuilder.Append(cardDeinitionID.ToString());
+                sqlQueryBuilder.Append(cardDefinitionID.ToString());
             }
             sqlQueryBuilder.Append(")");
             // The rows come back in whatever order SQLite produces, not in the order of the ids
@@ -306,27 +306,27 @@ namespace SolvaNor
                 // This builds a chain of OR conditions, for example "DELETE FROM CardDefinition
                 // WHERE  carddefinitionabstractId = 4 OR  carddefinitionabstractId = 9".
                 string queryString = "DELETE FROM CardDefinition WHERE ";
-                StringBuilder nameQueryBuilder = new StringBuilder(queryString);
+                StringBuilder queryBuilder = new StringBuilder(queryString);
                 for (int i = 0; i < objectIds.Length; i++)
                 {
                     long? objectId = objectIds[i];
                     if (objectId.HasValue)
                     {
-                        string nextCountryNameSentence = objectQuery + objectId.Value;
+                        string nextCondition = objectQuery + objectId.Value;
                         // The builder still being the prefix length means no condition has been
                         // written yet.
-                        if (nameQueryBuilder.Length == queryString.Length)
+                        if (queryBuilder.Length == queryString.Length)
                         {
-                            nameQueryBuilder.Append(nextCountryNameSentence);
+                            queryBuilder.Append(nextCondition);
                         }
                         else
                         {
-                            nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
+                            queryBuilder.Append(" OR " + nextCondition);
                         }
                     }
                 }
-                bool hasObjectIds = nameQueryBuilder.Length > queryString.Length;
-                queryString = nameQueryBuilder.ToString();
+                bool hasObjectIds = queryBuilder.Length > queryString.Length;
+                queryString = queryBuilder.ToString();
                 // The DELETE statement is run through the query helper, and whatever rows it
                 // returns are ignored. An array holding only nulls runs no statement.
                 if (hasObjectIds)
@@ -394,7 +394,7 @@ namespace SolvaNor
                 // therefore hold null entries and may repeat an image id that several definitions
                 // share.
                 string queryString = "SELECT carddefinitionabstractImage FROM CardDefinition WHERE ";
-                StringBuilder nameQueryBuilder = new StringBuilder(queryString);
+                StringBuilder queryBuilder = new StringBuilder(queryString);
                 for (int i = 0; i < cardDefinitions.Length; i++)
                 {
                     long? cardDefId = cardDefinitions[i];
@@ -402,23 +402,23 @@ namespace SolvaNor
                     {
                         // The OR chain is joined the same way as in
                         // RemoveCardDefinitionsByObjects.
-                        string nextCountryNameSentence = " carddefinitionabstractId = " + cardDefId.Value;
-                        if (nameQueryBuilder.Length == queryString.Length)
+                        string nextCondition = " carddefinitionabstractId = " + cardDefId.Value;
+                        if (queryBuilder.Length == queryString.Length)
                         {
-                            nameQueryBuilder.Append(nextCountryNameSentence);
+                            queryBuilder.Append(nextCondition);
                         }
                         else
                         {
-                            nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
+                            queryBuilder.Append(" OR " + nextCondition);
                         }
                     }
                 }
-                if (nameQueryBuilder.Length == queryString.Length)
+                if (queryBuilder.Length == queryString.Length)
                 {
                     // Only null ids were given, so there is nothing to look up.
                     return null;
                 }
-                queryString = nameQueryBuilder.ToString();
+                queryString = queryBuilder.ToString();
                 List<CardDefinition> resultCardDefinitions = QueryEntity(queryString);
                 if (resultCardDefinitions != null)
                 {
@@ -427,10 +427,10 @@ namespace SolvaNor
                     long?[] imageIds = new long?[resultCardDefinitions.Count];
                     for (int i = 0; i < resultCardDefinitions.Count; i++)
                     {
-                        CardDefinition ca = resultCardDefinitions[i];
-                        if (ca != null)
+                        CardDefinition cardDefinition = resultCardDefinitions[i];
+                        if (cardDefinition != null)
                         {
-                            imageIds[i] = ca.carddefinitionabstractImage;
+                            imageIds[i] = cardDefinition.carddefinitionabstractImage;
                         }
                     }
                     return imageIds;

@@ -163,8 +163,8 @@ namespace SolvaNor
                     {
                         if (catId != null)
                         {
-                            CardDefinitionCategory acdc = new CardDefinitionCategory(cardDefinitionId, catId.Value);
-                            cardDefinitionCategories.Add(acdc);
+                            CardDefinitionCategory cardDefinitionCategory = new CardDefinitionCategory(cardDefinitionId, catId.Value);
+                            cardDefinitionCategories.Add(cardDefinitionCategory);
                         }
                     }
 

@@ -253,26 +253,26 @@ namespace SolvaNor
                 // The OR chain is wrapped in parentheses so that the user condition added
                 // afterwards applies to every alternative.
                 string queryString = "DELETE FROM FieldContent WHERE (";
-                StringBuilder nameQueryBuilder = new StringBuilder(queryString);
+                StringBuilder queryBuilder = new StringBuilder(queryString);
                 for (int i = 0; i < objectIds.Length; i++)
                 {
                     long? objectId = objectIds[i];
                     if (objectId.HasValue)
                     {
-                        string nextCountryNameSentence = objectQuery + objectId.Value;
+                        string nextCondition = objectQuery + objectId.Value;
                         // The builder still being the prefix length means no condition has been
                         // written yet.
-                        if (nameQueryBuilder.Length == queryString.Length)
+                        if (queryBuilder.Length == queryString.Length)
                         {
-                            nameQueryBuilder.Append(nextCountryNameSentence);
+                            queryBuilder.Append(nextCondition);
                         }
                         else
                         {
-                            nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
+                            queryBuilder.Append(" OR " + nextCondition);
                         }
                     }
                 }
-                if (nameQueryBuilder.Length == queryString.Length)
+                if (queryBuilder.Length == queryString.Length)
                 {
                     // Only null ids were given, so there is nothing to remove.
                     return;
@@ -285,8 +285,8 @@ namespace SolvaNor
                 {
                     userId = user.Id.ToString();
                 }
-                nameQueryBuilder.Append(") AND fieldcontentUserId = " + userId);
-                queryString = nameQueryBuilder.ToString();
+                queryBuilder.Append(") AND fieldcontentUserId = " + userId);
+                queryString = queryBuilder.ToString();
                 QueryEntity(queryString);
             }
         }

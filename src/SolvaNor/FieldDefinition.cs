@@ -172,22 +172,22 @@ namespace SolvaNor
         {
             // Only the id column is selected, so the other fields of the returned objects keep
             // their default values.
-            List<FieldDefinition> cardDefsWithValidImage = QueryEntity(
+            List<FieldDefinition> fieldDefinitions = QueryEntity(
                  @"SELECT fielddefinitionId FROM FieldDefinition");
 
-            if (cardDefsWithValidImage != null)
+            if (fieldDefinitions != null)
             {
-                long[] tmp = new long[cardDefsWithValidImage.Count];
-                for (int i = 0; i < cardDefsWithValidImage.Count; i++)
+                long[] fieldDefinitionIds = new long[fieldDefinitions.Count];
+                for (int i = 0; i < fieldDefinitions.Count; i++)
                 {
-                    FieldDefinition fieldDef = cardDefsWithValidImage[i];
+                    FieldDefinition fieldDef = fieldDefinitions[i];
                     if (fieldDef != null)
                     {
                         // A null list element would leave 0 in that position of the array.
-                        tmp[i] = fieldDef.fielddefinitionId;
+                        fieldDefinitionIds[i] = fieldDef.fielddefinitionId;
                     }
                 }
-                return tmp;
+                return fieldDefinitionIds;
             }
 
             return null;
@@ -247,10 +247,10 @@ namespace SolvaNor
                 for (int i = 0; i < removeFieldDefinitions.Length; i++)
                 {
 
-                    long? cardDefID = removeFieldDefinitions[i];
-			        if (cardDefID != null)
+                    long? fieldDefID = removeFieldDefinitions[i];
+			        if (fieldDefID != null)
 			        {
-				        String currentOpt = " fielddefinitionId = " + (long) cardDefID;
+				        String currentOpt = " fielddefinitionId = " + (long) fieldDefID;
 				        if (!goAhead) 
 				        {
 					        query.Append(currentOpt);

@@ -392,7 +392,7 @@ namespace SolvaNor
         public List<T> Query<T>(String sql)
             where T : IOrmEntity, new()
         {
-            List<T> categoriesToReturn = new List<T>();
+            List<T> entitiesToReturn = new List<T>();
 
             #region Synchronisable code
 
@@ -408,7 +408,7 @@ namespace SolvaNor
                     command.CommandText = sql;
                     command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
 
-                    categoriesToReturn = command.ExecuteQuery<T>();
+                    entitiesToReturn = command.ExecuteQuery<T>();
                     command.Dispose();
                     command = null;
                 }
@@ -420,7 +420,7 @@ namespace SolvaNor
 
             #endregion
 
-            return categoriesToReturn;
+            return entitiesToReturn;
         }
 
         /// <summary>
@@ -437,16 +437,16 @@ namespace SolvaNor
         public List<T> QueryWithoutConnection<T>(String sql, IOrmEntity entity)
             where T : IOrmEntity, new()
         {
-            List<T> categoriesToReturn = new List<T>();
+            List<T> entitiesToReturn = new List<T>();
             SQLiteCommand command = this.conn.CreateCommand();
            
             command.CommandText = sql;
             command.CommandType = FenreLix.TalviviaDbCommand.TalviviaCommandType.Text;
            
-            categoriesToReturn = command.ExecuteQuery<T>();
+            entitiesToReturn = command.ExecuteQuery<T>();
             command.Dispose();
             command = null;
-            return categoriesToReturn;
+            return entitiesToReturn;
         }
 
         /// <summary>
