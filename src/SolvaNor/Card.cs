@@ -149,7 +149,7 @@ namespace SolvaNor
         /// </summary>
         public static void AssociateTrialCardsWithUser(long userId)
         {
-            QueryEntity("UPDATE Card SET cardUserID = " + userId + " WHERE cardUserId = " + (-1));
+            QueryEntity("UPDATE Card SET cardUserID = " + userId + " WHERE cardUserId = " + User.UserIdTrialVersion);
         }
 
         public static void CreateCard(Card newCard)
@@ -301,13 +301,13 @@ namespace SolvaNor
         /// </summary>
         public static List<Card> GetAllCardRecordsInTrialModeWithNumber()
         {
-            return QueryEntity("SELECT * from Card WHERE cardUserId = " + (-1) + " AND cardCardDefinitionId not null " + 
+            return QueryEntity("SELECT * from Card WHERE cardUserId = " + User.UserIdTrialVersion + " AND cardCardDefinitionId not null " + 
                 " AND cardNumber not null AND cardNumber <> \"\"" );
         }
 
         public static List<Card> GetAllCardRecordsInTrialMode()
         {
-            return QueryEntity("SELECT * from Card WHERE cardUserId = " + (-1));
+            return QueryEntity("SELECT * from Card WHERE cardUserId = " + User.UserIdTrialVersion);
         }
         
 
@@ -480,15 +480,15 @@ namespace SolvaNor
         /// </summary>
         public static long? GetMinCardId()
         {
-            List<Card> cardId = QueryEntity("SELECT * FROM Card WHERE cardId = (SELECT MIN(cardId) FROM Card)");
+            List<Card> cards = QueryEntity("SELECT * FROM Card WHERE cardId = (SELECT MIN(cardId) FROM Card)");
 
-            if (cardId != null && cardId.Count == 0)
+            if (cards != null && cards.Count == 0)
             {
                 return null;
             }
             else
             {
-                return cardId[0].cardId;
+                return cards[0].cardId;
             }
         }
 
@@ -611,8 +611,7 @@ namespace SolvaNor
         /// </summary>
         public void UpdateBarCodeImage(String imageUrl)
         {
-            long? value = Card.UpdateBarCodeImage(this, imageUrl);
-            this.cardBarCodeImage = value;
+            this.cardBarCodeImage = Card.UpdateBarCodeImage(this, imageUrl);
             UpdateCard();
         }
 

@@ -253,26 +253,26 @@ namespace SolvaNor
                 // The OR chain is wrapped in parentheses so that the user condition added
                 // afterwards applies to every alternative.
                 string queryString = "DELETE FROM FieldContent WHERE (";
-                StringBuilder nameQueryBuilder = new StringBuilder(queryString);
+                StringBuilder queryBuilder = new StringBuilder(queryString);
                 for (int i = 0; i < objectIds.Length; i++)
                 {
                     long? objectId = objectIds[i];
                     if (objectId.HasValue)
                     {
-                        string nextCountryNameSentence = objectQuery + objectId.Value;
+                        string nextCondition = objectQuery + objectId.Value;
                         // The builder still being the prefix length means no condition has been
                         // written yet.
-                        if (nameQueryBuilder.Length == queryString.Length)
+                        if (queryBuilder.Length == queryString.Length)
                         {
-                            nameQueryBuilder.Append(nextCountryNameSentence);
+                            queryBuilder.Append(nextCondition);
                         }
                         else
                         {
-                            nameQueryBuilder.Append(" OR " + nextCountryNameSentence);
+                            queryBuilder.Append(" OR " + nextCondition);
                         }
                     }
                 }
-                if (nameQueryBuilder.Length == queryString.Length)
+                if (queryBuilder.Length == queryString.Length)
                 {
                     // Only null ids were given, so there is nothing to remove.
                     return;
@@ -285,8 +285,8 @@ namespace SolvaNor
                 {
                     userId = user.Id.ToString();
                 }
-                nameQueryBuilder.Append(") AND fieldcontentUserId = " + userId);
-                queryString = nameQueryBuilder.ToString();
+                queryBuilder.Append(") AND fieldcontentUserId = " + userId);
+                queryString = queryBuilder.ToString();
                 QueryEntity(queryString);
             }
         }
@@ -304,8 +304,7 @@ namespace SolvaNor
             string userId = "-1";
             if (activeUser != null)
             {
-                long id = activeUser.Id;
-                userId = id.ToString();
+                userId = activeUser.Id.ToString();
             }
 
         	// First looks for content tied to this specific card.
@@ -344,8 +343,7 @@ namespace SolvaNor
             string userId = "-1";
             if (user != null)
             {
-                long id = user.Id;
-                userId = id.ToString();
+                userId = user.Id.ToString();
             }
 
 
@@ -403,8 +401,7 @@ namespace SolvaNor
             string userId = "-1";
             if (user != null)
             {
-                long id = user.Id;
-                userId = id.ToString();
+                userId = user.Id.ToString();
             }
 
             //checking the field contents that were already synchronized
@@ -473,7 +470,7 @@ namespace SolvaNor
         /// </summary>
         public static void AssociateTrialFieldContentsWithUser(long userId)
         {
-            QueryEntity("UPDATE FieldContent SET fieldcontentUserId = " + userId + " WHERE fieldcontentUserId = " + -1L);
+            QueryEntity("UPDATE FieldContent SET fieldcontentUserId = " + userId + " WHERE fieldcontentUserId = " + User.UserIdTrialVersion);
         }
 
         /// <summary>
@@ -482,7 +479,7 @@ namespace SolvaNor
         public static bool UserHasNameContent(long userId)
         {
             List<FieldContent> resultFieldContentObject = QueryEntity("SELECT * FROM FieldContent, FieldDefinition " +
-                " WHERE fieldcontentFieldDefinitionId = fielddefinitionId and fielddefinitionId = " + 494950L +
+                " WHERE fieldcontentFieldDefinitionId = fielddefinitionId and fielddefinitionId = " + FieldDefinition.nameFieldDefinitionId +
                 " and fieldcontentUserId = " + userId);
 
             if (resultFieldContentObject.Count != 0)
