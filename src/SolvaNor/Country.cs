@@ -140,14 +140,14 @@ public class Country: IOrmEntity {
 			for (int i = 0; i < removeCountries.Length; i++) {
 				long? countryId = removeCountries[i];
 				if (countryId != null) {
-					string andstr = " countryId = " + countryId.Value;
+					string condition = " countryId = " + countryId.Value;
 					// The builder still has its starting length only when no id has been added
 					// yet, so the first id gets no leading OR.
 					if (strBuildQuery.Length == deleteQuery.Length) {
-						strBuildQuery.Append(andstr);
+						strBuildQuery.Append(condition);
 					}
 					else {
-						strBuildQuery.Append(" OR " + andstr);
+						strBuildQuery.Append(" OR " + condition);
 					}
 				}
 			}
