@@ -14,12 +14,12 @@ namespace WindowsMobileUI.Controls
         {
             // Both flags are read before PersistAll, so they describe this edit rather than the
             // state after saving.
-            bool cardDetailsWhereChanged = (bool)cardFieldDetailsImplementation.CardDetailsWereChanged();
-            bool barcodeNumberWasChanged = (bool)cardFieldDetailsImplementation.WasBarcodeNumberChanged();
+            bool cardDetailsWereChanged = cardFieldDetailsImplementation.CardDetailsWereChanged();
+            bool barcodeNumberWasChanged = cardFieldDetailsImplementation.WasBarcodeNumberChanged();
             cardFieldDetailsImplementation.PersistAll();
             // The card is saved in every case, but a sync or the update warning only follows a
             // change.
-            if (cardDetailsWhereChanged)
+            if (cardDetailsWereChanged)
             {
                 // While an update is required no sync starts, and the user only sees the warning.
                 if (!Com.Talvivia.WebService.Util.UpdateRequired)

@@ -99,7 +99,7 @@ namespace WindowsMobileUI.Controls
 
 			// Index 1 is the personal image and 0 the system one, matching the order the images
 			// are added to messageTypeList; any other type shows the system image.
-			switch ((int)this.message.messageType)
+			switch (this.message.messageType)
 			{
 				case (int)SolvaNor.Message.MessageType.INFO:				
 					imageMessageType.ImageIndexDefault = 1;
