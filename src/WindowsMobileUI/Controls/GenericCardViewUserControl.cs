@@ -201,7 +201,7 @@ namespace WindowsMobileUI.Controls
             {
                 cardWebImage.Size = this.cardImageSize;
                 cardWebImage.Initialize(cardImageSize.Width, CurrentCardDefinition.carddefinitionabstractImage, WebImageType.Permanent, true);
-                cardWebImage.StartLoadingImage("defaultCardImage");
+                cardWebImage.StartLoadingImage(AppStyle.DefaultCardImage);
             }
             catch (Exception)
             { 
@@ -283,7 +283,7 @@ namespace WindowsMobileUI.Controls
                         }else if(!serverIsReachable){
                             keyMessageToShow = "com.talvivia.Card.Barcode.InternetAccess.STRING";
                         }
-                        informationMessageManager.AddNewInformationMessageToTheCurrentView(keyMessageToShow, 8000);
+                        informationMessageManager.AddNewInformationMessageToTheCurrentView(keyMessageToShow, GlobalApplicationConstants.TimeBarcodeNeedsInternetAccessInformationMessagesInMiliSeconds);
                         informationMessageManager.ShowNextInformationMessage();
                     }
                 }
@@ -297,7 +297,7 @@ namespace WindowsMobileUI.Controls
             {
                 UserDefaults ud = new UserDefaults();
 
-                return ud.GetBoolForKey("OfflineMode");
+                return ud.GetBoolForKey(GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
             }
             catch (Exception)
             {
@@ -454,7 +454,7 @@ namespace WindowsMobileUI.Controls
                 // Any previous manager is disposed first, so that only one shows messages for this
                 // view.
                 DisposeInformationMessageManager();
-                informationMessageManager = new InformationMessageManager(this, 2, true, CurrentCard.cardId);
+                informationMessageManager = new InformationMessageManager(this, GlobalApplicationConstants.InformationMessageCardViewID, true, CurrentCard.cardId);
                 informationMessageManager.ShowNextInformationMessage();
             }
         }
@@ -722,7 +722,7 @@ namespace WindowsMobileUI.Controls
             // moves the list header.
             ReloadBarcodeUIControllers();
             ReloadCardDetailsTableView();
-            AddNewInformationMessageToTheCurrentView("com.talvivia.Card.UpdatedMessage.STRING", 3000);
+            AddNewInformationMessageToTheCurrentView("com.talvivia.Card.UpdatedMessage.STRING", GlobalApplicationConstants.TimeSyncUpdatedInformationMessagesInMiliSeconds);
             showNewMessageAlert();
             if (CardHasMessages != null)
             {
@@ -735,7 +735,7 @@ namespace WindowsMobileUI.Controls
         {
             if (isInformationMessageManagerAvailable && informationMessageManager != null)
             {
-                informationMessageManager.ReloadInformationMessage(2, true, CurrentCard.cardId);
+                informationMessageManager.ReloadInformationMessage(GlobalApplicationConstants.InformationMessageCardViewID, true, CurrentCard.cardId);
                 informationMessageManager.ShowNextInformationMessage();
             }
         }

@@ -8,6 +8,7 @@ using SolvaNor;
 using Com.Talvivia.BusinessLogic;
 using Com.Talvivia.BusinessLogic.TableContent;
 using Com.Talvivia.Localization;
+using Com.Talvivia.Util;
 
 using WindowsMobileUI.Style;
 using WindowsMobileUI.Forms;
@@ -83,10 +84,7 @@ namespace WindowsMobileUI.Controls
             cardImageCell.IsToLoadImagesFromDbOrHttp = false;
 
             //sets the delegate to update images loading process
-            TimerCallback ScrollBufferTimer_CallBack;
-            ScrollBufferTimer_CallBack = new TimerCallback(ScrollBufferTimerElapsedAction);
-
-            scrollBufferTimer = new System.Threading.Timer(ScrollBufferTimer_CallBack, null, 1000, 0);
+            scrollBufferTimer = new System.Threading.Timer(new TimerCallback(ScrollBufferTimerElapsedAction), null, GlobalApplicationConstants.TimeAppWaitsTillUpdateCardAfterScrollEndsInMiliSeconds, 0);
         }
 
         public void Initialize()

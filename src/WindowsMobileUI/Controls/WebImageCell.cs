@@ -4,6 +4,7 @@ using SolvaNor;
 using Resco.Controls.AdvancedList;
 using System.Drawing;
 using System;
+using WindowsMobileUI.Style;
 
 namespace WindowsMobileUI.Controls
 {
@@ -78,7 +79,7 @@ namespace WindowsMobileUI.Controls
                 }
             }
             // This is reached when there is no key or the image is not available yet.
-            return WebImageView.FetchDefaultCardImage("defaultCardImage");
+            return WebImageView.FetchDefaultCardImage(AppStyle.DefaultCardImage);
         }
 
         /// <summary>

@@ -237,7 +237,7 @@ namespace WindowsMobileUI.Forms
 
             // Called when returning to the card view from field editing and from a cancelled
             // detach.
-            this.cardViewUserControl.ChangeCurrentActiveCardsFieldListRowTemplate(1);           
+            this.cardViewUserControl.ChangeCurrentActiveCardsFieldListRowTemplate(GenericCardViewUserControl.CardFieldsListRowTemplateInEditionIndex);
         }
 
         #endregion
@@ -295,7 +295,7 @@ namespace WindowsMobileUI.Forms
 
             LeaveDetachOptionsView();
 
-            cardViewUserControl.ChangeCurrentActiveCardsFieldListRowTemplate(1);
+            cardViewUserControl.ChangeCurrentActiveCardsFieldListRowTemplate(GenericCardViewUserControl.CardFieldsListRowTemplateInEditionIndex);
 
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
