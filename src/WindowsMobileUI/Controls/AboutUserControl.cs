@@ -5,6 +5,7 @@ using System.Drawing;
 using Com.Talvivia.Localization;
 using Com.Talvivia.BusinessLogic;
 using Com.Talvivia.SQLiteORM;
+using Com.Talvivia.Util;
 using WindowsMobileUI.Style;
 using SolvaNor;
 using WindowsMobileUI.GUIUtils;
@@ -66,60 +67,72 @@ namespace WindowsMobileUI.Controls
             this.SuspendLayout();
 
             this.aboutText.Font = AppStyle.GetArial8();
-            System.Text.StringBuilder cardsLongTapMenuText = new System.Text.StringBuilder();
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.CopyRight.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.RightsReserved.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Version.STRING"));
+            System.Text.StringBuilder aboutTextBuilder = new System.Text.StringBuilder();
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.CopyRight.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.RightsReserved.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.Version.STRING"));
             // Each digit of the number becomes one version part, so 110 prints as "1.1.0". A part
             // of two or more digits cannot be written this way.
-            bool firstIteration = true; foreach (char c in 110.ToString()) { if (firstIteration) { firstIteration = false; } else { cardsLongTapMenuText.Append("."); } cardsLongTapMenuText.Append(c); }
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            bool firstIteration = true;
+            foreach (char c in GlobalApplicationConstants.ApplicationVersion.ToString())
+            {
+                if (firstIteration)
+                {
+                    firstIteration = false;
+                }
+                else
+                {
+                    aboutTextBuilder.Append(".");
+                }
+                aboutTextBuilder.Append(c);
+            }
+            aboutTextBuilder.Append(System.Environment.NewLine);
             // No separator goes between these two strings, so any space or colon between them has
             // to come from the contact text.
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Contact.STRING"));
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.Email.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.Contact.STRING"));
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.Email.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(System.Environment.NewLine);
 
             // Each section is its title, a line break, its content and then a blank line.
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstTitle.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstContent.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondTitle.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondContent.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdTitle.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdContent.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstTitle.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageFirstContent.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondTitle.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageSecondContent.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdTitle.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.SecondPageThirdContent.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(System.Environment.NewLine);
 
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstTitle.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstContent.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
-            cardsLongTapMenuText.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageSecondTitle.STRING"));
-            cardsLongTapMenuText.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstTitle.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageFirstContent.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(System.Environment.NewLine);
+            aboutTextBuilder.Append(Localize.LocalizeString("com.talvivia.About.ThirdPageSecondTitle.STRING"));
+            aboutTextBuilder.Append(System.Environment.NewLine);
 
             // "\\n" is a backslash followed by n, not a line break. This string marks its lines
             // with that two-character sequence, and each piece goes on its own line. Other
             // contents are appended unchanged, so the same sequence in them would show literally.
-            string cardsLongTapMenuAndLocalizeString = Localize.LocalizeString("com.talvivia.About.ThirdPageSecondContent.STRING");
-            string[] splittedStrings = StringUtils.SplitByString(cardsLongTapMenuAndLocalizeString, "\\n");
+            string thirdPageSecondContent = Localize.LocalizeString("com.talvivia.About.ThirdPageSecondContent.STRING");
+            string[] splittedStrings = StringUtils.SplitByString(thirdPageSecondContent, "\\n");
             foreach (string splittedString in splittedStrings) {
-                cardsLongTapMenuText.Append(splittedString);
-                cardsLongTapMenuText.Append(System.Environment.NewLine);
+                aboutTextBuilder.Append(splittedString);
+                aboutTextBuilder.Append(System.Environment.NewLine);
             }
          
             this.BackColor = AppStyle.GetDimGreen();
-            this.aboutText.Text = cardsLongTapMenuText.ToString();
+            this.aboutText.Text = aboutTextBuilder.ToString();
             this.aboutText.ForeColor = AppStyle.GetWhite();
             this.aboutText.BackColor = AppStyle.GetDimGreen();
             WindowsMobileUI.GUIUtils.SIPPref.Enable(this.Handle);

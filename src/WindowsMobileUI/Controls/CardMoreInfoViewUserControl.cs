@@ -105,27 +105,27 @@ namespace WindowsMobileUI.Controls
         /// </summary>
         private void SetTextToTextField(int numberOfElements)
         {
-            System.Text.StringBuilder cardsLongTapMenuText = new System.Text.StringBuilder();
+            System.Text.StringBuilder moreInfoTextBuilder = new System.Text.StringBuilder();
             for (int i = 0; i < numberOfElements; i++)
             {
                 string label = cardMoreInfoImplementation.LabelsList[i];
                 if (!string.IsNullOrEmpty(label))
                 {
-                    cardsLongTapMenuText.Append(label);
-                    cardsLongTapMenuText.Append(":");
-                    cardsLongTapMenuText.Append(System.Environment.NewLine);
+                    moreInfoTextBuilder.Append(label);
+                    moreInfoTextBuilder.Append(":");
+                    moreInfoTextBuilder.Append(System.Environment.NewLine);
                 }
                 
                 string content = cardMoreInfoImplementation.ContentsList[i];
                 if (!string.IsNullOrEmpty(content))
                 {
-                    cardsLongTapMenuText.Append(content);
-                    cardsLongTapMenuText.Append(System.Environment.NewLine);
+                    moreInfoTextBuilder.Append(content);
+                    moreInfoTextBuilder.Append(System.Environment.NewLine);
                 }
                 
-                cardsLongTapMenuText.Append(System.Environment.NewLine);
+                moreInfoTextBuilder.Append(System.Environment.NewLine);
             }
-            this.moreInfoText.Text = cardsLongTapMenuText.ToString();
+            this.moreInfoText.Text = moreInfoTextBuilder.ToString();
         }
 
         protected override void Dispose(bool disposing)
