@@ -86,7 +86,7 @@ namespace WindowsMobileUI.Controls
         /// shows. The getter returns '\0' during that time.
         /// </summary>
         char passwordChar;
-        public char PassordChar
+        public char PasswordChar
         {
             get { return textBox.PasswordChar; }
             set {

@@ -35,7 +35,7 @@ namespace WindowsMobileUI.Controls
             this.BackColor = AppStyle.GetDimGreen();
             titleLabel.Text = Localize.LocalizeString("com.talvivia.Login.STRING");
             emailTextBox.Placeholder = Localize.LocalizeString("com.talvivia.Email.STRING");
-            passwordTextBox.PassordChar = AppStyle.PasswordChar;
+            passwordTextBox.PasswordChar = AppStyle.PasswordChar;
             passwordTextBox.Placeholder = Localize.LocalizeString("com.talvivia.Password.STRING");
             loginButton.TextDefault = Localize.LocalizeString("com.talvivia.Login.STRING");
         }

@@ -38,9 +38,9 @@ namespace WindowsMobileUI.Controls
             this.BackColor = AppStyle.GetDimGreen();
             titleLabel.Text = Localize.LocalizeString("com.talvivia.CreateNewAccount.AlertTitle.STRING");
             emailTextBox.Placeholder = Localize.LocalizeString("com.talvivia.Email.STRING");
-            passwordTextBox.PassordChar = AppStyle.PasswordChar;
+            passwordTextBox.PasswordChar = AppStyle.PasswordChar;
             passwordTextBox.Placeholder = Localize.LocalizeString("com.talvivia.Password.STRING");
-            repeatedPasswordTextBox.PassordChar = AppStyle.PasswordChar;
+            repeatedPasswordTextBox.PasswordChar = AppStyle.PasswordChar;
             repeatedPasswordTextBox.Placeholder = Localize.LocalizeString("com.talvivia.RepeatPassword.STRING");
             createButton.TextDefault = Localize.LocalizeString("com.talvivia.CreateAccount.STRING");
             loginLinkLabel.Text = Localize.LocalizeString("com.talvivia.Login.Link.STRING");

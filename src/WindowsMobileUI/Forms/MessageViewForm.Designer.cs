@@ -28,17 +28,17 @@ namespace WindowsMobileUI.Forms {
 		/// not be able to load this method if it was changed manually.
 		/// </summary>
 		private void InitializeComponent() {
-            this.xBack = new System.Windows.Forms.MainMenu();
+            this.menu = new System.Windows.Forms.MainMenu();
             this.backMenuItem = new System.Windows.Forms.MenuItem();
             this.optionsMenu = new System.Windows.Forms.MenuItem();
             this.removeMessage = new System.Windows.Forms.MenuItem();
             this.messageViewControl = new WindowsMobileUI.Controls.MessageViewControl();
             this.SuspendLayout();
             // 
-            // xBack
+            // menu
             // 
-            this.xBack.MenuItems.Add(this.backMenuItem);
-            this.xBack.MenuItems.Add(this.optionsMenu);
+            this.menu.MenuItems.Add(this.backMenuItem);
+            this.menu.MenuItems.Add(this.optionsMenu);
             // 
             // backMenuItem
             // 
@@ -71,7 +71,7 @@ namespace WindowsMobileUI.Forms {
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(240, 268);
             this.Controls.Add(this.messageViewControl);
-            this.Menu = this.xBack;
+            this.Menu = this.menu;
             this.Name = "MessageViewForm";
             this.Text = "Talvivia";
             this.ResumeLayout(false);
@@ -82,7 +82,7 @@ namespace WindowsMobileUI.Forms {
 
 		#endregion
 
-		private MainMenu xBack;
+		private MainMenu menu;
 		private MenuItem backMenuItem;
 		private WindowsMobileUI.Controls.MessageViewControl messageViewControl;
 		private MenuItem optionsMenu;
