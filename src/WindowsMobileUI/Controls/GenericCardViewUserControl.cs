@@ -502,7 +502,7 @@ namespace WindowsMobileUI.Controls
                 SetNumberNotEditableLabelVisibility(true);
                 // Rows can be selected only in edit mode; the edition template has index 1.
                 cardFieldsAdvancedList.SelectionMode = Resco.Controls.AdvancedList.SelectionMode.Select;
-                UtilsMisc.UpdateAdvanvedListRowsTemplates(cardFieldsAdvancedList, CardFieldsListRowTemplateInEditionIndex);
+                UtilsMisc.UpdateAdvancedListRowsTemplates(cardFieldsAdvancedList, CardFieldsListRowTemplateInEditionIndex);
             }
         }
 
@@ -513,7 +513,7 @@ namespace WindowsMobileUI.Controls
         {
             if (this.cardFieldsAdvancedList != null)
             {
-                UtilsMisc.UpdateAdvanvedListRowsTemplates(cardFieldsAdvancedList, index);
+                UtilsMisc.UpdateAdvancedListRowsTemplates(cardFieldsAdvancedList, index);
             }
         }
 
@@ -609,7 +609,7 @@ namespace WindowsMobileUI.Controls
                 // Clearing the selection keeps the last edited row from staying highlighted after
                 // leaving edit mode.
                 cardFieldsAdvancedList.SelectedRow = null;
-                UtilsMisc.UpdateAdvanvedListRowsTemplates(cardFieldsAdvancedList, CardFieldsListRowTemplateIndex);
+                UtilsMisc.UpdateAdvancedListRowsTemplates(cardFieldsAdvancedList, CardFieldsListRowTemplateIndex);
             }
         }
 

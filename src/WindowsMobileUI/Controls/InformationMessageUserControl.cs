@@ -102,8 +102,7 @@ namespace WindowsMobileUI.Controls
             if (informationMessage != null && !string.IsNullOrEmpty(informationMessage.informationmessageMessageKey))
             {
                 this.textLabel.Font = AppStyle.GetArial8();
-                string labelText = Localize.LocalizeString(informationMessage.informationmessageMessageKey);
-                this.textLabel.Text = labelText;
+                this.textLabel.Text = Localize.LocalizeString(informationMessage.informationmessageMessageKey);
                 int textLabelHeight = this.textLabel.Height;
                 int measuredLabelHeight;
                 using (Graphics grpx = CreateGraphics())

@@ -26,7 +26,7 @@ namespace WindowsMobileUI.GUIUtils
         /// Sets the list's template and the template of every row already in it. A null list is
         /// ignored.
         /// </summary>
-        public static void UpdateAdvanvedListRowsTemplates(AdvancedList list, int templateIndex)
+        public static void UpdateAdvancedListRowsTemplates(AdvancedList list, int templateIndex)
         {
             if (list != null)
             {
