@@ -229,7 +229,7 @@ namespace WindowsMobileUI.Forms
             // True only when the user continued, the card is synced and the user is logged in,
             // i.e. when a server call would follow. Example: continue, synced, logged out gives
             // false, so no alert.
-            bool isInternetRequiredAlertShowed = InternetRequiredAlert.ShowInternetRequiredAlert(!shouldContinue || !cardAlreadyInMobile ? false : loggedIn);
+            bool isInternetRequiredAlertShowed = InternetRequiredAlert.ShowInternetRequiredAlert(shouldContinue && cardAlreadyInMobile && loggedIn);
 
             // Passing false makes RemoveCardAction return without doing anything.
             RemoveCardAction(shouldContinue && !isInternetRequiredAlertShowed);
@@ -240,10 +240,10 @@ namespace WindowsMobileUI.Forms
         /// A false argument means the user declined or an alert was already shown. An
         /// update-required state blocks removal before the confirmation prompt appears.
         /// </summary>
-        private void RemoveCardAction(bool connected)
+        private void RemoveCardAction(bool shouldContinue)
         {
             // if is not reachable, jump
-            if (!connected)
+            if (!shouldContinue)
             {
                 return;
             }
