@@ -173,7 +173,7 @@ namespace WindowsMobileUI.Forms {
 			int? result = Resco.Controls.MessageBox.MessageBoxEx.ShowList(message, true, null, buttons);
 
 			if (result.HasValue) {
-				if (result == 1 && result.HasValue) {
+				if (result == 1) {
 					if (CommunicationState.YES.Equals(Reachability.IsNetworkReachable()) && !SyncApplicationImplementation.SyncIsRunning) {
 						MarkAsDeletedImplementation markAsDeletedImplementation = new MarkAsDeletedImplementation();
 						markAsDeletedImplementation.MarkAsDeletedService(this.message.messageId);
