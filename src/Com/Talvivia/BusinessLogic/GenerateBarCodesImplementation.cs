@@ -89,7 +89,7 @@ namespace Com.Talvivia.BusinessLogic
             BarcodeGenerator_v2 WebServiceSync = new BarcodeGenerator_v2();
             WebServiceSync.EnableDecompression = true;
             // The timeout is in milliseconds, so 160000 is 160 seconds.
-            WebServiceSync.Timeout = 160000;
+            WebServiceSync.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
 			generate i = new generate();
 			i.dpi = 200;

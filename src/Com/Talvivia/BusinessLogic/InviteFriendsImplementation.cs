@@ -19,7 +19,7 @@ namespace Com.Talvivia.BusinessLogic
             // - Allow the client to automatically decompress the request.
             myInviteServerUpdate.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myInviteServerUpdate.Timeout = 160000;
+            myInviteServerUpdate.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the InviteFriends Web Service asynchronously
             inviteFriends callBack = new inviteFriends();

@@ -1,4 +1,5 @@
 using System;
+using Com.Talvivia.Util;
 using Com.Talvivia.WebService;
 
 
@@ -14,7 +15,7 @@ namespace Com.Talvivia.BusinessLogic
         {
             MarkAsDeletedService_v2 ws = new MarkAsDeletedService_v2();
             ws.EnableDecompression = true;
-            ws.Timeout = 160000;
+            ws.Timeout = GlobalApplicationConstants.WebservicesTimeout;
             markAsDeleted ma = new markAsDeleted();
             ma.header = WebService.Util.GetSingletonHeader();
             ma.messageId = messageId;

@@ -1,4 +1,5 @@
 using System;
+using Com.Talvivia.Util;
 using Com.Talvivia.WebService;
 
 namespace Com.Talvivia.BusinessLogic
@@ -17,7 +18,7 @@ namespace Com.Talvivia.BusinessLogic
 			// Call the web service to mark as read.
 			MarkAsReadService_v2 ws = new MarkAsReadService_v2();
 			ws.EnableDecompression = true;
-            ws.Timeout = 160000;
+            ws.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
 			// Create markAsRead object.
 			markAsRead markReadVar = new markAsRead();

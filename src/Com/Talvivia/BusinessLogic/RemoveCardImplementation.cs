@@ -32,7 +32,7 @@ namespace Com.Talvivia.BusinessLogic
             // - Allow the client to automatically decompress the request.
             myRemoveCard.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = 160000;
+            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveCard Web Service asynchronously
             removeCard callBack = new removeCard();
@@ -128,7 +128,7 @@ namespace Com.Talvivia.BusinessLogic
             // - Allow the client to automatically decompress the request.
             myRemoveCard.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = 160000;
+            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveSharesAndCard Web Service asynchronously
             removeSharesAndCard callBack = new removeSharesAndCard();

@@ -26,7 +26,7 @@ namespace Com.Talvivia.BusinessLogic
 		{ 	
 			ShareCardService_v2 service = new ShareCardService_v2();
 			service.EnableDecompression = true;
-			service.Timeout = 160000;
+			service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 			
 			isShareCardAvailable request = new isShareCardAvailable ();
 			request.header = WebService.Util.GetSingletonHeader();
@@ -101,7 +101,7 @@ namespace Com.Talvivia.BusinessLogic
 			this.emailsListToShare = emailsListToShare;
 			ShareCardService_v2 service = new ShareCardService_v2();
 			service.EnableDecompression = true;
-			service.Timeout = 160000;
+			service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 			
 			shareCard request = new shareCard ();
 			request.header = WebService.Util.GetSingletonHeader();

@@ -38,7 +38,7 @@ namespace Com.Talvivia.BusinessLogic
 		{
 			AuthenticationService_v2 service = new AuthenticationService_v2();
 			service.EnableDecompression = true;
-			service.Timeout = 160000;
+			service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 			
 			loginUser request = new loginUser();
 			request.header = Util.GetSingletonHeader();

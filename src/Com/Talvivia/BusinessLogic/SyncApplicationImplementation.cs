@@ -196,7 +196,7 @@ namespace Com.Talvivia.BusinessLogic
         {
             SyncService_v2 syncService = new SyncService_v2();
             syncService.EnableDecompression = true;
-            syncService.Timeout = 160000;
+            syncService.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             //Create parameters object
             runSyncronization parameters = new runSyncronization();
@@ -557,7 +557,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 BarcodeGenerator_v2 barcodeGeneratorService = new BarcodeGenerator_v2();
                 barcodeGeneratorService.EnableDecompression = true;
-                barcodeGeneratorService.Timeout = 160000;
+                barcodeGeneratorService.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
                 generate parameters = new generate();
                 parameters.dpi = 200;
