@@ -32,8 +32,8 @@ namespace Com.Talvivia.WebService
                     // Fixed values are sent with every call. The language is read once, when the
                     // header is first created, so ResetHeader is needed to pick up a language
                     // change.
-                    headerVar.applicationVersion = 110;
-                    headerVar.deviceIdentifier = 2;
+                    headerVar.applicationVersion = GlobalApplicationConstants.ApplicationVersion;
+                    headerVar.deviceIdentifier = GlobalApplicationConstants.DeviceIdentifier;
                     headerVar.language = GetAppLanguage();
                 }
 
@@ -126,14 +126,14 @@ namespace Com.Talvivia.WebService
         public static bool CheckIfAppLanguageChangedSinceLastTimeToForceFullSinc()
         {
             UserDefaults defaults = new UserDefaults();
-            string oldLang = defaults.GetStringForKey("SelectedIphoneLanguage");
+            string oldLang = defaults.GetStringForKey(GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
             string currenLang = GetAppLanguage();
             if (!string.IsNullOrEmpty(oldLang))
             {
                 if (oldLang.CompareTo(currenLang) != 0)
                 {
                     User.SetUserLastSyncDateUTC(null);
-                    defaults.SetString(currenLang, "SelectedIphoneLanguage");
+                    defaults.SetString(currenLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
                     defaults.Synchronize();
 
                     return true;
@@ -141,7 +141,7 @@ namespace Com.Talvivia.WebService
             }
             else
             {
-                defaults.SetString(currenLang, "SelectedIphoneLanguage");
+                defaults.SetString(currenLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
                 defaults.Synchronize();
             }
             return false;
