@@ -37,7 +37,7 @@ namespace Com.Talvivia.BusinessLogic
                     {
                         // The stored value is UTC and is shown in local time; for example 2:30 PM
                         // UTC at UTC+2 shows as 16:30.
-                        preferencesInfo.LastSyncDateValue = user.userLastSyncDateUTC.Value.ToLocalTime().ToString("MM/dd/yyyy HH:mm");
+                        preferencesInfo.LastSyncDateValue = user.userLastSyncDateUTC.Value.ToLocalTime().ToString(GlobalApplicationConstants.DateWithHourFormat);
                     }
                     else
                     {
@@ -66,7 +66,7 @@ namespace Com.Talvivia.BusinessLogic
             try
             {
                 UserDefaults defaults = new UserDefaults();
-                defaults.SetBoolForKey(isOffline, "OfflineMode");
+                defaults.SetBoolForKey(isOffline, GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
                 defaults.Synchronize();
                 // Going online immediately starts an app sync; going offline only stores the flag.
                 if (!isOffline)
@@ -85,7 +85,7 @@ namespace Com.Talvivia.BusinessLogic
             try
             {
                 UserDefaults defaults = new UserDefaults();
-                return defaults.GetBoolForKey("OfflineMode");
+                return defaults.GetBoolForKey(GlobalApplicationConstants.NSUserDefaultsKey_IsOfflineMode);
             }
             catch (Exception ex)
             {
