@@ -92,7 +92,7 @@ namespace Com.Talvivia.BusinessLogic
             WebServiceSync.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
 			generate i = new generate();
-			i.dpi = 200;
+			i.dpi = GlobalApplicationConstants.BarCodeImagesDPI;
             i.cardDefinition =  new long[] { cardDefinitionId };
             i.cardId = new long[] { cardId };
             i.number = new string[] { number };

@@ -118,7 +118,7 @@ namespace Com.Talvivia.BusinessLogic
                         // Both sides are UTC. For example, a last sync at 10:00 UTC checked at
                         // 10:14 UTC gives 14 minutes, so the call returns without syncing.
                         TimeSpan minutesBetweenLastSync = DateTime.Now.ToUniversalTime().Subtract(userLastSyncDateUTC.Value);
-                        if (minutesBetweenLastSync.TotalMinutes < 15)
+                        if (minutesBetweenLastSync.TotalMinutes < GlobalApplicationConstants.MinimumDateTimeDifferenceBetweenNowAndLastUserSyncInMininutes)
                         {
                             return;
                         }
@@ -221,7 +221,7 @@ namespace Com.Talvivia.BusinessLogic
             parameters.deleteMessages = SyncMessageImplementation.ListMessagesDeleted();
             parameters.readMessages = SyncMessageImplementation.ListMessagesRead();
             parameters.otherMessages = SyncMessageImplementation.ListMessagesRemainder();
-            parameters.dpi = 200;
+            parameters.dpi = GlobalApplicationConstants.BarCodeImagesDPI;
             parameters.imageWidth = 150;
             parameters.countryChange = User.GetActiveUserCountryChange();
 
@@ -560,7 +560,7 @@ namespace Com.Talvivia.BusinessLogic
                 barcodeGeneratorService.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
                 generate parameters = new generate();
-                parameters.dpi = 200;
+                parameters.dpi = GlobalApplicationConstants.BarCodeImagesDPI;
                 parameters.cardDefinition = dtoGenerateBarCodeIn.CardDefinition;
                 parameters.cardId = dtoGenerateBarCodeIn.CardId;
                 parameters.number = dtoGenerateBarCodeIn.Number;
