@@ -1,5 +1,6 @@
 using System;
 using System.Resources;
+using Com.Talvivia.Util;
 using Com.Talvivia.WebService;
 using SolvaNor;
 using System.Collections.Generic;
@@ -406,7 +407,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 // View code 2 is the view used for all card messages in this class, including the
                 // error messages created below.
-                SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObjects(2,
+                SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObjects(GlobalApplicationConstants.InformationMessageCardViewID,
                                                                                                   removeCards);
                 SolvaNor.FieldContent.RemoveFieldContentsByCards(removeCards);
                 SolvaNor.Card.RemoveCardsByCardIDs(removeCards);
@@ -423,7 +424,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 foreach (syncCardOut newCardVar in newCards)
                 {
-                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(2,
+                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(GlobalApplicationConstants.InformationMessageCardViewID,
                                                                                                      newCardVar.syncCard.id);
                     if (string.IsNullOrEmpty(newCardVar.errorMessage))
                     {
@@ -463,7 +464,7 @@ namespace Com.Talvivia.BusinessLogic
                 {
                     // Messages are keyed by originalId, which is the local id used before the
                     // server answered.
-                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(2,
+                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(GlobalApplicationConstants.InformationMessageCardViewID,
                                                                                                     updatedCardOut.originalId);
                     if (string.IsNullOrEmpty(updatedCardOut.errorMessage))
                     {
@@ -564,7 +565,7 @@ namespace Com.Talvivia.BusinessLogic
         {
             InformationMessage.CreateNewErrorInformationMessage(message,
                                                                 "InformationMessage/errorIcon.png",
-                                                                2, objectId, 60000);
+                                                                GlobalApplicationConstants.InformationMessageCardViewID, objectId, GlobalApplicationConstants.TimeErrorInformationMessagesInMiliSecondsForCardView);
         }
 
         /// <summary>
@@ -689,7 +690,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 foreach (syncPrivateCardOut syncPrivateCardOutVar in updatedCards)
                 {
-                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(2,
+                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(GlobalApplicationConstants.InformationMessageCardViewID,
                                                                                                      syncPrivateCardOutVar.cardId);
 
                     if (string.IsNullOrEmpty(syncPrivateCardOutVar.errorMessage))
@@ -730,7 +731,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 foreach (syncPrivateCardOut syncPrivateCardOutVar in newCards)
                 {
-                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(2,
+                    SolvaNor.InformationMessage.DeleteAllMessagesForSpecificViewAndObject(GlobalApplicationConstants.InformationMessageCardViewID,
                                                                                                     syncPrivateCardOutVar.cardId);
                     if (string.IsNullOrEmpty(syncPrivateCardOutVar.errorMessage))
                     {

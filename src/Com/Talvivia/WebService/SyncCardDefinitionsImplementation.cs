@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SolvaNor;
 using SolvaNor.DataAccess;
+using Com.Talvivia.Util;
 
 namespace Com.Talvivia.WebService
 {
@@ -278,7 +279,7 @@ namespace Com.Talvivia.WebService
                 FieldContent.RemoveFieldContentsByCards(cardArray);
 
                 // Remove any information message which belongs to a cardnumber being deleted.
-                SolvaNor.InformationMessage.RemoveInformationMessagesByObjectsAndView(cardArray, 2);
+                SolvaNor.InformationMessage.RemoveInformationMessagesByObjectsAndView(cardArray, GlobalApplicationConstants.InformationMessageCardViewID);
 
                 // Remove all the cards with the specified card definition ids.
                 Card.RemoveCardByCardDefinitions(removeCardDefinitions);
