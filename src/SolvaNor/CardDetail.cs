@@ -230,7 +230,7 @@ namespace SolvaNor
                                     if (!string.IsNullOrEmpty(val)) {
                                         // The invariant culture keeps the month-day-year order
                                         // independent of the device locale.
-                                        DateTime? correctDate = DateTime.ParseExact(val, "MM/dd/yyyy", CultureInfo.InvariantCulture);
+                                        DateTime? correctDate = DateTime.ParseExact(val, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
                                         card.cardExpirationDate = correctDate;
                                     } else {
                                         card.cardExpirationDate = null;

@@ -647,8 +647,8 @@ namespace Com.Talvivia.BusinessLogic
                             if (!string.IsNullOrEmpty(syncFieldContentVar.content) && fieldContent.IsDateFieldType())
                             {
                                 System.Globalization.CultureInfo MyDNFI = System.Globalization.CultureInfo.InvariantCulture;
-                                DateTime dateTimeVar = DateTime.ParseExact(syncFieldContentVar.content, "MM/dd/yyyy", MyDNFI);
-                                fieldContent.fieldcontentContentString = dateTimeVar.ToString("MM/dd/yyyy", MyDNFI);
+                                DateTime dateTimeVar = DateTime.ParseExact(syncFieldContentVar.content, GlobalApplicationConstants.DateFormat, MyDNFI);
+                                fieldContent.fieldcontentContentString = dateTimeVar.ToString(GlobalApplicationConstants.DateFormat, MyDNFI);
                             }
                             else
                             {
