@@ -389,7 +389,7 @@ namespace Com.Talvivia.BusinessLogic
                         // DisposeImageDownloadStateObjects removes it after its download.
                         imageBeingDownload = nextImageState.ImageDB.Id;
                         // sleep a little bit and then proceed
-                        Thread.Sleep(100);
+                        Thread.Sleep(GlobalApplicationConstants.TimeToStartDownloadingNextImageInMiliSeconds);
                         StartDownloadingWebImageFromUrl(nextImageState);
                     }
 
@@ -541,7 +541,7 @@ namespace Com.Talvivia.BusinessLogic
                     lock (downloadImagesLock)
                     {
                         // create thread for saving all images down
-                        if (downloadImagesDictionary.Count == 15)
+                        if (downloadImagesDictionary.Count == GlobalApplicationConstants.MaxNumberOfOrmImagesKeepedInCache)
                         {
 
                             new System.Threading.Thread(PersistDownloadImagesToDB).Start();
