@@ -360,11 +360,11 @@ namespace Com.Talvivia.BusinessLogic
                     switch (msg.messageType)
                     {
                         case 0:
-                            specialMessageImage = "promoIcon.png";
+                            specialMessageImage = MessageTableEntity.promoIcon;
 
                             break;
                         case 1:
-                            specialMessageImage = "infoIcon.png";
+                            specialMessageImage = MessageTableEntity.infoIcon;
 
                             break;
                         default:

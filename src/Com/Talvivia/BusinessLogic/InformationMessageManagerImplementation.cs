@@ -89,7 +89,7 @@ namespace Com.Talvivia.BusinessLogic {
 			lock(this.lockMessageTimer) {
 				if(this.IsMessagesListNotNullOrEmpty()) {
 					TimerCallback messageTimerCallBack = new TimerCallback(this.TimerBetweenMessagesElapsedAction);
-					this.messageTimer = new Timer(messageTimerCallBack, null, 2000, 0);
+					this.messageTimer = new Timer(messageTimerCallBack, null, GlobalApplicationConstants.TimeBetweenMessagesInMiliSeconds, 0);
 				}
 			}
 		}
