@@ -86,44 +86,44 @@ namespace Com.Talvivia.BusinessLogic
 		
         public void GetBarcodeFromCardDefinition(long cardDefinitionId, long cardId, string number)
         {
-            BarcodeGenerator_v2 WebServiceSync = new BarcodeGenerator_v2();
-            WebServiceSync.EnableDecompression = true;
+            BarcodeGenerator_v2 service = new BarcodeGenerator_v2();
+            service.EnableDecompression = true;
             // The timeout is in milliseconds, so 160000 is 160 seconds.
-            WebServiceSync.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
-			generate i = new generate();
-			i.dpi = GlobalApplicationConstants.BarCodeImagesDPI;
-            i.cardDefinition =  new long[] { cardDefinitionId };
-            i.cardId = new long[] { cardId };
-            i.number = new string[] { number };
+			generate request = new generate();
+			request.dpi = GlobalApplicationConstants.BarCodeImagesDPI;
+            request.cardDefinition =  new long[] { cardDefinitionId };
+            request.cardId = new long[] { cardId };
+            request.number = new string[] { number };
 
             // Every start is matched by the stop at the top of the callback, which runs whether
             // the call succeeds or fails.
             Reachability.StartInternetActivity();
-            WebServiceSync.Begingenerate(i, GetBarcodeFromCardDefinitionCallBack, WebServiceSync);
-            i = null;
+            service.Begingenerate(request, GetBarcodeFromCardDefinitionCallBack, service);
+            request = null;
             // The proxy is disposed right after the begin call, while the same instance is passed
             // as state and disposed again in the callback.
-            WebServiceSync.Dispose();
-            WebServiceSync = null;
+            service.Dispose();
+            service = null;
         }
 
         private void GetBarcodeFromCardDefinitionCallBack(IAsyncResult iar)
         {
             Reachability.StopInternetActivity();
-            BarcodeGenerator_v2 WebServiceSync = null;
-            generateResponse o = null;
+            BarcodeGenerator_v2 service = null;
+            generateResponse response = null;
             try
             { 
-                WebServiceSync = (BarcodeGenerator_v2)iar.AsyncState;
-                o = WebServiceSync.Endgenerate(iar);
-                if ((o != null) && (o.Result != null))
+                service = (BarcodeGenerator_v2)iar.AsyncState;
+                response = service.Endgenerate(iar);
+                if ((response != null) && (response.Result != null))
                 {
                     // All three result arrays must be the same non-empty length, but only the
                     // first entry is reported because the request holds a single card.
-                    if ((o.Result.cardId != null) && (o.Result.cardId.Length > 0) && (o.Result.imageUrl != null) && (o.Result.cardId.Length == o.Result.imageUrl.Length) && (o.Result.hasBarcode != null) && (o.Result.cardId.Length == o.Result.hasBarcode.Length))
+                    if ((response.Result.cardId != null) && (response.Result.cardId.Length > 0) && (response.Result.imageUrl != null) && (response.Result.cardId.Length == response.Result.imageUrl.Length) && (response.Result.hasBarcode != null) && (response.Result.cardId.Length == response.Result.hasBarcode.Length))
                     {
-                        BarcodeResponse br = new BarcodeResponse(o.Result.imageUrl[0], o.Result.hasBarcode[0]);
+                        BarcodeResponse br = new BarcodeResponse(response.Result.imageUrl[0], response.Result.hasBarcode[0]);
                         SendServerResponse(null, null, true, br);
                     }
                     else
@@ -150,12 +150,12 @@ namespace Com.Talvivia.BusinessLogic
             }
             finally
             {
-                if (WebServiceSync != null)
+                if (service != null)
                 {
-                    WebServiceSync.Dispose();
-                    WebServiceSync = null;
+                    service.Dispose();
+                    service = null;
                 }
-                o = null;
+                response = null;
             }
         }
 

@@ -36,16 +36,16 @@ namespace Com.Talvivia.BusinessLogic
 		
 		private void MarkAsReadServiceCallBack(IAsyncResult iar)
 		{
-			MarkAsReadService_v2 WebServiceSync = null;
-			markAsReadResponse o = null;
+			MarkAsReadService_v2 ws = null;
+			markAsReadResponse response = null;
 			try
 			{
-				WebServiceSync = (MarkAsReadService_v2)iar.AsyncState;
-                o = WebServiceSync.EndmarkAsRead(iar);
+				ws = (MarkAsReadService_v2)iar.AsyncState;
+                response = ws.EndmarkAsRead(iar);
                 
 				// A null response or Result throws here and is reported through the general catch
 				// as a failure.
-				SendServerResponse(null, null, true, o.Result.readMarkSucess);
+				SendServerResponse(null, null, true, response.Result.readMarkSucess);
 			}
             catch (System.Web.Services.Protocols.SoapException ex)
             {
@@ -61,12 +61,12 @@ namespace Com.Talvivia.BusinessLogic
 			}
 			finally
 			{
-				if (WebServiceSync != null)
+				if (ws != null)
 				{
-					WebServiceSync.Dispose();
-					WebServiceSync = null;
+					ws.Dispose();
+					ws = null;
 				}
-				o = null;
+				response = null;
 			}
 		}
 		
