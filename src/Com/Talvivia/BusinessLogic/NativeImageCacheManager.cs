@@ -64,7 +64,7 @@ namespace Com.Talvivia.BusinessLogic
 
         //the event that tells us we have a new image in cache
         public delegate void AddNewImageHandler(long key, ImageUI imageUI);
-        private static AddNewImageHandler h;
+        private static AddNewImageHandler addNewImage;
 
         protected abstract void ShowOfflineMessage();
 
@@ -89,12 +89,12 @@ namespace Com.Talvivia.BusinessLogic
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                addNewImage += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                addNewImage -= value;
             }
         }
 
@@ -458,8 +458,8 @@ namespace Com.Talvivia.BusinessLogic
                 }
 
 
-                if (h != null)
-                    h(imageState.ImageDB.Id, imageState.ImageCache.Value);
+                if (addNewImage != null)
+                    addNewImage(imageState.ImageDB.Id, imageState.ImageCache.Value);
 
             }
             catch (Exception)
