@@ -51,9 +51,9 @@ namespace Com.Talvivia.BusinessLogic
 		}
 		
 		
-		private static void MarkReadMessages(long?[] deletedMessages)
+		private static void MarkReadMessages(long?[] readMessages)
 		{
-			foreach (long? messageId in deletedMessages)
+			foreach (long? messageId in readMessages)
 			{
 				if (messageId != null) 
 				{
