@@ -150,7 +150,7 @@ namespace Com.Talvivia.WebService
 
                 // Create lists with the carddef and carddicid so we can remove previous date from the BD.
                 Nullable<long>[] updatedCardDefinitionIDArray = new Nullable<long>[updateCardDefinitions.Length];
-                Nullable<long>[] updatedCarddefinitionIDArraystore2 = new Nullable<long>[updateCardDefinitions.Length];
+                Nullable<long>[] updatedCardDefinitionIDArrayForFieldDefinitions = new Nullable<long>[updateCardDefinitions.Length];
 
                 // Get all id's from the updateCardDefintions array and create a temporary array out of it.
                 long[] idArray = new long[updateCardDefinitions.Length];
@@ -186,7 +186,7 @@ namespace Com.Talvivia.WebService
                     // Create first the carddefinitioncategory and the carddefinitionfieldDefinition, since these last are not cached.
                     updatedObjectsList.AddRange(CardDefinitionCategory.CreateCardDefinitionCategoriesNonPersist(syncCardDefinitionVar.id, syncCardDefinitionVar.categories));
 
-                    updatedCarddefinitionIDArraystore2[storeCount] = syncCardDefinitionVar.id;
+                    updatedCardDefinitionIDArrayForFieldDefinitions[storeCount] = syncCardDefinitionVar.id;
 
                     updatedObjectsList.AddRange(CardDefinitionFieldDefinition.CreateCardDefinitionFieldDefinitionNonPersist(syncCardDefinitionVar.id, syncCardDefinitionVar.fieldDefinitionId));
 
@@ -238,7 +238,7 @@ namespace Com.Talvivia.WebService
                 CardDefinitionCategory.RemoveCardDefinitionCategoryByCardDefinitions(updatedCardDefinitionIDArray);
 
                 // Remove carddefintionfielddefinition based on carddefinition.
-                CardDefinitionFieldDefinition.RemoveCardDefinitionFieldDefinitionsByCardDefinitions(updatedCarddefinitionIDArraystore2);
+                CardDefinitionFieldDefinition.RemoveCardDefinitionFieldDefinitionsByCardDefinitions(updatedCardDefinitionIDArrayForFieldDefinitions);
 
                 // Perform the actual update of the card definitions.
                 SolvaNor.OrmController db = SolvaNor.DataAccess.Util.GetSingletonDataBase();
