@@ -646,9 +646,9 @@ namespace Com.Talvivia.BusinessLogic
                             // unset, but the record is still saved.
                             if (!string.IsNullOrEmpty(syncFieldContentVar.content) && fieldContent.IsDateFieldType())
                             {
-                                System.Globalization.CultureInfo MyDNFI = System.Globalization.CultureInfo.InvariantCulture;
-                                DateTime dateTimeVar = DateTime.ParseExact(syncFieldContentVar.content, GlobalApplicationConstants.DateFormat, MyDNFI);
-                                fieldContent.fieldcontentContentString = dateTimeVar.ToString(GlobalApplicationConstants.DateFormat, MyDNFI);
+                                System.Globalization.CultureInfo invariantCulture = System.Globalization.CultureInfo.InvariantCulture;
+                                DateTime dateTimeVar = DateTime.ParseExact(syncFieldContentVar.content, GlobalApplicationConstants.DateFormat, invariantCulture);
+                                fieldContent.fieldcontentContentString = dateTimeVar.ToString(GlobalApplicationConstants.DateFormat, invariantCulture);
                             }
                             else
                             {
