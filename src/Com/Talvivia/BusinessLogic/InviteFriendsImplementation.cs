@@ -22,11 +22,11 @@ namespace Com.Talvivia.BusinessLogic
             myInviteServerUpdate.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the InviteFriends Web Service asynchronously
-            inviteFriends callBack = new inviteFriends();
-            callBack.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
+            inviteFriends request = new inviteFriends();
+            request.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
             // The invite list comes from the base class at the moment the request starts; later
             // changes to it are not sent.
-            callBack.inviteList = this.ConvertAddEmailsListToArray();
+            request.inviteList = this.ConvertAddEmailsListToArray();
 
             // - Start the internet connection icon
             Reachability.StartInternetActivity();
@@ -34,8 +34,8 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(InviteFriendsCallBack);
             // The service object is passed as async state so the callback can call
             // EndinviteFriends on that same instance.
-            IAsyncResult remoteAr = myInviteServerUpdate.BegininviteFriends(callBack, remoteCallBack, myInviteServerUpdate);
-            callBack = null;
+            myInviteServerUpdate.BegininviteFriends(request, remoteCallBack, myInviteServerUpdate);
+            request = null;
             myInviteServerUpdate.Dispose();
             myInviteServerUpdate = null;
         }

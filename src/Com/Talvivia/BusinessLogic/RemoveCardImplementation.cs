@@ -35,9 +35,9 @@ namespace Com.Talvivia.BusinessLogic
             myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveCard Web Service asynchronously
-            removeCard callBack = new removeCard();
-            callBack.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
-            callBack.card = this.card.cardId;
+            removeCard request = new removeCard();
+            request.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
+            request.card = this.card.cardId;
 
             //Start the internet icon on the toolbar
             Reachability.StartInternetActivity();
@@ -45,8 +45,8 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveCardCallBack);
             // The service object is passed as async state so the callback can call EndremoveCard
             // on that same instance.
-            IAsyncResult remoteAr = myRemoveCard.BeginremoveCard(callBack, remoteCallBack, myRemoveCard);
-            callBack = null;
+            myRemoveCard.BeginremoveCard(request, remoteCallBack, myRemoveCard);
+            request = null;
             myRemoveCard.Dispose();
             myRemoveCard = null;
         }
@@ -131,16 +131,16 @@ namespace Com.Talvivia.BusinessLogic
             myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveSharesAndCard Web Service asynchronously
-            removeSharesAndCard callBack = new removeSharesAndCard();
-            callBack.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
-            callBack.card = this.card.cardId;
+            removeSharesAndCard request = new removeSharesAndCard();
+            request.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
+            request.card = this.card.cardId;
 
             //Start the internet icon on the toolbar
             Reachability.StartInternetActivity();
 
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveSharesAndCardCallBack);
-            IAsyncResult remoteAr = myRemoveCard.BeginremoveSharesAndCard(callBack, remoteCallBack, myRemoveCard);
-            callBack = null;
+            myRemoveCard.BeginremoveSharesAndCard(request, remoteCallBack, myRemoveCard);
+            request = null;
             myRemoveCard.Dispose();
             myRemoveCard = null;
         }
