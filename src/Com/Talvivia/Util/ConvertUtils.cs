@@ -29,10 +29,7 @@ namespace Com.Talvivia.Util
 
             // The stream stays open and is not disposed, since the Bitmap can depend on it while
             // the bitmap is in use.
-            System.Drawing.Bitmap returnImage = new System.Drawing.Bitmap(ms);
-
-            System.Drawing.Image img = (System.Drawing.Image)returnImage;
-            return img;
+            return new System.Drawing.Bitmap(ms);
         }
     }
 }
