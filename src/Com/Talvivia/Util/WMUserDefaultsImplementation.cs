@@ -206,8 +206,7 @@ namespace Com.Talvivia.Util {
                     catch (Exception e) {
                         byteVal = new byte?();
                     }
-                    byte? val = byteVal;
-                    if ((val.HasValue ? ((int?)val.GetValueOrDefault()) : ((int?)null)).HasValue) {
+                    if (byteVal.HasValue) {
                         this.bools[key] = byteVal;
                     }
                 }
