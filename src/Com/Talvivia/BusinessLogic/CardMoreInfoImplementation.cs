@@ -122,8 +122,6 @@ namespace Com.Talvivia.BusinessLogic
         /// <returns>the new items list for the list view corresponding to the contents</returns>
         public static List<string> GetExtraInfoContentsList(List<string> labelsContentsList, string descriptionLink)
         {
-            List<string> labelsContentsListVar = labelsContentsList;
-
             List<string> contentsList = new List<string>();
             if (labelsContentsList == null)
             {
@@ -131,12 +129,12 @@ namespace Com.Talvivia.BusinessLogic
             }
             // Takes the items at indexes 1, 3, 5 and so on. For an odd count there is no content
             // for the last label, so this list ends up one shorter.
-            for (int i = 0; i < labelsContentsListVar.Count; i++)
+            for (int i = 0; i < labelsContentsList.Count; i++)
             {
                 i++;
-                if (i < labelsContentsListVar.Count)
+                if (i < labelsContentsList.Count)
                 {
-                    contentsList.Add(labelsContentsListVar[i]);
+                    contentsList.Add(labelsContentsList[i]);
                 }
             }
 
