@@ -16,13 +16,9 @@ namespace Com.Talvivia.BusinessLogic
         /// <returns>Int64 array</returns>
         public static Int64[] CreateCountriesIdList()
         {
-            Int64[] idList;
-
             try
             {
-                idList = Country.GetAllCountriesRecordsIDs();
-
-                return idList;
+                return Country.GetAllCountriesRecordsIDs();
             }
             catch (Exception)
             {

@@ -13,13 +13,9 @@ namespace Com.Talvivia.BusinessLogic
         /// </summary>
         public static Int64[] CreateFieldDefinitionsIdList()
         {
-            Int64[] idList;
-
             try
             {
-                idList = FieldDefinition.GetAllFieldDefinitionRecordsIDs();
-
-                return idList;
+                return FieldDefinition.GetAllFieldDefinitionRecordsIDs();
             }
             catch (Exception)
             {
