@@ -560,7 +560,7 @@ namespace Com.Talvivia.BusinessLogic
                 IDictionaryEnumerator e = (IDictionaryEnumerator)downloadImagesDictionary.GetEnumerator();
                 // move forward in array (only count the valied objects)
                 int index = 0;
-                while (((IEnumerator)e).MoveNext())
+                while (e.MoveNext())
                 {
                     SolvaNor.Image image = e.Value as SolvaNor.Image;
                     if (image != null && image.imageBlob!=null)
