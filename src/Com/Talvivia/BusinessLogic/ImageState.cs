@@ -32,7 +32,7 @@ namespace Com.Talvivia.BusinessLogic
 
         /// <summary>
         /// Tells the type of the image 
-        /// Thumbnail, Normal or Full
+        /// Permanent or Temporary
         /// </summary>
         public WebImageType Type {
             get;

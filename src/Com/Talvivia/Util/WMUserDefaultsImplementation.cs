@@ -20,7 +20,7 @@ namespace Com.Talvivia.Util {
         
         private String GetFilePath() {
             if ((this.filePath == null)) {
-                // The path is built once from the assembly CodeBase directory and then cached for
+                // The path is built once from the executing assembly's directory and then cached for
                 // every later load and save.
                 this.filePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"/userprefs.card";
             }
