@@ -301,10 +301,9 @@ namespace Com.Talvivia.BusinessLogic
 
                     bool hasLoyaltyButtonsView = false;
                     bool hasSpecialMessageImage = false;
-                    int messageTypeIntValue = msg.messageType;
                     // Type 0 gets the special image and type 1 the loyalty buttons; any other type
                     // gets neither.
-                    switch (messageTypeIntValue)
+                    switch (msg.messageType)
                     {
                         case 0:
                             hasSpecialMessageImage = true;
