@@ -71,7 +71,7 @@ namespace Com.Talvivia.BusinessLogic
             }
             catch (System.Web.Services.Protocols.SoapException e)
             {
-                this.ShareCardSoapException(e, title);
+                this.InviteFriendsSoapException(e, title);
             }
             catch (System.Net.WebException e)
             {
@@ -82,7 +82,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 // SOAP faults and any other error both show the generic unexpected-error text
                 // under the current title.
-                this.ShareCardGenericException(e, title);
+                this.InviteFriendsGenericException(e, title);
             }
             finally
             {
@@ -96,11 +96,11 @@ namespace Com.Talvivia.BusinessLogic
             }
         }
         #region Handle Exceptions
-        private void ShareCardSoapException(System.Web.Services.Protocols.SoapException e, String title)
+        private void InviteFriendsSoapException(System.Web.Services.Protocols.SoapException e, String title)
         {
             this.SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
         }
-        private void ShareCardGenericException(Exception e, String title)
+        private void InviteFriendsGenericException(Exception e, String title)
         {
             this.SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
         }
