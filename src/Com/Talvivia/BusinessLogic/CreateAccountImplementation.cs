@@ -52,37 +52,37 @@ namespace Com.Talvivia.BusinessLogic
 			Reachability.StopInternetActivity ();
 			string resultTitle = Localize.LocalizeString ("com.talvivia.CreateNewAccount.AlertTitle.STRING");
 			AuthenticationService_v2 service = null;
-			registerResponse allocateResponse = null;
+			registerResponse response = null;
 			try
 			{
 				service = (AuthenticationService_v2)iar.AsyncState;
-				allocateResponse = service.Endregister(iar);
-				if(allocateResponse != null && allocateResponse.Result != null)
+				response = service.Endregister(iar);
+				if(response != null && response.Result != null)
 				{
-					if(!string.IsNullOrEmpty(allocateResponse.Result.common.title))
+					if(!string.IsNullOrEmpty(response.Result.common.title))
 					{
-						resultTitle = allocateResponse.Result.common.title;
+						resultTitle = response.Result.common.title;
 					}
-					if(allocateResponse.Result.common.operationResult)
+					if(response.Result.common.operationResult)
 					{
-						if(allocateResponse.Result.common.updateRequired)
+						if(response.Result.common.updateRequired)
 						{
 							UpdateIsRequired();
 							return;
 						}
 						try
 						{
-							User.CreateUserDB(allocateResponse.Result.userId, username, passwordMD5,
-							                  allocateResponse.Result.mobileSession, allocateResponse.Result.internalSessionPassword, countryID);
-							WebService.Util.SetMobileSession(allocateResponse.Result.mobileSession);
-							WebService.Util.SetUser(allocateResponse.Result.userId);
-							WebService.Util.SetInternalSessionPassword(allocateResponse.Result.internalSessionPassword);
-							Card.AssociateTrialCardsWithUser(allocateResponse.Result.userId);
-							FieldContent.AssociateTrialFieldContentsWithUser(allocateResponse.Result.userId);
+							User.CreateUserDB(response.Result.userId, username, passwordMD5,
+							                  response.Result.mobileSession, response.Result.internalSessionPassword, countryID);
+							WebService.Util.SetMobileSession(response.Result.mobileSession);
+							WebService.Util.SetUser(response.Result.userId);
+							WebService.Util.SetInternalSessionPassword(response.Result.internalSessionPassword);
+							Card.AssociateTrialCardsWithUser(response.Result.userId);
+							FieldContent.AssociateTrialFieldContentsWithUser(response.Result.userId);
 							InformationMessage.SetAllMessagesVisible();
 							AddCardSearch.ClearSelectedFiltersFromCache();
 							SendServerResponse(null, null, true);
-							SyncApplicationImplementation.StartAccountSyncAppObject(resultTitle, allocateResponse.Result.common.description);
+							SyncApplicationImplementation.StartAccountSyncAppObject(resultTitle, response.Result.common.description);
 						}
 						catch(Exception ex)
 						{
@@ -91,7 +91,7 @@ namespace Com.Talvivia.BusinessLogic
 					}
 					else
 					{
-						SendServerResponse(resultTitle,allocateResponse.Result.common.description, allocateResponse.Result.common.operationResult);	
+						SendServerResponse(resultTitle,response.Result.common.description, response.Result.common.operationResult);	
 					}
 				}
 				else
@@ -118,7 +118,7 @@ namespace Com.Talvivia.BusinessLogic
 					service.Dispose ();
 					service = null;
 				}
-				allocateResponse = null;
+				response = null;
 			}
 		}
 		

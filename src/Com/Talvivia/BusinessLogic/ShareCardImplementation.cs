@@ -55,23 +55,23 @@ namespace Com.Talvivia.BusinessLogic
 			Reachability.StopInternetActivity ();
 			string resultTitle = Localize.LocalizeString ("com.talvivia.Card.ShareCard.STRING");
 			ShareCardService_v2 service = null;
-			isShareCardAvailableResponse allocateResponse = null;
+			isShareCardAvailableResponse response = null;
 			try
 			{
 				service = (ShareCardService_v2)iar.AsyncState;
-				allocateResponse = service.EndisShareCardAvailable(iar);
+				response = service.EndisShareCardAvailable(iar);
 				
-				if(allocateResponse.Result.common.updateRequired)
+				if(response.Result.common.updateRequired)
 				{
 					UpdateIsRequired();
 					return;
 				}
 				
-				if(!string.IsNullOrEmpty(allocateResponse.Result.common.title))
+				if(!string.IsNullOrEmpty(response.Result.common.title))
 				{
-					resultTitle = allocateResponse.Result.common.title;
+					resultTitle = response.Result.common.title;
 				}
-				SendServerResponse(resultTitle,allocateResponse.Result.common.description, allocateResponse.Result.common.operationResult, allocateResponse.Result.shareInfo);
+				SendServerResponse(resultTitle,response.Result.common.description, response.Result.common.operationResult, response.Result.shareInfo);
 			}
 			catch (System.Web.Services.Protocols.SoapException ex2)
 			{
@@ -92,7 +92,7 @@ namespace Com.Talvivia.BusinessLogic
 					service.Dispose ();
 					service = null;
 				}
-				allocateResponse = null;
+				response = null;
 			}
 		}
 		
@@ -121,28 +121,28 @@ namespace Com.Talvivia.BusinessLogic
 			Reachability.StopInternetActivity ();
 			string resultTitle = Localize.LocalizeString ("com.talvivia.Card.ShareCard.STRING");
 			ShareCardService_v2 service = null;
-			shareCardResponse allocateResponse = null;
+			shareCardResponse response = null;
 			try
 			{
 				service = (ShareCardService_v2)iar.AsyncState;
-				allocateResponse = service.EndshareCard(iar);
+				response = service.EndshareCard(iar);
 				
-				if(!string.IsNullOrEmpty(allocateResponse.Result.common.title))
+				if(!string.IsNullOrEmpty(response.Result.common.title))
 				{
-					resultTitle = allocateResponse.Result.common.title;
+					resultTitle = response.Result.common.title;
 				}
-				string description = allocateResponse.Result.common.description;
-				if(!allocateResponse.Result.common.operationResult && allocateResponse.Result.individualErrorMessage!=null && allocateResponse.Result.individualResult != null){
+				string description = response.Result.common.description;
+				if(!response.Result.common.operationResult && response.Result.individualErrorMessage!=null && response.Result.individualResult != null){
 					description = "";
-					int size = allocateResponse.Result.individualErrorMessage.Length;
+					int size = response.Result.individualErrorMessage.Length;
 					for(int i=0; i< size; i++){
-						if(!string.IsNullOrEmpty(allocateResponse.Result.individualErrorMessage[i])){
-							description = emailsListToShare[i] + ": " + allocateResponse.Result.individualErrorMessage[i];
+						if(!string.IsNullOrEmpty(response.Result.individualErrorMessage[i])){
+							description = emailsListToShare[i] + ": " + response.Result.individualErrorMessage[i];
 							break;
 						}
 					}
 				}
-				SendServerResponse(resultTitle, description, allocateResponse.Result.common.operationResult);
+				SendServerResponse(resultTitle, description, response.Result.common.operationResult);
 			}
 			catch (System.Web.Services.Protocols.SoapException ex2)
 			{
@@ -163,7 +163,7 @@ namespace Com.Talvivia.BusinessLogic
 					service.Dispose ();
 					service = null;
 				}
-				allocateResponse = null;
+				response = null;
 			}
 		}
 	}
