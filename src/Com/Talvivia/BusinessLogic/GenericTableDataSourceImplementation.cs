@@ -301,10 +301,9 @@ namespace Com.Talvivia.BusinessLogic
 
                     bool hasLoyaltyButtonsView = false;
                     bool hasSpecialMessageImage = false;
-                    int messageTypeIntValue = msg.messageType;
                     // Type 0 gets the special image and type 1 the loyalty buttons; any other type
                     // gets neither.
-                    switch (messageTypeIntValue)
+                    switch (msg.messageType)
                     {
                         case 0:
                             hasSpecialMessageImage = true;
@@ -360,11 +359,11 @@ namespace Com.Talvivia.BusinessLogic
                     switch (msg.messageType)
                     {
                         case 0:
-                            specialMessageImage = "promoIcon.png";
+                            specialMessageImage = MessageTableEntity.promoIcon;
 
                             break;
                         case 1:
-                            specialMessageImage = "infoIcon.png";
+                            specialMessageImage = MessageTableEntity.infoIcon;
 
                             break;
                         default:

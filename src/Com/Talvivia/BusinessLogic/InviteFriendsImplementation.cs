@@ -19,14 +19,14 @@ namespace Com.Talvivia.BusinessLogic
             // - Allow the client to automatically decompress the request.
             myInviteServerUpdate.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myInviteServerUpdate.Timeout = 160000;
+            myInviteServerUpdate.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the InviteFriends Web Service asynchronously
-            inviteFriends callBack = new inviteFriends();
-            callBack.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
+            inviteFriends request = new inviteFriends();
+            request.header = Com.Talvivia.WebService.Util.GetSingletonHeader();
             // The invite list comes from the base class at the moment the request starts; later
             // changes to it are not sent.
-            callBack.inviteList = this.ConvertAddEmailsListToArray();
+            request.inviteList = this.ConvertAddEmailsListToArray();
 
             // - Start the internet connection icon
             Reachability.StartInternetActivity();
@@ -34,8 +34,8 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(InviteFriendsCallBack);
             // The service object is passed as async state so the callback can call
             // EndinviteFriends on that same instance.
-            IAsyncResult remoteAr = myInviteServerUpdate.BegininviteFriends(callBack, remoteCallBack, myInviteServerUpdate);
-            callBack = null;
+            myInviteServerUpdate.BegininviteFriends(request, remoteCallBack, myInviteServerUpdate);
+            request = null;
             myInviteServerUpdate.Dispose();
             myInviteServerUpdate = null;
         }
@@ -71,7 +71,7 @@ namespace Com.Talvivia.BusinessLogic
             }
             catch (System.Web.Services.Protocols.SoapException e)
             {
-                this.ShareCardSoapException(e, title);
+                this.InviteFriendsSoapException(e, title);
             }
             catch (System.Net.WebException e)
             {
@@ -82,7 +82,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 // SOAP faults and any other error both show the generic unexpected-error text
                 // under the current title.
-                this.ShareCardGenericException(e, title);
+                this.InviteFriendsGenericException(e, title);
             }
             finally
             {
@@ -96,11 +96,11 @@ namespace Com.Talvivia.BusinessLogic
             }
         }
         #region Handle Exceptions
-        private void ShareCardSoapException(System.Web.Services.Protocols.SoapException e, String title)
+        private void InviteFriendsSoapException(System.Web.Services.Protocols.SoapException e, String title)
         {
             this.SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
         }
-        private void ShareCardGenericException(Exception e, String title)
+        private void InviteFriendsGenericException(Exception e, String title)
         {
             this.SendServerResponse(title, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
         }

@@ -64,7 +64,7 @@ namespace Com.Talvivia.BusinessLogic
 
         //the event that tells us we have a new image in cache
         public delegate void AddNewImageHandler(long key, ImageUI imageUI);
-        private static AddNewImageHandler h;
+        private static AddNewImageHandler addNewImage;
 
         protected abstract void ShowOfflineMessage();
 
@@ -89,12 +89,12 @@ namespace Com.Talvivia.BusinessLogic
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                addNewImage += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                addNewImage -= value;
             }
         }
 
@@ -389,7 +389,7 @@ namespace Com.Talvivia.BusinessLogic
                         // DisposeImageDownloadStateObjects removes it after its download.
                         imageBeingDownload = nextImageState.ImageDB.Id;
                         // sleep a little bit and then proceed
-                        Thread.Sleep(100);
+                        Thread.Sleep(GlobalApplicationConstants.TimeToStartDownloadingNextImageInMiliSeconds);
                         StartDownloadingWebImageFromUrl(nextImageState);
                     }
 
@@ -458,8 +458,8 @@ namespace Com.Talvivia.BusinessLogic
                 }
 
 
-                if (h != null)
-                    h(imageState.ImageDB.Id, imageState.ImageCache.Value);
+                if (addNewImage != null)
+                    addNewImage(imageState.ImageDB.Id, imageState.ImageCache.Value);
 
             }
             catch (Exception)
@@ -541,7 +541,7 @@ namespace Com.Talvivia.BusinessLogic
                     lock (downloadImagesLock)
                     {
                         // create thread for saving all images down
-                        if (downloadImagesDictionary.Count == 15)
+                        if (downloadImagesDictionary.Count == GlobalApplicationConstants.MaxNumberOfOrmImagesKeepedInCache)
                         {
 
                             new System.Threading.Thread(PersistDownloadImagesToDB).Start();
@@ -560,7 +560,7 @@ namespace Com.Talvivia.BusinessLogic
                 IDictionaryEnumerator e = (IDictionaryEnumerator)downloadImagesDictionary.GetEnumerator();
                 // move forward in array (only count the valied objects)
                 int index = 0;
-                while (((IEnumerator)e).MoveNext())
+                while (e.MoveNext())
                 {
                     SolvaNor.Image image = e.Value as SolvaNor.Image;
                     if (image != null && image.imageBlob!=null)

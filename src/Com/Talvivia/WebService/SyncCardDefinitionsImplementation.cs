@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SolvaNor;
 using SolvaNor.DataAccess;
+using Com.Talvivia.Util;
 
 namespace Com.Talvivia.WebService
 {
@@ -149,7 +150,7 @@ namespace Com.Talvivia.WebService
 
                 // Create lists with the carddef and carddicid so we can remove previous date from the BD.
                 Nullable<long>[] updatedCardDefinitionIDArray = new Nullable<long>[updateCardDefinitions.Length];
-                Nullable<long>[] updatedCarddefinitionIDArraystore2 = new Nullable<long>[updateCardDefinitions.Length];
+                Nullable<long>[] updatedCardDefinitionIDArrayForFieldDefinitions = new Nullable<long>[updateCardDefinitions.Length];
 
                 // Get all id's from the updateCardDefintions array and create a temporary array out of it.
                 long[] idArray = new long[updateCardDefinitions.Length];
@@ -185,7 +186,7 @@ namespace Com.Talvivia.WebService
                     // Create first the carddefinitioncategory and the carddefinitionfieldDefinition, since these last are not cached.
                     updatedObjectsList.AddRange(CardDefinitionCategory.CreateCardDefinitionCategoriesNonPersist(syncCardDefinitionVar.id, syncCardDefinitionVar.categories));
 
-                    updatedCarddefinitionIDArraystore2[storeCount] = syncCardDefinitionVar.id;
+                    updatedCardDefinitionIDArrayForFieldDefinitions[storeCount] = syncCardDefinitionVar.id;
 
                     updatedObjectsList.AddRange(CardDefinitionFieldDefinition.CreateCardDefinitionFieldDefinitionNonPersist(syncCardDefinitionVar.id, syncCardDefinitionVar.fieldDefinitionId));
 
@@ -237,7 +238,7 @@ namespace Com.Talvivia.WebService
                 CardDefinitionCategory.RemoveCardDefinitionCategoryByCardDefinitions(updatedCardDefinitionIDArray);
 
                 // Remove carddefintionfielddefinition based on carddefinition.
-                CardDefinitionFieldDefinition.RemoveCardDefinitionFieldDefinitionsByCardDefinitions(updatedCarddefinitionIDArraystore2);
+                CardDefinitionFieldDefinition.RemoveCardDefinitionFieldDefinitionsByCardDefinitions(updatedCardDefinitionIDArrayForFieldDefinitions);
 
                 // Perform the actual update of the card definitions.
                 SolvaNor.OrmController db = SolvaNor.DataAccess.Util.GetSingletonDataBase();
@@ -278,7 +279,7 @@ namespace Com.Talvivia.WebService
                 FieldContent.RemoveFieldContentsByCards(cardArray);
 
                 // Remove any information message which belongs to a cardnumber being deleted.
-                SolvaNor.InformationMessage.RemoveInformationMessagesByObjectsAndView(cardArray, 2);
+                SolvaNor.InformationMessage.RemoveInformationMessagesByObjectsAndView(cardArray, GlobalApplicationConstants.InformationMessageCardViewID);
 
                 // Remove all the cards with the specified card definition ids.
                 Card.RemoveCardByCardDefinitions(removeCardDefinitions);
