@@ -62,7 +62,7 @@ namespace SolvaNor
                     {
                         return "";
                     }
-                    // OPTION content stores the index of the chosen option as text. If the text is
+                    // ENUM_SINGLE content stores the index of the chosen option as text. If the text is
                     // not a number, int.Parse throws.
                     int optionIndex = int.Parse(this.fieldcontentContentString);
                     return definition.GetOption(optionIndex);
@@ -71,7 +71,7 @@ namespace SolvaNor
                         return "";
                     }
                     StringBuilder levelContentBuilder = new StringBuilder();
-                    // MULTIPLE_OPTION content is a list of indexes separated by commas. For "0,2",
+                    // ENUM_MULTIPLE content is a list of indexes separated by commas. For "0,2",
                     // options 0 and 2 are joined as "A, C".
                     String[] optionsArray = this.fieldcontentContentString.Split(',');
                     bool firstTime = true;
@@ -104,13 +104,13 @@ namespace SolvaNor
                 case (int)FieldDefinition.FieldTypes.ENUM_SINGLE:
                     if (string.IsNullOrEmpty(this.fieldcontentContentString))
                     {
-                        // Empty OPTION content maps to index 0, the first option. It is not
+                        // Empty ENUM_SINGLE content maps to index 0, the first option. It is not
                         // treated as "no selection".
                         return 0;
                     }
                     return int.Parse(this.fieldcontentContentString);
                 case (int)FieldDefinition.FieldTypes.ENUM_MULTIPLE:
-                    // Only OPTION fields have a single index. Every other type returns -1.
+                    // Only ENUM_SINGLE fields have a single index. Every other type returns -1.
                     return -1;
                 default:
                     return -1;
