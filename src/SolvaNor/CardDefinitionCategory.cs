@@ -89,14 +89,14 @@ namespace SolvaNor
                     long? objID = objectIds[i];
                     if (objID != null)
                     {
-                        String currentOpt = (objectQuery + (long)objID);
+                        String condition = (objectQuery + (long)objID);
                         if (!goAhead)
                         {
-                            query.Append(currentOpt);
+                            query.Append(condition);
                         }
                         else
                         {
-                            query.Append(" OR " + currentOpt);
+                            query.Append(" OR " + condition);
                         }
 
                         goAhead = true;

@@ -250,14 +250,14 @@ namespace SolvaNor
                     long? fieldDefID = removeFieldDefinitions[i];
 			        if (fieldDefID != null)
 			        {
-				        String currentOpt = " fielddefinitionId = " + (long) fieldDefID;
+				        String condition = " fielddefinitionId = " + (long) fieldDefID;
 				        if (!goAhead) 
 				        {
-					        query.Append(currentOpt);
+					        query.Append(condition);
 				        } 
 				        else 
 				        {
-					        query.Append(" OR " + currentOpt);
+					        query.Append(" OR " + condition);
 				        }
 				        goAhead = true;
 			        }

@@ -245,14 +245,14 @@ namespace SolvaNor
                 {
                     Nullable<long> imageId = removeImagesIDs[i];
                     if (imageId.HasValue) {
-                        String aux = " imageId = " + imageId.Value;
+                        String condition = " imageId = " + imageId.Value;
                         if (sb.Length == sql.Length)
                         {
-                            sb.Append(aux);
+                            sb.Append(condition);
                         }
                         else
                         {
-                            sb.Append(" OR "+aux);
+                            sb.Append(" OR "+condition);
                         }
                     }
                 }

@@ -326,16 +326,16 @@ namespace SolvaNor
                     Nullable<long> objectId = objectIds[i];
                     if (objectId.HasValue)
                     {
-                        String aux = " informationmessageObjectId = " + objectId.Value;
+                        String condition = " informationmessageObjectId = " + objectId.Value;
                         // The builder still being the prefix length means no id has been appended
                         // yet.
                         if (sb.Length == sql.Length)
                         {
-                            sb.Append(aux);
+                            sb.Append(condition);
                         }
                         else
                         {
-                            sb.Append(" OR "+aux);
+                            sb.Append(" OR "+condition);
                         }
                     }
                 }
