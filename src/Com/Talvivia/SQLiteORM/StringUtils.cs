@@ -47,7 +47,7 @@ namespace Com.Talvivia.SQLiteORM
             }
             else
             {
-                String aux = "";
+                String piece = "";
                 count--;
                 // add first string
                 temp[0] = testString.Substring(0, indexOfSplitArray[0]); // from 0 to the location of the first split
@@ -56,18 +56,18 @@ namespace Com.Talvivia.SQLiteORM
                 // add the ones in between
                 for (int i=0; i < count; i++)
                 {
-                    aux = testString.Substring(indexOfSplitArray[i] + split.Length,indexOfSplitArray[i+1]-indexOfSplitArray[i]-split.Length);
-                    if (!String.IsNullOrEmpty(aux.Trim()))
+                    piece = testString.Substring(indexOfSplitArray[i] + split.Length,indexOfSplitArray[i+1]-indexOfSplitArray[i]-split.Length);
+                    if (!String.IsNullOrEmpty(piece.Trim()))
                     {
-                        temp[i + 1] = aux;
+                        temp[i + 1] = piece;
                         elCount++;
                     }
                 }
                 // add the last one
-                aux = testString.Substring(indexOfSplitArray[count] + split.Length);
-                if (!String.IsNullOrEmpty(aux.Trim()))
+                piece = testString.Substring(indexOfSplitArray[count] + split.Length);
+                if (!String.IsNullOrEmpty(piece.Trim()))
                 {
-                    temp[count + 1] = aux;
+                    temp[count + 1] = piece;
                     elCount++;
                 }
             }
