@@ -430,9 +430,9 @@ namespace SolvaNor
             return "DELETE FROM Card WHERE cardId = " + cardId;
         }
 
-        public static void RemoveCardsByCardIDs(long?[] publicCardIds)
+        public static void RemoveCardsByCardIDs(long?[] cardIds)
         {
-            RemoveCardsByObjects(publicCardIds, " cardId = ");
+            RemoveCardsByObjects(cardIds, " cardId = ");
         }
 
         public static void RemoveCardByCardDefinitions(long?[] cardDefinitionsIds)
