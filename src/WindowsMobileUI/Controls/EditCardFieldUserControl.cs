@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using SolvaNor;
 using Com.Talvivia.Localization;
+using Com.Talvivia.Util;
 using Resco.Controls.OutlookControls;
 using WindowsMobileUI.GUIUtils;
 using WindowsMobileUI.Style;
@@ -166,7 +167,7 @@ namespace WindowsMobileUI.Controls
             this.fieldContentTouchDateTimePicker.BackColor = AppStyle.GetDarkGreen();
             this.fieldContentTouchDateTimePicker.BackColorOfCalendar = Color.FromArgb(31, 37, 44);
             this.fieldContentTouchDateTimePicker.CalendarColorWindowFrame = Color.FromArgb(31, 37, 44);
-            this.fieldContentTouchDateTimePicker.CustomFormat = "MM/dd/yyyy";
+            this.fieldContentTouchDateTimePicker.CustomFormat = GlobalApplicationConstants.DateFormat;
             this.fieldContentTouchDateTimePicker.DatePickerSize = new Size(14, 179);
             this.fieldContentTouchDateTimePicker.DefaultTextColor = Color.FromArgb(51, 51, 51);
             this.fieldContentTouchDateTimePicker.Format = Resco.Controls.OutlookControls.DateTimePickerFormat.FriendlyCustom;
@@ -189,7 +190,7 @@ namespace WindowsMobileUI.Controls
                     // This format must match the one written by SaveDetailValueForDateType. A
                     // value that does not parse is ignored by the empty catch, and the picker
                     // keeps its initial value.
-                    var date = DateTime.ParseExact(detail.DetailValue, "MM/dd/yyyy", CultureInfo.InvariantCulture);
+                    var date = DateTime.ParseExact(detail.DetailValue, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
                     this.fieldContentTouchDateTimePicker.Value = date;
                 }
             }
@@ -318,7 +319,7 @@ namespace WindowsMobileUI.Controls
             {
                 // The invariant culture keeps "/" whatever the device's date separator, giving the
                 // "MM/dd/yyyy" form that CreateUIControllersForDateType parses.
-                detail.DetailValue = fieldContentTouchDateTimePicker.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                detail.DetailValue = fieldContentTouchDateTimePicker.Value.ToString(GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
             }
         }
 

@@ -74,8 +74,8 @@ namespace WindowsMobileUI.Controls
 			
 			// Both dates must be set, since Value throws on a null date. The format is month first
 			// with a 24-hour clock.
-			messageExpiresOn = this.message.messageExpirationDate.Value.ToString("MM/dd/yyyy HH:mm");
-			messageSentOn = this.message.messageSentDate.Value.ToString("MM/dd/yyyy HH:mm");
+			messageExpiresOn = this.message.messageExpirationDate.Value.ToString(GlobalApplicationConstants.DateWithHourFormat);
+			messageSentOn = this.message.messageSentDate.Value.ToString(GlobalApplicationConstants.DateWithHourFormat);
 
 			expiresOnLabel.ForeColor = AppStyle.GetDirtyGreen();
 			expiresOnLabel.Font = AppStyle.GetArial10();
