@@ -39,10 +39,10 @@ namespace WindowsMobileUI.Controls
             if (cardViewDTO != null)
             {
                 Card newCard = AddCardImplementation.CreateNewCard(cardViewDTO);
-                bool newCardIsDetach = AddCardImplementation.CheckIfNewCardIsDetached(newCard);
+                bool newCardIsDetached = AddCardImplementation.CheckIfNewCardIsDetached(newCard);
                 if (newCard != null)
                 {
-                    using (AddCardViewForm addCardViewFormInstance = new AddCardViewForm(newCard, newCardIsDetach))
+                    using (AddCardViewForm addCardViewFormInstance = new AddCardViewForm(newCard, newCardIsDetached))
                     {
                         DialogResult dialogResult = addCardViewFormInstance.ShowDialog();
                         // CardCreatedEvent fires only when the dialog returns OK and FormResult is

@@ -27,7 +27,7 @@ namespace WindowsMobileUI.Controls
         private const int CheckBoxValueMarginTop = 5;
 
         private const int DateTimePickerWidth = 160;
-        private const int DateTimePickerHeigh = 120;
+        private const int DateTimePickerHeight = 120;
         private const int TouchDateTimePickerMarginTop = 10;
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace WindowsMobileUI.Controls
 			titleLabel.Text = Localize.LocalizeString("com.talvivia.Message.Title.STRING");
 		}
 		
-		private void InitializeLayaout()
+		private void InitializeLayout()
 		{
 			this.SuspendLayout();
 			
