@@ -209,12 +209,12 @@ namespace WindowsMobileUI.Controls
             this.fieldContentComboBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.fieldPanel.Controls.Add(this.fieldContentComboBox);
 
-            string newdataset_name = "DataSet";
-            string options_name = "Options";
+            string tableName = "DataSet";
+            string optionsColumnName = "Options";
 
             DataSet dataset = new DataSet();
-            DataTable table = new DataTable(newdataset_name);
-            DataColumn column = new DataColumn(options_name, typeof(string));
+            DataTable table = new DataTable(tableName);
+            DataColumn column = new DataColumn(optionsColumnName, typeof(string));
             table.Columns.Add(column);
 
             int selectedOptionIndex = 0;
@@ -223,7 +223,7 @@ namespace WindowsMobileUI.Controls
                 if (!string.IsNullOrEmpty(detail.DetailOptions[i]))
                 {
                     DataRow row = table.NewRow();
-                    row[options_name] = detail.DetailOptions[i];
+                    row[optionsColumnName] = detail.DetailOptions[i];
                     table.Rows.Add(row);
 
                     if(string.Equals(detail.DetailOptions[i], detail.DetailValue))
@@ -238,8 +238,8 @@ namespace WindowsMobileUI.Controls
 
             dataset.Tables.Add(table);
 
-            this.fieldContentComboBox.DataSource = dataset.Tables[newdataset_name].DefaultView;
-            this.fieldContentComboBox.DisplayMember = options_name;
+            this.fieldContentComboBox.DataSource = dataset.Tables[tableName].DefaultView;
+            this.fieldContentComboBox.DisplayMember = optionsColumnName;
             fieldContentComboBox.SelectedIndex = selectedOptionIndex;
         }
 

@@ -52,8 +52,8 @@ namespace WindowsMobileUI.Controls
                 Card actualCardByItemAsMessage = Card.GetCardById(itemAsMessage.messageCardId);
                 if (actualCardByItemAsMessage != null)
                 {
-                    CardDefinitionAbstract actualCardByItemAsMessageCardView = actualCardByItemAsMessage.GetCardDefinitionAbstract();
-                    imageKey = actualCardByItemAsMessageCardView.carddefinitionabstractImage;
+                    CardDefinitionAbstract messageCardDefinition = actualCardByItemAsMessage.GetCardDefinitionAbstract();
+                    imageKey = messageCardDefinition.carddefinitionabstractImage;
                     if (imageKey.HasValue)
                     {
                         image = ImageManager.GetImage(imageKey.Value, this.Size.Width, this.hasPriority, WebImageType.Permanent, this.isToLoadImagesFromDbOrHttp);

@@ -261,8 +261,8 @@ namespace WindowsMobileUI.Controls
 
                 if (Image.Size.Width > imageWidth)
                 {
-                    float MaxWidth = (float)imageWidth / (float)Image.Size.Width; //use the width desired as widthmax    
-                    height = (int)(MaxWidth * Image.Size.Height); //Adjust the height to suit the fixed width
+                    float ratio = (float)imageWidth / (float)Image.Size.Width; //use the width desired as widthmax    
+                    height = (int)(ratio * Image.Size.Height); //Adjust the height to suit the fixed width
                     width = imageWidth;
                 }
 
