@@ -93,7 +93,7 @@ namespace WindowsMobileUI.Controls
             this.manager.ReloadInformationMessage(viewID, filterByUser, objectId);
         }
 
-        #region SQLiteTimerElapsedEvent
+        #region TimerElapsedEvents
 
         private delegate void MessageTimerElapsedHandlerCallBack();
 
