@@ -32,7 +32,7 @@ namespace WindowsMobileUI.Controls
         public void InitializeFullScreenImage(WebImageType type, long imageId, SolvaNor.Image image)
         {
             webImageView.Initialize(webImageView.Size.Width, imageId, type, image, true);
-            webImageView.StartsLoadingImage();
+            webImageView.StartLoadingImage();
             hasInitiated = true;
         }
 

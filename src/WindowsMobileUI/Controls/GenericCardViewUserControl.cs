@@ -245,7 +245,7 @@ namespace WindowsMobileUI.Controls
                     // matches the margin added to the background height below.
                     barcodeImageView.Location = new Point(0, barcodeWhiteBackgroundImage.Location.Y + BarcodeWhiteBackgroundTopAndDownMargin);
                     barcodeImageView.Initialize(barcodeImageView.Size.Width, barCodeImageId, WebImageType.Permanent, barCodeImage, true);
-                    barcodeImageView.StartsLoadingImage();
+                    barcodeImageView.StartLoadingImage();
 
 
                     barcodeWhiteBackgroundImage.Size = new Size(barcodeWhiteBackgroundImage.Size.Width, barcodeImageView.Size.Height + BarcodeWhiteBackgroundTopAndDownMargin * 2);

@@ -93,7 +93,7 @@ namespace WindowsMobileUI.Controls
             this.isToCenterTheImage = isToCenterTheImage;
         }
 
-        public void StartsLoadingImage()
+        public void StartLoadingImage()
         {
             StartLoadingImage(null);
         }
