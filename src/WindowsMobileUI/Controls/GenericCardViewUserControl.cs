@@ -165,7 +165,7 @@ namespace WindowsMobileUI.Controls
 
             int nextControlYPos = InitializeCardImageUI();
 
-            nextControlYPos = CreateBarcodeUIcontrollers(nextControlYPos);
+            nextControlYPos = CreateBarcodeUIControllers(nextControlYPos);
 
             CreateNumberNotEditableLabel(nextControlYPos);
 
@@ -211,7 +211,7 @@ namespace WindowsMobileUI.Controls
             return cardWebImage.Location.Y + cardWebImage.Size.Height;
         }
 
-        private int CreateBarcodeUIcontrollers(int nextControlYPos)
+        private int CreateBarcodeUIControllers(int nextControlYPos)
         {
             int yPosToReturn = nextControlYPos;
 
@@ -808,7 +808,7 @@ namespace WindowsMobileUI.Controls
             }
             else
             {
-                CreateBarcodeUIcontrollers(cardWebImage.Location.Y + cardWebImage.Size.Height);
+                CreateBarcodeUIControllers(cardWebImage.Location.Y + cardWebImage.Size.Height);
                 int heightDiff;
                 if (barcodeImageView != null){
                     // The barcode block is created after the first layout, so the fields must move
