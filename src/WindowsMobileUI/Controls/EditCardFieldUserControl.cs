@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using SolvaNor;
 using Com.Talvivia.Localization;
+using Com.Talvivia.Util;
 using Resco.Controls.OutlookControls;
 using WindowsMobileUI.GUIUtils;
 using WindowsMobileUI.Style;
@@ -26,7 +27,7 @@ namespace WindowsMobileUI.Controls
         private const int CheckBoxValueMarginTop = 5;
 
         private const int DateTimePickerWidth = 160;
-        private const int DateTimePickerHeigh = 120;
+        private const int DateTimePickerHeight = 120;
         private const int TouchDateTimePickerMarginTop = 10;
 
         /// <summary>
@@ -166,7 +167,7 @@ namespace WindowsMobileUI.Controls
             this.fieldContentTouchDateTimePicker.BackColor = AppStyle.GetDarkGreen();
             this.fieldContentTouchDateTimePicker.BackColorOfCalendar = Color.FromArgb(31, 37, 44);
             this.fieldContentTouchDateTimePicker.CalendarColorWindowFrame = Color.FromArgb(31, 37, 44);
-            this.fieldContentTouchDateTimePicker.CustomFormat = "MM/dd/yyyy";
+            this.fieldContentTouchDateTimePicker.CustomFormat = GlobalApplicationConstants.DateFormat;
             this.fieldContentTouchDateTimePicker.DatePickerSize = new Size(14, 179);
             this.fieldContentTouchDateTimePicker.DefaultTextColor = Color.FromArgb(51, 51, 51);
             this.fieldContentTouchDateTimePicker.Format = Resco.Controls.OutlookControls.DateTimePickerFormat.FriendlyCustom;
@@ -189,7 +190,7 @@ namespace WindowsMobileUI.Controls
                     // This format must match the one written by SaveDetailValueForDateType. A
                     // value that does not parse is ignored by the empty catch, and the picker
                     // keeps its initial value.
-                    var date = DateTime.ParseExact(detail.DetailValue, "MM/dd/yyyy", CultureInfo.InvariantCulture);
+                    var date = DateTime.ParseExact(detail.DetailValue, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
                     this.fieldContentTouchDateTimePicker.Value = date;
                 }
             }
@@ -208,12 +209,12 @@ namespace WindowsMobileUI.Controls
             this.fieldContentComboBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.fieldPanel.Controls.Add(this.fieldContentComboBox);
 
-            string newdataset_name = "DataSet";
-            string options_name = "Options";
+            string tableName = "DataSet";
+            string optionsColumnName = "Options";
 
             DataSet dataset = new DataSet();
-            DataTable table = new DataTable(newdataset_name);
-            DataColumn column = new DataColumn(options_name, typeof(string));
+            DataTable table = new DataTable(tableName);
+            DataColumn column = new DataColumn(optionsColumnName, typeof(string));
             table.Columns.Add(column);
 
             int selectedOptionIndex = 0;
@@ -222,7 +223,7 @@ namespace WindowsMobileUI.Controls
                 if (!string.IsNullOrEmpty(detail.DetailOptions[i]))
                 {
                     DataRow row = table.NewRow();
-                    row[options_name] = detail.DetailOptions[i];
+                    row[optionsColumnName] = detail.DetailOptions[i];
                     table.Rows.Add(row);
 
                     if(string.Equals(detail.DetailOptions[i], detail.DetailValue))
@@ -237,8 +238,8 @@ namespace WindowsMobileUI.Controls
 
             dataset.Tables.Add(table);
 
-            this.fieldContentComboBox.DataSource = dataset.Tables[newdataset_name].DefaultView;
-            this.fieldContentComboBox.DisplayMember = options_name;
+            this.fieldContentComboBox.DataSource = dataset.Tables[tableName].DefaultView;
+            this.fieldContentComboBox.DisplayMember = optionsColumnName;
             fieldContentComboBox.SelectedIndex = selectedOptionIndex;
         }
 
@@ -318,7 +319,7 @@ namespace WindowsMobileUI.Controls
             {
                 // The invariant culture keeps "/" whatever the device's date separator, giving the
                 // "MM/dd/yyyy" form that CreateUIControllersForDateType parses.
-                detail.DetailValue = fieldContentTouchDateTimePicker.Value.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture);
+                detail.DetailValue = fieldContentTouchDateTimePicker.Value.ToString(GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
             }
         }
 
