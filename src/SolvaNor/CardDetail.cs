@@ -143,21 +143,21 @@ namespace SolvaNor
         /// </summary>
         private DetailTypes Convert( int type ) {
             switch ( type ) {
-                case 0:
+                case (int)FieldDefinition.FieldTypes.DATE:
                 return DetailTypes.DATE;
 
-                case 2:
-                case 3:
-                case 6:
+                case (int)FieldDefinition.FieldTypes.INT:
+                case (int)FieldDefinition.FieldTypes.LONG:
+                case (int)FieldDefinition.FieldTypes.DOUBLE:
                 return DetailTypes.NUMERIC;
 
-                case 4:
+                case (int)FieldDefinition.FieldTypes.ENUM_SINGLE:
                 return DetailTypes.ENUM_SINGLE;
 
-                case 5:
+                case (int)FieldDefinition.FieldTypes.BOOLEAN:
                 return DetailTypes.BOOLEAN;
 
-                case 7:
+                case (int)FieldDefinition.FieldTypes.ENUM_MULTIPLE:
                 return DetailTypes.ENUM_MULTIPLE;
             }
 
