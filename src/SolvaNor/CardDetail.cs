@@ -230,8 +230,7 @@ namespace SolvaNor
                                     if (!string.IsNullOrEmpty(val)) {
                                         // The invariant culture keeps the month-day-year order
                                         // independent of the device locale.
-                                        DateTime? correctDate = DateTime.ParseExact(val, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
-                                        card.cardExpirationDate = correctDate;
+                                        card.cardExpirationDate = DateTime.ParseExact(val, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
                                     } else {
                                         card.cardExpirationDate = null;
                                     }
