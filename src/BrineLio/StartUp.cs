@@ -31,11 +31,11 @@ namespace BrineLio
         {
             List<string> updateScripts = SafeStartUp.CheckUpdate();
             
-            bool startOrmControllerWasPerformed = StartOrmController(updateScripts);
+            bool applicationUpdated = StartOrmController(updateScripts);
             
             LoadActiveUser();
 
-            return ConfigureApplicationIfUpdated(startOrmControllerWasPerformed);
+            return ConfigureApplicationIfUpdated(applicationUpdated);
         }
 
         public static StartUpSideEffects CheckULanguageAndBootActiveUser(bool isToRunFullSyncronization)
@@ -54,8 +54,8 @@ namespace BrineLio
                 foreach (String scriptResourceName in updateScripts)
                 {
                     String path = DataAccess.GetScriptPath(scriptResourceName);
-                    OrmController sqleConnection = DataAccess.GetSingletonDataBase();
-                    sqleConnection.RunSQLScript(path);
+                    OrmController db = DataAccess.GetSingletonDataBase();
+                    db.RunSQLScript(path);
                 }
             }
 
