@@ -25,7 +25,7 @@ namespace Com.Talvivia.Localization
 
         public static string LocalizeString(String keyStr, String defaultValue, params String[] keyparams)
         {
-            StringBuilder bufferr = new StringBuilder();
+            StringBuilder buffer = new StringBuilder();
 
             String resultStr = AbstractLocalize.SafeLocalize.GetValue(keyStr, defaultValue);
 
@@ -42,23 +42,23 @@ namespace Com.Talvivia.Localization
                 int indexParam = 0;
                 foreach (String arrayToken in arrayFromString)
                 {
-                    bufferr.Append(arrayToken);
+                    buffer.Append(arrayToken);
 
                     // Extra parameters are ignored, and extra placeholders are dropped without any
                     // text in their place.
                     if ((indexParam < keyparams.Length) && (indexParam < (arrayFromString.Length - 1)))
                     {
-                        bufferr.Append(AbstractLocalize.SafeLocalize.GetValue(keyparams[indexParam], null));
+                        buffer.Append(AbstractLocalize.SafeLocalize.GetValue(keyparams[indexParam], null));
                     }
                     indexParam++;
                 }
             }
             else
             {
-                bufferr.Append(resultStr);
+                buffer.Append(resultStr);
             }
 
-            return bufferr.ToString();
+            return buffer.ToString();
         }
     }
 }
