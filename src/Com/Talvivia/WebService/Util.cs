@@ -104,8 +104,7 @@ namespace Com.Talvivia.WebService
             {
                 // GetSingletonHeader takes the same lock again, which is allowed because the lock
                 // is re-entrant. A null or empty token counts as logged out.
-                headerV2 headerTemp = GetSingletonHeader();
-                return !string.IsNullOrEmpty(headerTemp.sessionToken);
+                return !string.IsNullOrEmpty(GetSingletonHeader().sessionToken);
             }
         }
 
@@ -127,13 +126,13 @@ namespace Com.Talvivia.WebService
         {
             UserDefaults defaults = new UserDefaults();
             string oldLang = defaults.GetStringForKey(GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
-            string currenLang = GetAppLanguage();
+            string currentLang = GetAppLanguage();
             if (!string.IsNullOrEmpty(oldLang))
             {
-                if (oldLang.CompareTo(currenLang) != 0)
+                if (oldLang.CompareTo(currentLang) != 0)
                 {
                     User.SetUserLastSyncDateUTC(null);
-                    defaults.SetString(currenLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
+                    defaults.SetString(currentLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
                     defaults.Synchronize();
 
                     return true;
@@ -141,7 +140,7 @@ namespace Com.Talvivia.WebService
             }
             else
             {
-                defaults.SetString(currenLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
+                defaults.SetString(currentLang, GlobalApplicationConstants.NSUserDefaultsKey_SelectedIphoneLanguage);
                 defaults.Synchronize();
             }
             return false;
