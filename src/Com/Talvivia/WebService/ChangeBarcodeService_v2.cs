@@ -14,10 +14,6 @@ namespace Com.Talvivia.WebService {
     [System.Web.Services.WebServiceBindingAttribute(Name="ChangeBarcodeService_v2Binding", Namespace="http://v2.facade.webservices.talvivia.example/")]
     public partial class ChangeBarcode_v2 : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        private getValidBarcodesForNumberCompletedEventHandler getValidBarcodesForNumberCompletedEvent;
-        
-        private setBarcodeForCardCompletedEventHandler setBarcodeForCardCompletedEvent;
-        
         /// <remarks/>
         public ChangeBarcode_v2() {
             this.Url = Com.Talvivia.Util.GlobalApplicationConstants.ServerUrl + "talvivia-ear-talvivia-ejb/ChangeBarcodeFacade_v2";
