@@ -54,7 +54,7 @@ namespace Com.Talvivia.Util {
             byte? val = this.bools[key];
             // A stored value of 0 reads as false and any value from 1 to 255 reads as true, and a
             // missing key also gives false.
-            return (val.GetValueOrDefault() > 0) && val.HasValue;
+            return val > 0;
         }
         
         public void SetBool(String key, bool value) {
@@ -197,14 +197,14 @@ namespace Com.Talvivia.Util {
                 String value = nodeList2.Item(i).InnerText;
                 if (((!(String.IsNullOrEmpty(key)) && !(this.bools.ContainsKey(key))) 
                             && !(String.IsNullOrEmpty(value)))) {
-                    byte? byteVal = new byte?();
+                    byte? byteVal = null;
                     try {
                         // Only 0 to 255 parses; any other value leaves the key out, so it reads as
                         // false.
-                        byteVal = new byte?(System.Byte.Parse(value));
+                        byteVal = System.Byte.Parse(value);
                     }
                     catch (Exception e) {
-                        byteVal = new byte?();
+                        byteVal = null;
                     }
                     if (byteVal.HasValue) {
                         this.bools[key] = byteVal;
