@@ -140,16 +140,16 @@ namespace Com.Talvivia.Util {
         }
         
         private void LoadStringDictionary(XmlDocument document) {
-            XmlNodeList nodeList = document.SelectNodes("//prefs//strings//item//key");
+            XmlNodeList keyNodes = document.SelectNodes("//prefs//strings//item//key");
             this.strings = new Dictionary<string, string>();
-            if (((nodeList != null) && (nodeList.Count > 0))) {
+            if (((keyNodes != null) && (keyNodes.Count > 0))) {
                 this.strings = new Dictionary<string, string>();
-                XmlNodeList nodeList2 = document.SelectNodes("//prefs//strings//item//value");
+                XmlNodeList valueNodes = document.SelectNodes("//prefs//strings//item//value");
                 // Keys and values are paired by position across two separate node lists. This only
                 // holds when every item has exactly one key and one value, in the same order.
-                for (int i = 0; (i < nodeList.Count); i++) {
-                    String key = nodeList.Item(i).InnerText;
-                    String value = nodeList2.Item(i).InnerText;
+                for (int i = 0; (i < keyNodes.Count); i++) {
+                    String key = keyNodes.Item(i).InnerText;
+                    String value = valueNodes.Item(i).InnerText;
                     // Empty values are skipped here, so a string saved as empty is read back as
                     // missing (null). When a key repeats, the first occurrence wins.
                     if (((!(String.IsNullOrEmpty(key)) && !(String.IsNullOrEmpty(value))) && !(this.strings.ContainsKey(key)))) {
@@ -160,16 +160,16 @@ namespace Com.Talvivia.Util {
         }
         
         private void LoadIntegerDictionary(XmlDocument document) {
-            XmlNodeList nodeList = document.SelectNodes("//prefs//integers//item//key");
+            XmlNodeList keyNodes = document.SelectNodes("//prefs//integers//item//key");
             this.integers = new Dictionary<string, int>();
-            if (((nodeList == null) 
-                        || (nodeList.Count == 0))) {
+            if (((keyNodes == null) 
+                        || (keyNodes.Count == 0))) {
                 return;
             }
-            XmlNodeList nodeList2 = document.SelectNodes("//prefs//integers//item//value");
-            for (int i = 0; (i < nodeList.Count); i++) {
-                String key = nodeList.Item(i).InnerText;
-                String value = nodeList2.Item(i).InnerText;
+            XmlNodeList valueNodes = document.SelectNodes("//prefs//integers//item//value");
+            for (int i = 0; (i < keyNodes.Count); i++) {
+                String key = keyNodes.Item(i).InnerText;
+                String value = valueNodes.Item(i).InnerText;
                 if (((!(String.IsNullOrEmpty(key)) && !(this.integers.ContainsKey(key))) 
                             && !(String.IsNullOrEmpty(value)))) {
                     try {
@@ -185,16 +185,16 @@ namespace Com.Talvivia.Util {
         }
         
         private void LoadBoolDictionary(XmlDocument document) {
-            XmlNodeList nodeList = document.SelectNodes("//prefs//bools//item//key");
+            XmlNodeList keyNodes = document.SelectNodes("//prefs//bools//item//key");
             this.bools = new Dictionary<string, byte?>();
-            if (((nodeList == null) 
-                        || (nodeList.Count == 0))) {
+            if (((keyNodes == null) 
+                        || (keyNodes.Count == 0))) {
                 return;
             }
-            XmlNodeList nodeList2 = document.SelectNodes("//prefs//bools//item//value");
-            for (int i = 0; (i < nodeList.Count); i++) {
-                String key = nodeList.Item(i).InnerText;
-                String value = nodeList2.Item(i).InnerText;
+            XmlNodeList valueNodes = document.SelectNodes("//prefs//bools//item//value");
+            for (int i = 0; (i < keyNodes.Count); i++) {
+                String key = keyNodes.Item(i).InnerText;
+                String value = valueNodes.Item(i).InnerText;
                 if (((!(String.IsNullOrEmpty(key)) && !(this.bools.ContainsKey(key))) 
                             && !(String.IsNullOrEmpty(value)))) {
                     byte? byteVal = null;
