@@ -143,21 +143,21 @@ namespace SolvaNor
         /// </summary>
         private DetailTypes Convert( int type ) {
             switch ( type ) {
-                case 0:
+                case (int)FieldDefinition.FieldTypes.DATE:
                 return DetailTypes.DATE;
 
-                case 2:
-                case 3:
-                case 6:
+                case (int)FieldDefinition.FieldTypes.INT:
+                case (int)FieldDefinition.FieldTypes.LONG:
+                case (int)FieldDefinition.FieldTypes.DOUBLE:
                 return DetailTypes.NUMERIC;
 
-                case 4:
+                case (int)FieldDefinition.FieldTypes.ENUM_SINGLE:
                 return DetailTypes.ENUM_SINGLE;
 
-                case 5:
+                case (int)FieldDefinition.FieldTypes.BOOLEAN:
                 return DetailTypes.BOOLEAN;
 
-                case 7:
+                case (int)FieldDefinition.FieldTypes.ENUM_MULTIPLE:
                 return DetailTypes.ENUM_MULTIPLE;
             }
 
@@ -230,8 +230,7 @@ namespace SolvaNor
                                     if (!string.IsNullOrEmpty(val)) {
                                         // The invariant culture keeps the month-day-year order
                                         // independent of the device locale.
-                                        DateTime? correctDate = DateTime.ParseExact(val, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
-                                        card.cardExpirationDate = correctDate;
+                                        card.cardExpirationDate = DateTime.ParseExact(val, GlobalApplicationConstants.DateFormat, CultureInfo.InvariantCulture);
                                     } else {
                                         card.cardExpirationDate = null;
                                     }
