@@ -29,14 +29,14 @@ namespace Com.Talvivia.BusinessLogic
         private void MarkAsDeletedServiceCallBack(IAsyncResult iar)
         {
             MarkAsDeletedService_v2 ws = null;
-            markAsDeletedResponse responce = null;
+            markAsDeletedResponse response = null;
             try
             {
                 ws = (MarkAsDeletedService_v2)iar.AsyncState;
-                responce = ws.EndmarkAsDeleted(iar);
+                response = ws.EndmarkAsDeleted(iar);
                 // Any failure, including a missing Result, reaches one of the catch blocks and is
                 // reported as unsuccessful with a null flag.
-                SendServerResponse(null, null, true, responce.Result.markDeletedSucess);
+                SendServerResponse(null, null, true, response.Result.markDeletedSucess);
                 
             }
             catch (System.Web.Services.Protocols.SoapException)
@@ -59,7 +59,7 @@ namespace Com.Talvivia.BusinessLogic
                     ws.Dispose();
                     ws = null;
                 }
-                responce = null;
+                response = null;
             }
         }
     }
