@@ -122,13 +122,13 @@ namespace Com.Talvivia.BusinessLogic
                 string description = setBarcodeForCardResponse.Result.common.description;
                 bool result = setBarcodeForCardResponse.Result.common.operationResult;
 
-                bool hasRemovedPreviuosTempImage = false;
+                bool hasRemovedPreviousTempImage = false;
 
                 if (!string.IsNullOrEmpty(setBarcodeForCardResponse.Result.url))
                 {
                     if (card.cardBarCodeImage != null)
                     {
-                        hasRemovedPreviuosTempImage = true;
+                        hasRemovedPreviousTempImage = true;
                         ImageCacheManagerAbstract.RemoveTemporaryImage((long)card.cardBarCodeImage);
                     }
                         
@@ -141,7 +141,7 @@ namespace Com.Talvivia.BusinessLogic
                     result = false;
                 }
 
-                SendServerResponse(title, description, result, hasRemovedPreviuosTempImage);
+                SendServerResponse(title, description, result, hasRemovedPreviousTempImage);
             }
             catch (SoapException e)
             {
