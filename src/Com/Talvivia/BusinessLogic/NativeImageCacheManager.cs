@@ -375,7 +375,7 @@ namespace Com.Talvivia.BusinessLogic
                 {
                     // Takes the first key in dictionary order. That order is not guaranteed to be
                     // request order.
-                    IEnumerator e = (IEnumerator)imagesToBeDownload.Keys.GetEnumerator();
+                    IEnumerator e = imagesToBeDownload.Keys.GetEnumerator();
                     long? imageStateKey = null;
                     while (e.MoveNext())
                     {
@@ -557,7 +557,7 @@ namespace Com.Talvivia.BusinessLogic
             {
                 // count only valied objects
                 SolvaNor.Image[] persistDownloadImages = new SolvaNor.Image[downloadImagesDictionary.Count];
-                IDictionaryEnumerator e = (IDictionaryEnumerator)downloadImagesDictionary.GetEnumerator();
+                IDictionaryEnumerator e = downloadImagesDictionary.GetEnumerator();
                 // move forward in array (only count the valied objects)
                 int index = 0;
                 while (e.MoveNext())
