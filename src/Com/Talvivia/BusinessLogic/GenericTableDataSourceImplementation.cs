@@ -305,10 +305,10 @@ namespace Com.Talvivia.BusinessLogic
                     // gets neither.
                     switch (msg.messageType)
                     {
-                        case 0:
+                        case (int)Message.MessageType.DISCOUNT:
                             hasSpecialMessageImage = true;
                             break;
-                        case 1:
+                        case (int)Message.MessageType.INFO:
                             hasLoyaltyButtonsView = true;
                             break;
                     }
@@ -358,11 +358,11 @@ namespace Com.Talvivia.BusinessLogic
                     // icon.
                     switch (msg.messageType)
                     {
-                        case 0:
+                        case (int)Message.MessageType.DISCOUNT:
                             specialMessageImage = MessageTableEntity.promoIcon;
 
                             break;
-                        case 1:
+                        case (int)Message.MessageType.INFO:
                             specialMessageImage = MessageTableEntity.infoIcon;
 
                             break;
