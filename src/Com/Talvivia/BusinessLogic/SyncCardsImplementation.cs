@@ -127,13 +127,13 @@ namespace Com.Talvivia.BusinessLogic
                     syncCardInVar.detachSpecified = true;
                     switch (card.cardDetachType.Value)
                     {
-                        case 0:
+                        case (int)Card.DetachType.User:
                             syncCardInVar.detach = detachOption.NONE;
                             break;
-                        case 1:
+                        case (int)Card.DetachType.Card:
                             syncCardInVar.detach = detachOption.OTHER_NAME;
                             break;
-                        case 2:
+                        case (int)Card.DetachType.UserAndCard:
                             syncCardInVar.detach = detachOption.SOMEONE_ELSE;
                             break;
                         default:
