@@ -50,12 +50,12 @@ namespace Com.Talvivia.BusinessLogic
 
             // - Manage the result from the server
             String title = Localize.LocalizeString("com.talvivia.InviteFriends.Title.STRING");
-            InviteService_v2 makeService = null;
+            InviteService_v2 service = null;
             inviteFriendsResponse response = null;
             try
             {
-                makeService = (InviteService_v2)iar.AsyncState;
-                response = makeService.EndinviteFriends(iar);
+                service = (InviteService_v2)iar.AsyncState;
+                response = service.EndinviteFriends(iar);
 
                 // - Catch the updateRequired flags 
                 if (response.Result.common.updateRequired)
@@ -87,10 +87,10 @@ namespace Com.Talvivia.BusinessLogic
             finally
             {
                 //Dispose service
-                if (makeService != null)
+                if (service != null)
                 {
-                    makeService.Dispose();
-                    makeService = null;
+                    service.Dispose();
+                    service = null;
                 }
                 response = null;
             }

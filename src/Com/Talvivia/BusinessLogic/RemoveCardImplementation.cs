@@ -55,12 +55,12 @@ namespace Com.Talvivia.BusinessLogic
             Reachability.StopInternetActivity();
 
             String title = Localize.LocalizeString("com.talvivia.Card.RemoveCard.Title.STRING");
-            RemoveCardService_v2 makeService = null;
+            RemoveCardService_v2 service = null;
             removeCardResponse response = null;
             try
             {
-                makeService = (RemoveCardService_v2)iar.AsyncState;
-                response = makeService.EndremoveCard(iar);
+                service = (RemoveCardService_v2)iar.AsyncState;
+                response = service.EndremoveCard(iar);
 
                 // - Catch the updateRequired flags 
                 if (response.Result.common.updateRequired)
@@ -97,10 +97,10 @@ namespace Com.Talvivia.BusinessLogic
             finally
             {
                 //Dispose service
-                if (makeService != null)
+                if (service != null)
                 {
-                    makeService.Dispose();
-                    makeService = null;
+                    service.Dispose();
+                    service = null;
                 }
                 response = null;
             }
@@ -149,12 +149,12 @@ namespace Com.Talvivia.BusinessLogic
             Reachability.StopInternetActivity();
 
             String title = Localize.LocalizeString("com.talvivia.Card.RemoveCard.Title.STRING");
-            RemoveCardService_v2 makeService = null;
+            RemoveCardService_v2 service = null;
             removeSharesAndCardResponse response = null;
             try
             {
-                makeService = (RemoveCardService_v2)iar.AsyncState;
-                response = makeService.EndremoveSharesAndCard(iar);
+                service = (RemoveCardService_v2)iar.AsyncState;
+                response = service.EndremoveSharesAndCard(iar);
                 // - Manage the returned values
                 if (!String.IsNullOrEmpty(response.Result.common.title)) title = response.Result.common.title;
                 if (response.Result.common.operationResult)
@@ -179,10 +179,10 @@ namespace Com.Talvivia.BusinessLogic
             finally
             {
                 //Dispose service
-                if (makeService != null)
+                if (service != null)
                 {
-                    makeService.Dispose();
-                    makeService = null;
+                    service.Dispose();
+                    service = null;
                 }
                 response = null;
             }
