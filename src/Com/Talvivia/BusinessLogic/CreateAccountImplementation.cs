@@ -99,7 +99,7 @@ namespace Com.Talvivia.BusinessLogic
 					SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 				}
 			}
-			catch (System.Web.Services.Protocols.SoapException ex2)
+			catch (System.Web.Services.Protocols.SoapException)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -107,7 +107,7 @@ namespace Com.Talvivia.BusinessLogic
 			{
 				SendServerResponse(Localize.LocalizeString("com.talvivia.ServerIsDown.Title.STRING"), Localize.LocalizeString("com.talvivia.ServerIsDown.Description.STRING"), false);
 			}
-			catch (Exception ex3)
+			catch (Exception)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}

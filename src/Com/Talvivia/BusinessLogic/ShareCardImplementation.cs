@@ -73,7 +73,7 @@ namespace Com.Talvivia.BusinessLogic
 				}
 				SendServerResponse(resultTitle,response.Result.common.description, response.Result.common.operationResult, response.Result.shareInfo);
 			}
-			catch (System.Web.Services.Protocols.SoapException ex2)
+			catch (System.Web.Services.Protocols.SoapException)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -81,7 +81,7 @@ namespace Com.Talvivia.BusinessLogic
 			{
 				SendServerResponse(Localize.LocalizeString("com.talvivia.ServerIsDown.Title.STRING"), Localize.LocalizeString("com.talvivia.ServerIsDown.Description.STRING"), false);
 			}
-			catch (Exception ex3)
+			catch (Exception)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -144,7 +144,7 @@ namespace Com.Talvivia.BusinessLogic
 				}
 				SendServerResponse(resultTitle, description, response.Result.common.operationResult);
 			}
-			catch (System.Web.Services.Protocols.SoapException ex2)
+			catch (System.Web.Services.Protocols.SoapException)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -152,7 +152,7 @@ namespace Com.Talvivia.BusinessLogic
 			{
 				SendServerResponse(Localize.LocalizeString("com.talvivia.ServerIsDown.Title.STRING"), Localize.LocalizeString("com.talvivia.ServerIsDown.Description.STRING"), false);
 			}
-			catch (Exception ex3)
+			catch (Exception)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
