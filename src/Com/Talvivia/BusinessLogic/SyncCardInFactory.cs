@@ -10,9 +10,9 @@ namespace Com.Talvivia.BusinessLogic
         /// </summary>
         public static syncCardIn CreateSyncCardIn()
         {
-            syncCardIn innerSyncCardIn = new syncCardIn();
-            innerSyncCardIn.syncCard = new syncCard();
-            return innerSyncCardIn;
+            syncCardIn syncCardInVar = new syncCardIn();
+            syncCardInVar.syncCard = new syncCard();
+            return syncCardInVar;
         }
     }
 }
