@@ -147,26 +147,26 @@ namespace Com.Talvivia.BusinessLogic
 		/// </returns>
 		public ValidationResult ValidateFields(string email, string password, string passwordPlaceHolder, string repeatedPassword)
 		{
-			ValidationResult resultFailed = Validators.IsEmailValid(email);
-			if(!resultFailed.Result)
+			ValidationResult result = Validators.IsEmailValid(email);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.IsNotNullOrEmpty(password, passwordPlaceHolder);
-			if(!resultFailed.Result)
+			result = Validators.IsNotNullOrEmpty(password, passwordPlaceHolder);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.MinFieldSize(password, passwordPlaceHolder);
-			if(!resultFailed.Result)
+			result = Validators.MinFieldSize(password, passwordPlaceHolder);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.IsPasswordsEqual(password, repeatedPassword);
-			return resultFailed;
+			result = Validators.IsPasswordsEqual(password, repeatedPassword);
+			return result;
 		}
 	}
 }
