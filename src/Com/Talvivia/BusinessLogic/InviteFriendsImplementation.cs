@@ -15,11 +15,11 @@ namespace Com.Talvivia.BusinessLogic
         public void InviteFriendsServer()
         {
             // - Create the instance of the service object
-            InviteService_v2 myInviteServerUpdate = new InviteService_v2();
+            InviteService_v2 service = new InviteService_v2();
             // - Allow the client to automatically decompress the request.
-            myInviteServerUpdate.EnableDecompression = true;
+            service.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myInviteServerUpdate.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the InviteFriends Web Service asynchronously
             inviteFriends request = new inviteFriends();
@@ -34,10 +34,10 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(InviteFriendsCallBack);
             // The service object is passed as async state so the callback can call
             // EndinviteFriends on that same instance.
-            myInviteServerUpdate.BegininviteFriends(request, remoteCallBack, myInviteServerUpdate);
+            service.BegininviteFriends(request, remoteCallBack, service);
             request = null;
-            myInviteServerUpdate.Dispose();
-            myInviteServerUpdate = null;
+            service.Dispose();
+            service = null;
         }
         /// <summary>
         /// Runs on the async completion thread. The toolbar activity icon is stopped first so it is

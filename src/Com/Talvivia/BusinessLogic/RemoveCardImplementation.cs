@@ -28,11 +28,11 @@ namespace Com.Talvivia.BusinessLogic
         public void RemoveCard()
         {
             // - Create the instance of the service object 
-            RemoveCardService_v2 myRemoveCard = new RemoveCardService_v2();
+            RemoveCardService_v2 service = new RemoveCardService_v2();
             // - Allow the client to automatically decompress the request.
-            myRemoveCard.EnableDecompression = true;
+            service.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveCard Web Service asynchronously
             removeCard request = new removeCard();
@@ -45,10 +45,10 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveCardCallBack);
             // The service object is passed as async state so the callback can call EndremoveCard
             // on that same instance.
-            myRemoveCard.BeginremoveCard(request, remoteCallBack, myRemoveCard);
+            service.BeginremoveCard(request, remoteCallBack, service);
             request = null;
-            myRemoveCard.Dispose();
-            myRemoveCard = null;
+            service.Dispose();
+            service = null;
         }
         private void RemoveCardCallBack(IAsyncResult iar)
         {
@@ -124,11 +124,11 @@ namespace Com.Talvivia.BusinessLogic
         public void RemoveSharesAndCard()
         {
             // - Create the instance of the service object 
-            RemoveCardService_v2 myRemoveCard = new RemoveCardService_v2();
+            RemoveCardService_v2 service = new RemoveCardService_v2();
             // - Allow the client to automatically decompress the request.
-            myRemoveCard.EnableDecompression = true;
+            service.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveSharesAndCard Web Service asynchronously
             removeSharesAndCard request = new removeSharesAndCard();
@@ -139,10 +139,10 @@ namespace Com.Talvivia.BusinessLogic
             Reachability.StartInternetActivity();
 
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveSharesAndCardCallBack);
-            myRemoveCard.BeginremoveSharesAndCard(request, remoteCallBack, myRemoveCard);
+            service.BeginremoveSharesAndCard(request, remoteCallBack, service);
             request = null;
-            myRemoveCard.Dispose();
-            myRemoveCard = null;
+            service.Dispose();
+            service = null;
         }
         private void RemoveSharesAndCardCallBack(IAsyncResult iar)
         {
