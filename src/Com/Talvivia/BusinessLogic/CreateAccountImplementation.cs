@@ -99,7 +99,7 @@ namespace Com.Talvivia.BusinessLogic
 					SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 				}
 			}
-			catch (System.Web.Services.Protocols.SoapException ex2)
+			catch (System.Web.Services.Protocols.SoapException)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -107,7 +107,7 @@ namespace Com.Talvivia.BusinessLogic
 			{
 				SendServerResponse(Localize.LocalizeString("com.talvivia.ServerIsDown.Title.STRING"), Localize.LocalizeString("com.talvivia.ServerIsDown.Description.STRING"), false);
 			}
-			catch (Exception ex3)
+			catch (Exception)
 			{
 				SendServerResponse(resultTitle, Localize.LocalizeString("error.UnexpectedError.STRING"), false);
 			}
@@ -147,26 +147,26 @@ namespace Com.Talvivia.BusinessLogic
 		/// </returns>
 		public ValidationResult ValidateFields(string email, string password, string passwordPlaceHolder, string repeatedPassword)
 		{
-			ValidationResult resultFailed = Validators.IsEmailValid(email);
-			if(!resultFailed.Result)
+			ValidationResult result = Validators.IsEmailValid(email);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.IsNotNullOrEmpty(password, passwordPlaceHolder);
-			if(!resultFailed.Result)
+			result = Validators.IsNotNullOrEmpty(password, passwordPlaceHolder);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.MinFieldSize(password, passwordPlaceHolder);
-			if(!resultFailed.Result)
+			result = Validators.MinFieldSize(password, passwordPlaceHolder);
+			if(!result.Result)
 			{
-				return resultFailed;
+				return result;
 			}
 			
-			resultFailed = Validators.IsPasswordsEqual(password, repeatedPassword);
-			return resultFailed;
+			result = Validators.IsPasswordsEqual(password, repeatedPassword);
+			return result;
 		}
 	}
 }

@@ -28,11 +28,11 @@ namespace Com.Talvivia.BusinessLogic
         public void RemoveCard()
         {
             // - Create the instance of the service object 
-            RemoveCardService_v2 myRemoveCard = new RemoveCardService_v2();
+            RemoveCardService_v2 service = new RemoveCardService_v2();
             // - Allow the client to automatically decompress the request.
-            myRemoveCard.EnableDecompression = true;
+            service.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveCard Web Service asynchronously
             removeCard request = new removeCard();
@@ -45,22 +45,22 @@ namespace Com.Talvivia.BusinessLogic
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveCardCallBack);
             // The service object is passed as async state so the callback can call EndremoveCard
             // on that same instance.
-            myRemoveCard.BeginremoveCard(request, remoteCallBack, myRemoveCard);
+            service.BeginremoveCard(request, remoteCallBack, service);
             request = null;
-            myRemoveCard.Dispose();
-            myRemoveCard = null;
+            service.Dispose();
+            service = null;
         }
         private void RemoveCardCallBack(IAsyncResult iar)
         {
             Reachability.StopInternetActivity();
 
             String title = Localize.LocalizeString("com.talvivia.Card.RemoveCard.Title.STRING");
-            RemoveCardService_v2 makeService = null;
+            RemoveCardService_v2 service = null;
             removeCardResponse response = null;
             try
             {
-                makeService = (RemoveCardService_v2)iar.AsyncState;
-                response = makeService.EndremoveCard(iar);
+                service = (RemoveCardService_v2)iar.AsyncState;
+                response = service.EndremoveCard(iar);
 
                 // - Catch the updateRequired flags 
                 if (response.Result.common.updateRequired)
@@ -97,10 +97,10 @@ namespace Com.Talvivia.BusinessLogic
             finally
             {
                 //Dispose service
-                if (makeService != null)
+                if (service != null)
                 {
-                    makeService.Dispose();
-                    makeService = null;
+                    service.Dispose();
+                    service = null;
                 }
                 response = null;
             }
@@ -124,11 +124,11 @@ namespace Com.Talvivia.BusinessLogic
         public void RemoveSharesAndCard()
         {
             // - Create the instance of the service object 
-            RemoveCardService_v2 myRemoveCard = new RemoveCardService_v2();
+            RemoveCardService_v2 service = new RemoveCardService_v2();
             // - Allow the client to automatically decompress the request.
-            myRemoveCard.EnableDecompression = true;
+            service.EnableDecompression = true;
             // - Set the Timeout in order to wait the server response
-            myRemoveCard.Timeout = GlobalApplicationConstants.WebservicesTimeout;
+            service.Timeout = GlobalApplicationConstants.WebservicesTimeout;
 
             // - Invoke the RemoveSharesAndCard Web Service asynchronously
             removeSharesAndCard request = new removeSharesAndCard();
@@ -139,22 +139,22 @@ namespace Com.Talvivia.BusinessLogic
             Reachability.StartInternetActivity();
 
             AsyncCallback remoteCallBack = new AsyncCallback(RemoveSharesAndCardCallBack);
-            myRemoveCard.BeginremoveSharesAndCard(request, remoteCallBack, myRemoveCard);
+            service.BeginremoveSharesAndCard(request, remoteCallBack, service);
             request = null;
-            myRemoveCard.Dispose();
-            myRemoveCard = null;
+            service.Dispose();
+            service = null;
         }
         private void RemoveSharesAndCardCallBack(IAsyncResult iar)
         {
             Reachability.StopInternetActivity();
 
             String title = Localize.LocalizeString("com.talvivia.Card.RemoveCard.Title.STRING");
-            RemoveCardService_v2 makeService = null;
+            RemoveCardService_v2 service = null;
             removeSharesAndCardResponse response = null;
             try
             {
-                makeService = (RemoveCardService_v2)iar.AsyncState;
-                response = makeService.EndremoveSharesAndCard(iar);
+                service = (RemoveCardService_v2)iar.AsyncState;
+                response = service.EndremoveSharesAndCard(iar);
                 // - Manage the returned values
                 if (!String.IsNullOrEmpty(response.Result.common.title)) title = response.Result.common.title;
                 if (response.Result.common.operationResult)
@@ -179,10 +179,10 @@ namespace Com.Talvivia.BusinessLogic
             finally
             {
                 //Dispose service
-                if (makeService != null)
+                if (service != null)
                 {
-                    makeService.Dispose();
-                    makeService = null;
+                    service.Dispose();
+                    service = null;
                 }
                 response = null;
             }
